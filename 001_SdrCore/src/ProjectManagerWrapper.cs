@@ -1,0 +1,303 @@
+using System;
+using System.Runtime.InteropServices;
+
+public partial class ProjectManagerWrapper : IDisposable
+{
+	private unsafe ProjectManager *_pm;
+
+	private unsafe FBWinFileSystem *_fileSystem;
+
+	private unsafe Gui *_gui;
+
+	private unsafe SettingsUI *_sets;
+
+	private SettingsAdapterWrapper _saw;
+
+	private FormSettingsAdapterWrapper _fsaw;
+
+	public unsafe void newProject()
+	{
+		Module1.avf(_pm);
+	}
+
+	public unsafe void openProject(int id_project)
+	{
+		Module1.avg(_pm, id_project);
+	}
+
+	/// <summary>
+	/// Overload without an id. The other overload passes its id to the same avg entry.
+	/// </summary>
+	public unsafe void openProject()
+	{
+		Module1.avg(_pm);
+	}
+
+	public unsafe void openTheme()
+	{
+		Module1.avi(_pm);
+	}
+
+	public unsafe void saveProject(WinAfterSave after)
+	{
+		// The cast keeps the numeric value, so WinAfterSave and AfterSave members must share
+		// values.
+		Module1.avk(_pm, (AfterSave)after);
+	}
+
+	public unsafe void saveProjectAs()
+	{
+		Module1.avl(_pm);
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public unsafe bool isThereChanges()
+	{
+		return Module1.avn(_pm);
+	}
+
+	public unsafe void manualExport()
+	{
+		Module1.avr(_pm);
+	}
+
+	public unsafe void manualIFrameExport()
+	{
+		Module1.avt(_pm);
+	}
+
+	public unsafe void automatedExport()
+	{
+		Module1.avv(_pm);
+	}
+
+	public unsafe void exportChooseDir(WinAfterSave action)
+	{
+		Module1.avx(_pm, (AfterSave)action);
+	}
+
+	public unsafe void sdrivepublish()
+	{
+		Module1.avy(_pm);
+	}
+
+	public unsafe void sdrivepublishOK()
+	{
+		Module1.avz(_pm);
+	}
+
+	public unsafe void loadRecentProjects()
+	{
+		Module1.awa(_pm);
+	}
+
+	public unsafe void revertToSave()
+	{
+		Module1.awb(_pm);
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public unsafe bool isSaved()
+	{
+		return Module1.awc(_pm);
+	}
+
+	public unsafe void initThemes()
+	{
+		Module1.awe(_pm);
+	}
+
+	public unsafe void populateThumbsThemesImages()
+	{
+		Module1.awf(_pm);
+	}
+
+	public unsafe void processFileFromFileManager()
+	{
+		Module1.awn(_pm);
+	}
+
+	public unsafe int applicationVersion()
+	{
+		return Module1.awq(_pm);
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public unsafe bool isThereUndo()
+	{
+		return Module1.axc(_pm);
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public unsafe bool isThereRedo()
+	{
+		return Module1.axd(_pm);
+	}
+
+	public unsafe void cleanUndo()
+	{
+		Module1.axe(_pm);
+	}
+
+	public unsafe void revertBeforeSave()
+	{
+		Module1.axf(_pm);
+	}
+
+	public unsafe void disabledDatabase()
+	{
+		Module1.axg(_pm);
+	}
+
+	public unsafe void disabledMailNotif()
+	{
+		Module1.axh(_pm);
+	}
+
+	public unsafe void refreshEditor()
+	{
+		Module1.axi(_pm);
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public unsafe bool canStoreInDatabase()
+	{
+		// The three capability checks query the object returned by axw rather than _pm itself.
+		return Module1.atw(Module1.axw(_pm));
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public unsafe bool canAttachToMail()
+	{
+		return Module1.atx(Module1.axw(_pm));
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public unsafe bool canEnablePayments()
+	{
+		return Module1.atv(Module1.axw(_pm));
+	}
+
+	/// <summary>
+	/// rollback crosses as a single byte because of U1.
+	/// </summary>
+	public unsafe void CancelSDriveTransfer([MarshalAs(UnmanagedType.U1)] bool rollback)
+	{
+		Module1.axm(_pm, rollback);
+	}
+
+	public unsafe void RetrySDriveTransfer()
+	{
+		Module1.axn(_pm);
+	}
+
+	public unsafe void ReplaceSDriveForm()
+	{
+		Module1.axo(_pm);
+	}
+
+	/// <summary>
+	/// Each call builds a fresh stack unrelated to _pm. The caller owns it and must dispose it.
+	/// </summary>
+	public StackUndoRedoWrapper stackUndo()
+	{
+		return new StackUndoRedoWrapper();
+	}
+
+	/// <summary>
+	/// Returns the shared instance. Disposing it deletes the native settings adapter for every
+	/// holder.
+	/// </summary>
+	public SettingsAdapterWrapper settingsAdapter()
+	{
+		return _saw;
+	}
+
+	/// <summary>
+	/// Also a shared instance. Disposing it only clears its pointer.
+	/// </summary>
+	public FormSettingsAdapterWrapper formSettingsAdapter()
+	{
+		return _fsaw;
+	}
+
+	public unsafe void initOptionsListMap()
+	{
+		Module1.axy(_pm);
+	}
+
+	public unsafe void initTimeZonesMap()
+	{
+		Module1.ayb(_pm);
+	}
+
+	public unsafe void initColoBoxThemes()
+	{
+		Module1.ayf(_pm);
+	}
+
+	public unsafe int getColorboxAutotime()
+	{
+		return Module1.ayj(_pm);
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public unsafe bool useColorbox()
+	{
+		return Module1.aye(_pm);
+	}
+
+	public unsafe void loadTemplates()
+	{
+		Module1.ayi(_pm);
+	}
+
+	public unsafe PaymentGatewayDataWrapper getPaymentGatewayData(int idGateway)
+	{
+		// Same 4-byte pointer layout as the form settings: six strings at 0–20, then hasTest at
+		// 24.
+		PaymentGatewayData *data = Module1.axu(_pm, idGateway);
+		PaymentGatewayDataWrapper paymentGatewayDataWrapper = new PaymentGatewayDataWrapper();
+		paymentGatewayDataWrapper.title = new string(*(sbyte **)data);
+		paymentGatewayDataWrapper.label1 = new string(*(sbyte **)((long)data + 4L));
+		paymentGatewayDataWrapper.label2 = new string(*(sbyte **)((long)data + 8L));
+		paymentGatewayDataWrapper.label3 = new string(*(sbyte **)((long)data + 12L));
+		paymentGatewayDataWrapper.linkCreate = new string(*(sbyte **)((long)data + 16L));
+		paymentGatewayDataWrapper.help = new string(*(sbyte **)((long)data + 20L));
+		paymentGatewayDataWrapper.hasTest = *(byte *)((long)data + 24L) != 0;
+		return paymentGatewayDataWrapper;
+	}
+
+	public unsafe void loadEmailTemplateFromProject()
+	{
+		Module1.ayo(_pm);
+	}
+
+	public unsafe void loadREDNotifTemplates()
+	{
+		// Both template loads go through the object returned by axx.
+		Module1.bax(Module1.axx(_pm));
+	}
+
+	public unsafe void loadREDAutoTemplates()
+	{
+		Module1.bay(Module1.axx(_pm));
+	}
+
+	/// <summary>
+	/// Only the managed path releases native state. Dispose(false) does nothing.
+	/// </summary>
+	protected unsafe virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool t)
+	{
+		if (t)
+		{
+			DestroyNative();
+		}
+	}
+
+	public void Dispose()
+	{
+		Dispose(t: true);
+		GC.SuppressFinalize(this);
+	}
+}
