@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using SdrCore;
 
 /// <summary>
 /// Reads settings through an adapter it does not own. registerAdapter must come first, and Dispose
@@ -50,66 +51,56 @@ public class FormSettingsAdapterWrapper : IDisposable
 	}
 
 	/// <summary>
-	/// Copies each native field into managed objects. The byte offsets assume 4-byte pointers, so
-	/// string fields sit 4 bytes apart.
+	/// Copies each native field into managed objects; new string copies the bytes, so the wrapper
+	/// stays valid after the native data changes.
 	/// </summary>
 	public unsafe EmailSetsWrapper getEmailSettings()
 	{
 		EmailSettings* settings = Module1.asa(_fsa);
 		EmailSetsWrapper emailSetsWrapper = new EmailSetsWrapper();
-		// This flag covers the whole email block and sits after both messages: notification spans
-		// offsets 0–36 and auto-response 40–64.
-		emailSetsWrapper.isPresent = *(byte *)((long)settings + 68L) != 0;
+		emailSetsWrapper.isPresent = settings->isPresent;
 		NotifMessage notifMessage = (emailSetsWrapper.notification = new NotifMessage());
-		notifMessage.isPresent = *(byte *)((long)settings + 36L) != 0;
-		// new string copies the bytes, so the wrapper stays valid after the native data changes.
-		notifMessage.to = new string(*(sbyte **)settings);
-		notifMessage.cc = new string(*(sbyte **)((long)settings + 4L));
-		notifMessage.bcc = new string(*(sbyte **)((long)settings + 8L));
-		notifMessage.from = new string(*(sbyte **)((long)settings + 12L));
-		notifMessage.replyto = new string(*(sbyte **)((long)settings + 16L));
+		notifMessage.isPresent = settings->notifPresent;
+		notifMessage.to = new string(settings->notifTo);
+		notifMessage.cc = new string(settings->notifCc);
+		notifMessage.bcc = new string(settings->notifBcc);
+		notifMessage.from = new string(settings->notifFrom);
+		notifMessage.replyto = new string(settings->notifReplyTo);
 		Custom notifCustom = (notifMessage.notifCustom = new Custom());
-		// isPresent and isFromRED are adjacent bytes 32 and 33. key at 20 precedes subject and
-		// body in memory.
-		notifCustom.isPresent = *(byte *)((long)settings + 32L) != 0;
-		notifMessage.notifCustom.isFromRED = *(byte *)((long)settings + 33L) != 0;
-		notifMessage.notifCustom.subject = new string(*(sbyte **)((long)settings + 24L));
-		notifMessage.notifCustom.body = new string(*(sbyte **)((long)settings + 28L));
-		notifMessage.notifCustom.key = new string(*(sbyte **)((long)settings + 20L));
-		// Auto-response layout: from 40, to 44, key 48, subject 52, body 56, flags 60 and 61,
-		// present 64.
+		notifCustom.isPresent = settings->notifCustomPresent;
+		notifMessage.notifCustom.isFromRED = settings->notifCustomFromRED;
+		notifMessage.notifCustom.subject = new string(settings->notifSubject);
+		notifMessage.notifCustom.body = new string(settings->notifBody);
+		notifMessage.notifCustom.key = new string(settings->notifKey);
 		AutoMessage autoMessage = (emailSetsWrapper.auto_response = new AutoMessage());
-		autoMessage.isPresent = *(byte *)((long)settings + 64L) != 0;
-		autoMessage.to = new string(*(sbyte **)((long)settings + 44L));
-		autoMessage.from = new string(*(sbyte **)((long)settings + 40L));
+		autoMessage.isPresent = settings->autoPresent;
+		autoMessage.to = new string(settings->autoTo);
+		autoMessage.from = new string(settings->autoFrom);
 		Custom custom = (autoMessage.autoCustom = new Custom());
-		custom.isPresent = *(byte *)((long)settings + 60L) != 0;
-		autoMessage.autoCustom.isFromRED = *(byte *)((long)settings + 61L) != 0;
-		autoMessage.autoCustom.subject = new string(*(sbyte **)((long)settings + 52L));
-		autoMessage.autoCustom.body = new string(*(sbyte **)((long)settings + 56L));
-		autoMessage.autoCustom.key = new string(*(sbyte **)((long)settings + 48L));
+		custom.isPresent = settings->autoCustomPresent;
+		autoMessage.autoCustom.isFromRED = settings->autoCustomFromRED;
+		autoMessage.autoCustom.subject = new string(settings->autoSubject);
+		autoMessage.autoCustom.body = new string(settings->autoBody);
+		autoMessage.autoCustom.key = new string(settings->autoKey);
 		return emailSetsWrapper;
 	}
 
-	/// <summary>
-	/// Same 4-byte layout. port is a raw int at offset 12, between server and userName.
-	/// </summary>
 	public unsafe DataSetsWrapper getDataSettings()
 	{
 		DataSettings* settings = Module1.asc(_fsa);
 		DataSetsWrapper dataSetsWrapper = new DataSetsWrapper();
-		dataSetsWrapper.isPresent = *(byte *)((long)settings + 36L) != 0;
+		dataSetsWrapper.isPresent = settings->isPresent;
 		SaveFile saveFile = (dataSetsWrapper.textFile = new SaveFile());
-		saveFile.isPresent = *(byte *)((long)settings + 4L) != 0;
-		saveFile.fileName = new string(*(sbyte **)settings);
+		saveFile.isPresent = settings->filePresent;
+		saveFile.fileName = new string(settings->fileName);
 		SaveDatabase saveDatabase = (dataSetsWrapper.bbdd = new SaveDatabase());
-		saveDatabase.isPresent = *(byte *)((long)settings + 32L) != 0;
-		saveDatabase.port = *(int *)((long)settings + 12L);
-		saveDatabase.server = new string(*(sbyte **)((long)settings + 8L));
-		saveDatabase.userName = new string(*(sbyte **)((long)settings + 16L));
-		saveDatabase.password = new string(*(sbyte **)((long)settings + 20L));
-		saveDatabase.database = new string(*(sbyte **)((long)settings + 24L));
-		saveDatabase.tableName = new string(*(sbyte **)((long)settings + 28L));
+		saveDatabase.isPresent = settings->databasePresent;
+		saveDatabase.port = settings->port;
+		saveDatabase.server = new string(settings->server);
+		saveDatabase.userName = new string(settings->userName);
+		saveDatabase.password = new string(settings->password);
+		saveDatabase.database = new string(settings->database);
+		saveDatabase.tableName = new string(settings->tableName);
 		return dataSetsWrapper;
 	}
 
@@ -117,9 +108,9 @@ public class FormSettingsAdapterWrapper : IDisposable
 	{
 		RedirectSettings* settings = Module1.ase(_fsa);
 		RedirectSetsWrapper redirectSetsWrapper = new RedirectSetsWrapper();
-		// The first int selects the type: 0 is GO_TO_PAGE, 1 is CONFIRM_PAGE, and any other value
+		// The type selects the target: 0 is GO_TO_PAGE, 1 is CONFIRM_PAGE, and any other value
 		// falls back to IN_LINE.
-		switch (*(int *)settings)
+		switch (settings->type)
 		{
 		case 0:
 			redirectSetsWrapper.type = TypeRedirect.GO_TO_PAGE;
@@ -132,9 +123,9 @@ public class FormSettingsAdapterWrapper : IDisposable
 			break;
 		}
 		// All three targets are copied whatever the type.
-		redirectSetsWrapper.gotoPage = new string(*(sbyte **)((long)settings + 4L));
-		redirectSetsWrapper.confirmPage = new string(*(sbyte **)((long)settings + 8L));
-		redirectSetsWrapper.inLine = new string(*(sbyte **)((long)settings + 12L));
+		redirectSetsWrapper.gotoPage = new string(settings->gotoPage);
+		redirectSetsWrapper.confirmPage = new string(settings->confirmPage);
+		redirectSetsWrapper.inLine = new string(settings->inLine);
 		return redirectSetsWrapper;
 	}
 
@@ -142,9 +133,9 @@ public class FormSettingsAdapterWrapper : IDisposable
 	{
 		SDriveSettings* settings = Module1.asg(_fsa);
 		SDriveSetsWrapper sDriveSetsWrapper = new SDriveSetsWrapper();
-		sDriveSetsWrapper.idSlug = new string(*(sbyte **)settings);
-		sDriveSetsWrapper.userName = new string(*(sbyte **)((long)settings + 4L));
-		sDriveSetsWrapper.urlSlug = new string(*(sbyte **)((long)settings + 8L));
+		sDriveSetsWrapper.idSlug = new string(settings->idSlug);
+		sDriveSetsWrapper.userName = new string(settings->userName);
+		sDriveSetsWrapper.urlSlug = new string(settings->urlSlug);
 		return sDriveSetsWrapper;
 	}
 
@@ -152,32 +143,30 @@ public class FormSettingsAdapterWrapper : IDisposable
 	{
 		PaymentSettings* settings = Module1.asm(_fsa);
 		PaymentSettingsWrapper paymentSettingsWrapper = new PaymentSettingsWrapper();
-		paymentSettingsWrapper.isPresent = *(byte *)settings != 0;
-		paymentSettingsWrapper.fixedPrice = new string(*(sbyte **)((long)settings + 4L));
-		paymentSettingsWrapper.invoiceLabel = new string(*(sbyte **)((long)settings + 8L));
-		paymentSettingsWrapper.currency = new string(*(sbyte **)((long)settings + 12L));
-		paymentSettingsWrapper.useCustomSymbol = *(byte *)((long)settings + 16L) != 0;
-		paymentSettingsWrapper.customSymbol = new string(*(sbyte **)((long)settings + 20L));
-		// paymentType at 28 follows confirmPayment at 24 in memory.
-		paymentSettingsWrapper.paymentType = new string(*(sbyte **)((long)settings + 28L));
-		paymentSettingsWrapper.confirmPayment = new string(*(sbyte **)((long)settings + 24L));
+		paymentSettingsWrapper.isPresent = settings->isPresent;
+		paymentSettingsWrapper.fixedPrice = new string(settings->fixedPrice);
+		paymentSettingsWrapper.invoiceLabel = new string(settings->invoiceLabel);
+		paymentSettingsWrapper.currency = new string(settings->currency);
+		paymentSettingsWrapper.useCustomSymbol = settings->useCustomSymbol;
+		paymentSettingsWrapper.customSymbol = new string(settings->customSymbol);
+		paymentSettingsWrapper.paymentType = new string(settings->paymentType);
+		paymentSettingsWrapper.confirmPayment = new string(settings->confirmPayment);
 		// The gateway objects are not created here. PaymentSettingsWrapper must already hold
 		// paypalWPS, authorizeNet and twoCheckout, or these writes throw.
 		PayPalWPSWrapper paypalWPS = paymentSettingsWrapper.paypalWPS;
-		paypalWPS.email = new string(*(sbyte **)((long)settings + 32L));
-		paypalWPS.token = new string(*(sbyte **)((long)settings + 36L));
-		paypalWPS.enabled = *(byte *)((long)settings + 40L) != 0;
+		paypalWPS.email = new string(settings->paypalEmail);
+		paypalWPS.token = new string(settings->paypalToken);
+		paypalWPS.enabled = settings->paypalEnabled;
 		AuthorizeNetWrapper authorizeNet = paymentSettingsWrapper.authorizeNet;
-		authorizeNet.apiID = new string(*(sbyte **)((long)settings + 44L));
-		authorizeNet.key = new string(*(sbyte **)((long)settings + 48L));
-		authorizeNet.enabled = *(byte *)((long)settings + 52L) != 0;
-		// enabled and test are adjacent bytes 52 and 53, as are 64 and 65 below.
-		authorizeNet.test = *(byte *)((long)settings + 53L) != 0;
+		authorizeNet.apiID = new string(settings->authorizeApiID);
+		authorizeNet.key = new string(settings->authorizeKey);
+		authorizeNet.enabled = settings->authorizeEnabled;
+		authorizeNet.test = settings->authorizeTest;
 		TwoCheckoutWrapper twoCheckout = paymentSettingsWrapper.twoCheckout;
-		twoCheckout.vendor = new string(*(sbyte **)((long)settings + 56L));
-		twoCheckout.key = new string(*(sbyte **)((long)settings + 60L));
-		twoCheckout.enabled = *(byte *)((long)settings + 64L) != 0;
-		twoCheckout.test = *(byte *)((long)settings + 65L) != 0;
+		twoCheckout.vendor = new string(settings->twoCheckoutVendor);
+		twoCheckout.key = new string(settings->twoCheckoutKey);
+		twoCheckout.enabled = settings->twoCheckoutEnabled;
+		twoCheckout.test = settings->twoCheckoutTest;
 		return paymentSettingsWrapper;
 	}
 
@@ -185,13 +174,12 @@ public class FormSettingsAdapterWrapper : IDisposable
 	{
 		GeneralSettings* settings = Module1.aso(_fsa);
 		GeneralSettingsWrapper generalSettingsWrapper = new GeneralSettingsWrapper();
-		generalSettingsWrapper.formName = new string(*(sbyte **)settings);
-		generalSettingsWrapper.timeZone = new string(*(sbyte **)((long)settings + 4L));
-		generalSettingsWrapper.colorboxEnabled = *(byte *)((long)settings + 8L) != 0;
-		generalSettingsWrapper.colorboxName = new string(*(sbyte **)((long)settings + 12L));
-		generalSettingsWrapper.colorboxAutoEnabled = *(byte *)((long)settings + 16L) != 0;
-		// A raw 4-byte int at offset 20, copied without conversion.
-		generalSettingsWrapper.colorboxAutoTime = *(int *)((long)settings + 20L);
+		generalSettingsWrapper.formName = new string(settings->formName);
+		generalSettingsWrapper.timeZone = new string(settings->timeZone);
+		generalSettingsWrapper.colorboxEnabled = settings->colorboxEnabled;
+		generalSettingsWrapper.colorboxName = new string(settings->colorboxName);
+		generalSettingsWrapper.colorboxAutoEnabled = settings->colorboxAutoEnabled;
+		generalSettingsWrapper.colorboxAutoTime = settings->colorboxAutoTime;
 		return generalSettingsWrapper;
 	}
 
@@ -215,6 +203,21 @@ public class FormSettingsAdapterWrapper : IDisposable
 	public unsafe int getColorboxAutoTime()
 	{
 		return Module1.asw(_fsa);
+	}
+
+	public unsafe void updateNameInSettings(string name, string previousName)
+	{
+		Module1.updateNameInSettings(_fsa, name, previousName);
+	}
+
+	public unsafe string getDefaultCustomizeValue(WinEDefaultMessages message)
+	{
+		return Module1.defaultCustomizeValue(_fsa, message);
+	}
+
+	public unsafe void setMailChimpFields(string listID, string subscribeName, string unsubscribeName, System.Collections.Generic.List<string> vControlMapping, bool doubleOptin)
+	{
+		Module1.setMailChimpFields(_fsa, listID, subscribeName, unsubscribeName, vControlMapping, doubleOptin);
 	}
 
 	protected unsafe virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool managed)

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using SdrCore;
 
 public partial class ProjectManagerWrapper : IDisposable
 {
@@ -254,17 +255,15 @@ public partial class ProjectManagerWrapper : IDisposable
 
 	public unsafe PaymentGatewayDataWrapper getPaymentGatewayData(int idGateway)
 	{
-		// Same 4-byte pointer layout as the form settings: six strings at 0–20, then hasTest at
-		// 24.
 		PaymentGatewayData *data = Module1.axu(_pm, idGateway);
 		PaymentGatewayDataWrapper paymentGatewayDataWrapper = new PaymentGatewayDataWrapper();
-		paymentGatewayDataWrapper.title = new string(*(sbyte **)data);
-		paymentGatewayDataWrapper.label1 = new string(*(sbyte **)((long)data + 4L));
-		paymentGatewayDataWrapper.label2 = new string(*(sbyte **)((long)data + 8L));
-		paymentGatewayDataWrapper.label3 = new string(*(sbyte **)((long)data + 12L));
-		paymentGatewayDataWrapper.linkCreate = new string(*(sbyte **)((long)data + 16L));
-		paymentGatewayDataWrapper.help = new string(*(sbyte **)((long)data + 20L));
-		paymentGatewayDataWrapper.hasTest = *(byte *)((long)data + 24L) != 0;
+		paymentGatewayDataWrapper.title = new string(data->title);
+		paymentGatewayDataWrapper.label1 = new string(data->label1);
+		paymentGatewayDataWrapper.label2 = new string(data->label2);
+		paymentGatewayDataWrapper.label3 = new string(data->label3);
+		paymentGatewayDataWrapper.linkCreate = new string(data->linkCreate);
+		paymentGatewayDataWrapper.help = new string(data->help);
+		paymentGatewayDataWrapper.hasTest = data->hasTest;
 		return paymentGatewayDataWrapper;
 	}
 

@@ -1,4 +1,5 @@
 using System;
+using SdrCore;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Resources;
@@ -35,12 +36,12 @@ namespace FormBuilder
             projectManager = pm;
 
 			_isForFields = isForFields;
-            this.Text = projectManager.getLocalizedString(FormBuilder.LocalizationStringsCodesWrapper.MAILCHIMP_TITLE);
+            this.Text = projectManager.getLocalizedString(LocalizationStringsCodesWrapper.mailchimpWarningTitleWrapper);
             labelMesssageBold.Text = sTitle;
             labelMessageNoBold.Text = sMessage;
 
-            this.buttonRightAction.Text = projectManager.getLocalizedString(FormBuilder.LocalizationStringsCodesWrapper.MAILCHIMP_CONTINUE_WITHOUT_MAILCHIMP);
-            this.buttonMiddleAction.Text = projectManager.getLocalizedString(FormBuilder.LocalizationStringsCodesWrapper.MAILCHIMP_LEARN_MORE);
+            this.buttonRightAction.Text = projectManager.getLocalizedString(LocalizationStringsCodesWrapper.mailchimpContinueWithoutWrapper);
+            this.buttonMiddleAction.Text = projectManager.getLocalizedString(LocalizationStringsCodesWrapper.mailchimpLearnMoreWrapper);
             this.buttonLeftAction.Hide(); //We don't have a left button in this object.
             this.checkBoxDoNotShowAgain.Hide();
 

@@ -1,4 +1,5 @@
 using System;
+using SdrCore;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -283,7 +284,7 @@ namespace FormBuilder
 			this.flowLayoutPanelMain.SuspendLayout();
 			themes_filter.Enabled = false;
 			labelThemesFilter.Enabled = false;
-			this.Text = _projectmanager.getLocalizedString(LocalizationStringsCodesWrapper.LOADING);
+			this.Text = _projectmanager.getLocalizedString(LocalizationStringsCodesWrapper.themeLoadingWrapper);
 		}
 
 		private void m_Controller_OnAdd(object sender, ThumbnailControllerEventArgs e)
@@ -305,7 +306,7 @@ namespace FormBuilder
 
 		private void m_Controller_OnEnd(object sender, ThumbnailControllerEventArgs e)
 		{
-			this.Text = _projectmanager.getLocalizedString(LocalizationStringsCodesWrapper.THEMES);
+			this.Text = _projectmanager.getLocalizedString(LocalizationStringsCodesWrapper.themeBrowserTitleWrapper);
 			this.flowLayoutPanelMain.ResumeLayout(true);
 			themes_filter.Enabled = true;
 			labelThemesFilter.Enabled = true;
@@ -696,7 +697,7 @@ namespace FormBuilder
 
 				if (!_projectmanager.importTheme(foFileName))
 				{
-					_mainForm.displayAlert(_projectmanager.getLocalizedString(LocalizationStringsCodesWrapper.THE_IMPORT_OF_THE_THEME_FAILED));
+					_mainForm.displayAlert(_projectmanager.getLocalizedString(LocalizationStringsCodesWrapper.themeImportFailedWrapper));
 					return;
 				}
 
@@ -786,7 +787,7 @@ namespace FormBuilder
 				}
 				if (!themesFound)
 				{
-					string alertMessages_all = _projectmanager.getLocalizedString(LocalizationStringsCodesWrapper.NO_RESPONSIVE_THEMES_FOUND);
+					string alertMessages_all = _projectmanager.getLocalizedString(LocalizationStringsCodesWrapper.noThemesFoundForTypeWrapper);
 					string[] delimStringAlert = { "|#|" };
 					// The message holds a title and text separated by "|#|". Without the
 					// separator, index 1 throws and the catch reports it.

@@ -1,4 +1,5 @@
 using System;
+using SdrCore;
 using System.Windows.Forms;
 using FormBuilder.code.cs.Utilities;
 
@@ -269,18 +270,18 @@ namespace FormBuilder
             this.labelExporPath.Text = path;
             // Local and Automated share one instruction string, and every other export type gets
             // the other one.
-            if (exportType == WinExportType.Local || exportType == WinExportType.Automated)
+            if (exportType == WinExportType.MANUAL_IFRAME_COLORBOX || exportType == WinExportType.AUTOMATED_EXPORT_COLORBOX)
             {
-                this.labelGeneralInfo.Text = this.pManager.getLocalizedString(LocalizationStringsCodesWrapper.POST_2_EMAIL_INSTRUCTIONS);
+                this.labelGeneralInfo.Text = this.pManager.getLocalizedString(LocalizationStringsCodesWrapper.popupExportGeneralWrapper);
             }
             else
             {
-                this.labelGeneralInfo.Text = this.pManager.getLocalizedString(LocalizationStringsCodesWrapper.POST_2_LOCAL_INSTRUCTIONS);
+                this.labelGeneralInfo.Text = this.pManager.getLocalizedString(LocalizationStringsCodesWrapper.popupPublishGeneralWrapper);
             }
 
             // The description and dashboard link are hidden only for Local.
             bool visible = true;
-            if (exportType == WinExportType.Local)
+            if (exportType == WinExportType.MANUAL_IFRAME_COLORBOX)
             {
                 visible = false;
             }
@@ -289,7 +290,7 @@ namespace FormBuilder
 
             // The folder step, path and Explorer button are hidden only for ColorBox_General.
             visible = true;
-            if (exportType == WinExportType.ColorBox_General)
+            if (exportType == WinExportType.SDRIVE_PUBLISH_COLORBOX)
             {
                 visible = false;
             }
@@ -298,12 +299,12 @@ namespace FormBuilder
             this.buttonOpenExplorer.Visible = visible;
 
             //Make bigger version for color box.
-            if (exportType == WinExportType.ColorBox_General)
+            if (exportType == WinExportType.SDRIVE_PUBLISH_COLORBOX)
             {
                 // This fixed height replaces the one loaded from resources.
                 this.Height = 480;
             }
-            else if (exportType == WinExportType.Local)
+            else if (exportType == WinExportType.MANUAL_IFRAME_COLORBOX)
             {
                 // The hidden description's height is removed so no blank band is left. For
                 // example, a 400-pixel form with a 40-pixel label becomes 360 pixels.
@@ -352,12 +353,12 @@ namespace FormBuilder
         /// </summary>
         private void pictureBoxHelp_Click(object sender, EventArgs e)
         {
-            if (m_exportType == WinExportType.ColorBox_General)
+            if (m_exportType == WinExportType.SDRIVE_PUBLISH_COLORBOX)
             {
                 ColorboxPublishHelp f = new ColorboxPublishHelp();
                 f.ShowDialog(this);
             }
-            else if (m_exportType == WinExportType.Automated)
+            else if (m_exportType == WinExportType.AUTOMATED_EXPORT_COLORBOX)
             {
                 ColorBoxAutomatedHelp f = new ColorBoxAutomatedHelp();
                 f.ShowDialog(this);

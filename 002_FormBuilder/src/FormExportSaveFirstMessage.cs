@@ -1,4 +1,5 @@
 using System;
+using SdrCore;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
@@ -32,14 +33,14 @@ namespace FormBuilder
       this.Text = sTitle;
       if(bAlreadySaved) 
       {
-        labelMesssageBold.Text = projectManager.getLocalizedString(FormBuilder.LocalizationStringsCodesWrapper.SAVE_PROJECT_MESSAGE);
-        buttonRightAction.Text = projectManager.getLocalizedString(FormBuilder.LocalizationStringsCodesWrapper.SAVE_AND_RETURN);
+        labelMesssageBold.Text = projectManager.getLocalizedString(LocalizationStringsCodesWrapper.saveFormChangedWrapper);
+        buttonRightAction.Text = projectManager.getLocalizedString(LocalizationStringsCodesWrapper.saveButtonWrapper);
       } 
       else 
       {
-        labelMesssageBold.Text = projectManager.getLocalizedString(FormBuilder.LocalizationStringsCodesWrapper.SAVE_PROJECT_MESSAGE_FIRST_TIME);
+        labelMesssageBold.Text = projectManager.getLocalizedString(LocalizationStringsCodesWrapper.saveFormNeedsToBeSavedWrapper);
         this.checkBoxDoNotShowAgain.Hide(); //checkbox should not appear if we haven't already saved
-        buttonRightAction.Text = projectManager.getLocalizedString(FormBuilder.LocalizationStringsCodesWrapper.SAVE_PROJECT_FIRST_TIME);
+        buttonRightAction.Text = projectManager.getLocalizedString(LocalizationStringsCodesWrapper.saveDotsButtonWrapper);
       }
 
       labelMessageNoBold.Text = sNoBoldLabelText;

@@ -1,4 +1,5 @@
 using System;
+using SdrCore;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -129,7 +130,7 @@ namespace FormBuilder
         {
             if (comboBoxSubscribe.SelectedIndex == comboBoxUnSubscribe.SelectedIndex)
             {
-                MessageBox.Show(this, _projectManager.getLocalizedString(LocalizationStringsCodesWrapper.SUBSCRIBE_AND_UNSCRIBE_NEED_TO_HAVE_A_DIVFERNT_VALUE), _projectManager.applicationName(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(this, _projectManager.getLocalizedString(LocalizationStringsCodesWrapper.mailchimpIdenticalWrapper), _projectManager.applicationName(), MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
 
         }
@@ -304,8 +305,8 @@ namespace FormBuilder
                 // Indexes 0 and 1 hold the localized defaults, and the list's elements start at 2.
                 // Three elements give an array of 5 with the elements at 2 to 4.
                 var vElements = new string[listInfo.vSubscribeElements.Count + 2];
-                vElements[0] = _projectManager.getLocalizedString(LocalizationStringsCodesWrapper.DEFAULT_MAILCHIMP_SUBSCRIBE);
-                vElements[1] = _projectManager.getLocalizedString(LocalizationStringsCodesWrapper.DEFAULT_MAILCHIMP_UNSCRIBE);
+                vElements[0] = _projectManager.getLocalizedString(LocalizationStringsCodesWrapper.mailchimpAlwaysWrapper);
+                vElements[1] = _projectManager.getLocalizedString(LocalizationStringsCodesWrapper.mailchimpNeverWrapper);
                 int indexOfSelectedSubscribe = -1;
                 int indexOfSelectedUnSubscribe = -1;
 
@@ -350,7 +351,7 @@ namespace FormBuilder
             {
                 // Any failure is reported with the list id and name, and the combos and rows may
                 // be left only partly filled.
-                string error = string.Format(_projectManager.getLocalizedString(LocalizationStringsCodesWrapper.MAPPING_LIST_FROM_XML_FAILED),ex.ToString(),listID,labelListEditedName.Text);
+                string error = string.Format(_projectManager.getLocalizedString(LocalizationStringsCodesWrapper.mailchimpMappingFailedWrapper),ex.ToString(),listID,labelListEditedName.Text);
                 MessageBox.Show(error, _projectManager.applicationName());
             }
         }
@@ -415,7 +416,7 @@ namespace FormBuilder
             }
             catch (Exception ex)
             {
-                string error = string.Format(_projectManager.getLocalizedString(LocalizationStringsCodesWrapper.CAN_NOT_DETERMINE_IF_CREATION_BUTTON_SHOULD_BE_ENABLED), ex.ToString());
+                string error = string.Format(_projectManager.getLocalizedString(LocalizationStringsCodesWrapper.mailchimpCreationUndeterminedWrapper), ex.ToString());
                 MessageBox.Show(error, _projectManager.applicationName());
             }
 
@@ -429,11 +430,11 @@ namespace FormBuilder
         {
             if (listViewExMatchingFields.SelectedIndices.Count > 0)
             {
-                buttonCSelectFields.Text = _projectManager.getLocalizedString(LocalizationStringsCodesWrapper.CREATE_FIELDS_SELECTED);
+                buttonCSelectFields.Text = _projectManager.getLocalizedString(LocalizationStringsCodesWrapper.mailchimpCreateSelectedWrapper);
             }
             else
             {
-                buttonCSelectFields.Text =  _projectManager.getLocalizedString(LocalizationStringsCodesWrapper.CREATE_FIELDS_NOT_SELECTED);
+                buttonCSelectFields.Text =  _projectManager.getLocalizedString(LocalizationStringsCodesWrapper.mailchimpCreateAllWrapper);
             }
 
             enableCreationButton();

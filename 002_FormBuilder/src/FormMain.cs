@@ -1,4 +1,5 @@
 using System;
+using SdrCore;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -89,15 +90,15 @@ namespace FormBuilder
             // de ". Other languages put the name first.
             if (projectManager.getApplicationLanguage() == "es")
             {
-                sTitleHelp = projectManager.getLocalizedString(LocalizationStringsCodesWrapper.SETTINGS_APP_HELP) + " de " + projectManager.applicationName();
+                sTitleHelp = projectManager.getLocalizedString(LocalizationStringsCodesWrapper.helpTitleWrapper) + " de " + projectManager.applicationName();
             }
             else // excentions
             {
-                sTitleHelp = projectManager.applicationName() + " " + projectManager.getLocalizedString(LocalizationStringsCodesWrapper.SETTINGS_APP_HELP);
+                sTitleHelp = projectManager.applicationName() + " " + projectManager.getLocalizedString(LocalizationStringsCodesWrapper.helpTitleWrapper);
             }
 
             formBuilderHelpToolStripMenuItem.Text = sTitleHelp;
-            aboutFormBuilderToolStripMenuItem.Text = projectManager.getLocalizedString(LocalizationStringsCodesWrapper.ABOUT) + " " + projectManager.applicationName();
+            aboutFormBuilderToolStripMenuItem.Text = projectManager.getLocalizedString(LocalizationStringsCodesWrapper.aboutTitleWrapper) + " " + projectManager.applicationName();
             this.Text = projectManager.applicationName();
 
             fthemeBrowser = new FormBuilderThemeBrowser(projectManager, this);
@@ -188,7 +189,7 @@ namespace FormBuilder
             Point p = PointToClient(Cursor.Position);
             if (p.X >= toolStripPreview.Bounds.X + toolStripPreview.ButtonBounds.Width && p.X <= (toolStripPreview.Bounds.X + toolStripPreview.Bounds.Width))
             {
-                toolStripPreview.ToolTipText = projectManager.getLocalizedString(LocalizationStringsCodesWrapper.SELECT_BROWSER);
+                toolStripPreview.ToolTipText = projectManager.getLocalizedString(LocalizationStringsCodesWrapper.browserSelectTooltipWrapper);
                 // The hide-and-show runs only on the exact boundary column: 240 going right, 239
                 // going left.
                 if (p.X == toolStripPreview.Bounds.X + toolStripPreview.ButtonBounds.Width)
@@ -200,7 +201,7 @@ namespace FormBuilder
             }
             else
             {
-                toolStripPreview.ToolTipText = projectManager.getLocalizedString(LocalizationStringsCodesWrapper.PREVIEW_FORM);
+                toolStripPreview.ToolTipText = projectManager.getLocalizedString(LocalizationStringsCodesWrapper.browserDefaultTooltipWrapper);
                 if (p.X == toolStripPreview.Bounds.X + toolStripPreview.ButtonBounds.Width - 1)
                 {
                     toolStripPreview.Visible = false;
@@ -314,7 +315,7 @@ namespace FormBuilder
 
                     if (!projectManager.importTheme(path))
                     {
-                        displayAlert(projectManager.getLocalizedString(LocalizationStringsCodesWrapper.WRONG_THEME));
+                        displayAlert(projectManager.getLocalizedString(LocalizationStringsCodesWrapper.wrongThemeWrapper));
                         return; // wrong theme
                     }
 
@@ -344,12 +345,12 @@ namespace FormBuilder
                         FormNewOpenMessage msg = new FormNewOpenMessage(projectManager);
                         msg.ShowDialog(this);
 
-                        // WIN_SAVE only saves here, with WIN_AFTER_SAVE_LOAD. The file to open
+                        // WIN_SAVE only saves here, with THEN_OPEN_FROM_DRAG. The file to open
                         // afterwards is not passed; it stays in pathFromDrag, set just above.
                         // Cancel and any other answer do nothing.
                         if (lastResponseValue == (uint)(OpenCloseWinMessage.WIN_SAVE))
                         {
-                            projectManager.saveProject(WinAfterSave.WIN_AFTER_SAVE_LOAD);
+                            projectManager.saveProject(WinAfterSave.THEN_OPEN_FROM_DRAG);
                         }
                         else if (lastResponseValue == (uint)(OpenCloseWinMessage.WIN_OK))
                         {
@@ -404,7 +405,7 @@ namespace FormBuilder
             }
             catch (Exception)
             {
-                MessageBox.Show(projectManager.getLocalizedString(LocalizationStringsCodesWrapper.RELOAD_THEMES),
+                MessageBox.Show(projectManager.getLocalizedString(LocalizationStringsCodesWrapper.errorThemeLoadImagesWrapper),
                                 projectManager.applicationName() + " Error");
                 // The retry reruns the whole method. If the exception came before
                 // bThemesInitialized was set, initialization runs again from the start.
@@ -463,9 +464,9 @@ namespace FormBuilder
                     }
                     if (lastResponseValue == (uint)(OpenCloseWinMessage.WIN_SAVE))
                     {
-                        // The save is told WIN_AFTER_SAVE_NEW and newProject is not called here,
+                        // The save is told THEN_NEW and newProject is not called here,
                         // so the new project depends on that save flow.
-                        projectManager.saveProject(WinAfterSave.WIN_AFTER_SAVE_NEW);
+                        projectManager.saveProject(WinAfterSave.THEN_NEW);
                         fsettings.tabControlSettings.SelectedTab = fsettings.tabPageGeneral;
                     }
                 }
@@ -490,12 +491,12 @@ namespace FormBuilder
             {
                 toolBar.Visible = false;
                 // The menu text names the action the next click will take.
-                hideToolbarToolStripMenuItem.Text = projectManager.getLocalizedString(LocalizationStringsCodesWrapper.SHOW_TOOLBAR);
+                hideToolbarToolStripMenuItem.Text = projectManager.getLocalizedString(LocalizationStringsCodesWrapper.showToolbarTitleWrapper);
             }
             else
             {
                 toolBar.Visible = true;
-                hideToolbarToolStripMenuItem.Text = projectManager.getLocalizedString(LocalizationStringsCodesWrapper.HIDE_TOOLBAR);
+                hideToolbarToolStripMenuItem.Text = projectManager.getLocalizedString(LocalizationStringsCodesWrapper.hideToolbarTitleWrapper);
             }
         }
 
@@ -1010,7 +1011,7 @@ namespace FormBuilder
             }
             else
             {
-                MessageBox.Show(this, smessage, projectManager.applicationName() + " - " + projectManager.getLocalizedString(LocalizationStringsCodesWrapper.ATTENTION), MessageBoxButtons.OK, MessageBoxIcon.Warning); 
+                MessageBox.Show(this, smessage, projectManager.applicationName() + " - " + projectManager.getLocalizedString(LocalizationStringsCodesWrapper.alertTitleWrapper), MessageBoxButtons.OK, MessageBoxIcon.Warning); 
             }
 
         }
@@ -1032,7 +1033,7 @@ namespace FormBuilder
             }
             catch (Exception ex)
             {
-                MessageBox.Show(projectManager.getLocalizedString(LocalizationStringsCodesWrapper.LOAD_RECENT_ERROR) + ex.ToString(), projectManager.applicationName());
+                MessageBox.Show(projectManager.getLocalizedString(LocalizationStringsCodesWrapper.errorOpenRecentWrapper) + ex.ToString(), projectManager.applicationName());
             }
         }
 
@@ -1087,7 +1088,7 @@ namespace FormBuilder
                     {
                         // Unlike newProject, the save here is followed at once by the open in this
                         // method.
-                        projectManager.saveProject(WinAfterSave.WIN_AFTER_SAVE_ANY);
+                        projectManager.saveProject(WinAfterSave.THEN_NOTHING);
                     }
 
                     if (it.Tag != null)
@@ -1131,7 +1132,7 @@ namespace FormBuilder
         // Save
         private void saveProject()
         {
-            projectManager.saveProject(WinAfterSave.WIN_AFTER_SAVE_ANY);
+            projectManager.saveProject(WinAfterSave.THEN_NOTHING);
         }
 
         private void saveToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1162,14 +1163,14 @@ namespace FormBuilder
                     FormNewOpenMessage formNewOpenMessage = new FormNewOpenMessage(projectManager);
                     formNewOpenMessage.ShowDialog(this);
                     // Only WIN_CANCEL keeps the window open; WIN_SAVE saves with
-                    // WIN_AFTER_SAVE_CLOSE and the close continues.
+                    // THEN_EXIT and the close continues.
                     if (lastResponseValue == (uint)(OpenCloseWinMessage.WIN_CANCEL))
                     {
                         e.Cancel = true;
                     }
                     if (lastResponseValue == (uint)(OpenCloseWinMessage.WIN_SAVE))
                     {
-                        projectManager.saveProject(WinAfterSave.WIN_AFTER_SAVE_CLOSE);
+                        projectManager.saveProject(WinAfterSave.THEN_EXIT);
                     }
                 }
                 else
@@ -1281,25 +1282,25 @@ namespace FormBuilder
 
         public void showSaveBeforeManualExport(bool bAlreadySaved)
         {
-            FormExportSaveFirstMessage formFirst = new FormExportSaveFirstMessage(projectManager, projectManager.getLocalizedString(LocalizationStringsCodesWrapper.SERVER_JAVASCRIPT_EXPORT), bAlreadySaved, projectManager.applicationName());
+            FormExportSaveFirstMessage formFirst = new FormExportSaveFirstMessage(projectManager, projectManager.getLocalizedString(LocalizationStringsCodesWrapper.saveBeforeExportingWrapper), bAlreadySaved, projectManager.applicationName());
             formFirst.ShowDialog(this);
             if (lastResponseValue == (uint)
               (ExportAlredySaveMessage.ESM_PROCEED))
             {
                 // Each save-first prompt passes its own WinAfterSave so the save flow knows which
                 // export follows. The manual and iframe prompts show the same text.
-                projectManager.saveProject(WinAfterSave.WIN_AFTER_EXPORTAUTO);
+                projectManager.saveProject(WinAfterSave.THEN_MANUAL_EXPORT);
             }
         }
 
         public void showSaveBeforeManualIFrameExport(bool bAlreadySaved)
         {
-            FormExportSaveFirstMessage formFirst = new FormExportSaveFirstMessage(projectManager, projectManager.getLocalizedString(LocalizationStringsCodesWrapper.SERVER_JAVASCRIPT_EXPORT), bAlreadySaved, projectManager.applicationName());
+            FormExportSaveFirstMessage formFirst = new FormExportSaveFirstMessage(projectManager, projectManager.getLocalizedString(LocalizationStringsCodesWrapper.saveBeforeExportingWrapper), bAlreadySaved, projectManager.applicationName());
             formFirst.ShowDialog(this);
             if (lastResponseValue == (uint)
               (ExportAlredySaveMessage.ESM_PROCEED))
             {
-                projectManager.saveProject(WinAfterSave.WIN_AFTER_EXPORTIFRAME);
+                projectManager.saveProject(WinAfterSave.THEN_MANUAL_IFRAME_EXPORT);
             }
         }
 
@@ -1318,24 +1319,24 @@ namespace FormBuilder
                 // runs its own checks against the edited settings.
                 if (fsettings.hasEndedOK())
                 {
-                    projectManager.saveProject(WinAfterSave.WIN_AFTER_SAVE_ANY);
+                    projectManager.saveProject(WinAfterSave.THEN_NOTHING);
 
-                    // The action names cross over. WIN_AFTER_EXPORTAUTO leads to manualExport and
-                    // WIN_AFTER_EXPORTWARNING leads to automatedExport, matching the codes passed
+                    // The action names cross over. THEN_MANUAL_EXPORT leads to manualExport and
+                    // THEN_AUTOMATED_EXPORT leads to automatedExport, matching the codes passed
                     // by showSaveBeforeManualExport and showSaveBeforeAutomatedExport.
-                    if (action == WinAfterSave.WIN_SAVE_SDRIVE_PUBLISH)
+                    if (action == WinAfterSave.THEN_SDRIVE_PUBLISH)
                     {
                         sdrivepublish();
                     }
-                    else if (action == WinAfterSave.WIN_AFTER_EXPORTWARNING)
+                    else if (action == WinAfterSave.THEN_AUTOMATED_EXPORT)
                     {
                         automatedExport();
                     }
-                    else if (action == WinAfterSave.WIN_AFTER_EXPORTAUTO)
+                    else if (action == WinAfterSave.THEN_MANUAL_EXPORT)
                     {
                         manualExport();
                     }
-                    else if (action == WinAfterSave.WIN_AFTER_EXPORTIFRAME)
+                    else if (action == WinAfterSave.THEN_MANUAL_IFRAME_EXPORT)
                     {
                         manualIFrameExport();
                     }
@@ -1345,19 +1346,19 @@ namespace FormBuilder
             // to choosing a folder, or to publishing, with no save in between.
             if (lastResponseValue == (uint)(ErrorsAndWarningMessage.EWM_EXPORT_SKIP))
             {
-                if (action == WinAfterSave.WIN_AFTER_EXPORTAUTO)
+                if (action == WinAfterSave.THEN_MANUAL_EXPORT)
                 {
-                    projectManager.exportChooseDir(WinAfterSave.WIN_AFTER_EXPORTAUTO);
+                    projectManager.exportChooseDir(WinAfterSave.THEN_MANUAL_EXPORT);
                 }
-                else if (action == WinAfterSave.WIN_AFTER_EXPORTIFRAME)
+                else if (action == WinAfterSave.THEN_MANUAL_IFRAME_EXPORT)
                 {
-                    projectManager.exportChooseDir(WinAfterSave.WIN_AFTER_EXPORTIFRAME);
+                    projectManager.exportChooseDir(WinAfterSave.THEN_MANUAL_IFRAME_EXPORT);
                 }
-                else if (action == WinAfterSave.WIN_AFTER_EXPORTWARNING)
+                else if (action == WinAfterSave.THEN_AUTOMATED_EXPORT)
                 {
-                    projectManager.exportChooseDir(WinAfterSave.WIN_AFTER_EXPORTWARNING);
+                    projectManager.exportChooseDir(WinAfterSave.THEN_AUTOMATED_EXPORT);
                 }
-                else if (action == WinAfterSave.WIN_SAVE_SDRIVE_PUBLISH)
+                else if (action == WinAfterSave.THEN_SDRIVE_PUBLISH)
                 {
                     projectManager.sdrivepublishOK();
                 }
@@ -1366,27 +1367,27 @@ namespace FormBuilder
 
         public void showSaveBeforeAutomatedExport(bool bAlreadySaved)
         {
-            FormExportSaveFirstMessage formFirst = new FormExportSaveFirstMessage(projectManager, projectManager.getLocalizedString(LocalizationStringsCodesWrapper.SERVER_JAVASCRIPT_EXPORT), bAlreadySaved, projectManager.applicationName());
+            FormExportSaveFirstMessage formFirst = new FormExportSaveFirstMessage(projectManager, projectManager.getLocalizedString(LocalizationStringsCodesWrapper.saveBeforeExportingWrapper), bAlreadySaved, projectManager.applicationName());
             formFirst.ShowDialog(this);
             if (lastResponseValue == (uint)
               (ExportAlredySaveMessage.ESM_PROCEED))
             {
-                projectManager.saveProject(WinAfterSave.WIN_AFTER_EXPORTWARNING);
+                projectManager.saveProject(WinAfterSave.THEN_AUTOMATED_EXPORT);
             }
         }
 
         public void showSaveBeforeSDrivePublish(bool bAlreadySaved)
         {
             FormExportSaveFirstMessage formFirst = new FormExportSaveFirstMessage(projectManager,
-                                                                                  projectManager.getLocalizedString(LocalizationStringsCodesWrapper.SAVE_PUBLISH),
+                                                                                  projectManager.getLocalizedString(LocalizationStringsCodesWrapper.saveBeforePublishingWrapper),
                                                                                   bAlreadySaved,
                                                                                   projectManager.applicationName());
             formFirst.ShowDialog(this);
             if (lastResponseValue == (uint)
               (ExportAlredySaveMessage.ESM_PROCEED))
             {
-                // Publishing continues through the save flow with WIN_SAVE_SDRIVE_PUBLISH.
-                projectManager.saveProject(WinAfterSave.WIN_SAVE_SDRIVE_PUBLISH);
+                // Publishing continues through the save flow with THEN_SDRIVE_PUBLISH.
+                projectManager.saveProject(WinAfterSave.THEN_SDRIVE_PUBLISH);
             }
         }
         public void showResponsiveAlert()
@@ -1402,7 +1403,7 @@ namespace FormBuilder
             // lastPublishDir is updated before the overwrite check, so a reopened dialog starts at
             // the last folder chosen.
             folderDlg.SelectedPath = this.lastPublishDir;
-            folderDlg.Description = projectManager.getLocalizedString(LocalizationStringsCodesWrapper.EXPORT_CHOOSE_DIR);
+            folderDlg.Description = projectManager.getLocalizedString(LocalizationStringsCodesWrapper.exportSelectFolderWrapper);
 
             DialogResult result = folderDlg.ShowDialog(this);
             if (result == DialogResult.OK)
@@ -1416,23 +1417,23 @@ namespace FormBuilder
                 if (System.IO.Directory.Exists(folderWriteLocation) == true)
                 {
                     // Overwrite prompt
-                    DialogResult resultOverwrite = MessageBox.Show(this, projectManager.getLocalizedString(LocalizationStringsCodesWrapper.OVERWRITE) +
-                                                                   " \n \n" + projectManager.getLocalizedString(LocalizationStringsCodesWrapper.OVERWRITE_MSG),
-                                                                         projectManager.getLocalizedString(LocalizationStringsCodesWrapper.CONFIRM_EXPORT), MessageBoxButtons.OKCancel,
+                    DialogResult resultOverwrite = MessageBox.Show(this, projectManager.getLocalizedString(LocalizationStringsCodesWrapper.exportOverwriteWrapper) +
+                                                                   " \n \n" + projectManager.getLocalizedString(LocalizationStringsCodesWrapper.exportChangesLostWrapper),
+                                                                         projectManager.getLocalizedString(LocalizationStringsCodesWrapper.confirmExportWrapper), MessageBoxButtons.OKCancel,
                                                                          MessageBoxIcon.Information);
 
                     // OK Pressed
                     if (resultOverwrite == DialogResult.OK)
                     {
-                        if (action == (WinAfterSave.WIN_AFTER_EXPORTAUTO))
+                        if (action == (WinAfterSave.THEN_MANUAL_EXPORT))
                         {
                             projectManager.manualExportOK(folderDlg.SelectedPath);
                         }
-                        else if (action ==(WinAfterSave.WIN_AFTER_EXPORTIFRAME))
+                        else if (action ==(WinAfterSave.THEN_MANUAL_IFRAME_EXPORT))
                         {
                             projectManager.manualIFrameExportOK(folderDlg.SelectedPath);
                         }
-                        else if (action == WinAfterSave.WIN_AFTER_EXPORTWARNING)
+                        else if (action == WinAfterSave.THEN_AUTOMATED_EXPORT)
                         {
                             projectManager.automatedExportOK(folderDlg.SelectedPath);
                         }
@@ -1440,22 +1441,22 @@ namespace FormBuilder
                     else
                     {
                         // Declining the overwrite reopens the folder dialog; cancelling the folder
-                        // dialog ends the export. WIN_SAVE_SDRIVE_PUBLISH is not handled in either
+                        // dialog ends the export. THEN_SDRIVE_PUBLISH is not handled in either
                         // branch.
                         showDirExport(action); // loop again
                     }
                 }
                 else
                 {
-                    if (action == (WinAfterSave.WIN_AFTER_EXPORTAUTO))
+                    if (action == (WinAfterSave.THEN_MANUAL_EXPORT))
                     {
                         projectManager.manualExportOK(folderDlg.SelectedPath);
                     }
-                    else if (action == WinAfterSave.WIN_AFTER_EXPORTIFRAME)
+                    else if (action == WinAfterSave.THEN_MANUAL_IFRAME_EXPORT)
                     {
                         projectManager.manualIFrameExportOK(folderDlg.SelectedPath);
                     }
-                    else if (action == WinAfterSave.WIN_AFTER_EXPORTWARNING)
+                    else if (action == WinAfterSave.THEN_AUTOMATED_EXPORT)
                     {
                         projectManager.automatedExportOK(folderDlg.SelectedPath);
                     }
@@ -1465,7 +1466,7 @@ namespace FormBuilder
         public string getExportedFolderName()
         { 
             // The suffix is localized, so the folder tested in showDirExport differs by language.
-            return projectManager.getLocalizedString(LocalizationStringsCodesWrapper.EXPORT_FOLDER_NAME);
+            return projectManager.getLocalizedString(LocalizationStringsCodesWrapper.exportedFolderNameWrapper);
         }
 
         private void FormMain_FormClosed(object sender, FormClosedEventArgs e)
@@ -1719,7 +1720,7 @@ namespace FormBuilder
         public void showImageSelect(string item_id)
         {
             OpenFileDialog fileDlg = new OpenFileDialog();
-            fileDlg.Filter = " " + projectManager.getLocalizedString(LocalizationStringsCodesWrapper.BACKGROUND_TITLE) + " (*.png,*.jpg,*.jpeg,*.gif)|*.png;*.jpg;*.jpeg;*.gif";
+            fileDlg.Filter = " " + projectManager.getLocalizedString(LocalizationStringsCodesWrapper.imageFilesTitleWrapper) + " (*.png,*.jpg,*.jpeg,*.gif)|*.png;*.jpg;*.jpeg;*.gif";
             // The dialog starts in the images resource folder and restores the working directory
             // afterwards.
             fileDlg.InitialDirectory = projectManager.getImagesResourceFolder();
@@ -1762,8 +1763,8 @@ namespace FormBuilder
                 }
                 else
                 {
-                    MessageBox.Show(projectManager.getLocalizedString(LocalizationStringsCodesWrapper.SELECT_TEMPLATE), 
-                                    projectManager.applicationName() + " " + projectManager.getLocalizedString(LocalizationStringsCodesWrapper.TEMPLATE));
+                    MessageBox.Show(projectManager.getLocalizedString(LocalizationStringsCodesWrapper.errorNotFindTemplateWrapper), 
+                                    projectManager.applicationName() + " " + projectManager.getLocalizedString(LocalizationStringsCodesWrapper.templateTitleWrapper));
                 }
                 return;
             }
@@ -1777,7 +1778,7 @@ namespace FormBuilder
                 {
                     if (lastResponseValue == (uint)(OpenCloseWinMessage.WIN_SAVE))
                     {
-                        projectManager.saveProject(WinAfterSave.WIN_AFTER_SAVE_ANY);
+                        projectManager.saveProject(WinAfterSave.THEN_NOTHING);
                     }
 
                     if (it.Tag != null)
@@ -1827,7 +1828,7 @@ namespace FormBuilder
         public void displayScriptAlert()
         {
             // message params
-            string sMessage = projectManager.getLocalizedString(LocalizationStringsCodesWrapper.SCRIPT_ALERT_MESSAGE);
+            string sMessage = projectManager.getLocalizedString(LocalizationStringsCodesWrapper.errorScriptAlertWrapper);
             // Adding the separator and link makes displayAlert choose the two-part alert.
             sMessage += "|#|http://www.melderen.com/help/articles/939/";
             displayAlert(sMessage);
@@ -1842,17 +1843,17 @@ namespace FormBuilder
                 // The chained assignment first gives body the subject value too; the next
                 // statement then overwrites body.
                 subject = body = projectManager.formSettingsAdapter().getDefaultCustomizeValue(
-                                 WinEDefaultMessages.WIN_MESSAGE_NOTIFICATION_SUBJECT);
+                                 WinEDefaultMessages.eNotificationSubject);
                 body = body = projectManager.formSettingsAdapter().getDefaultCustomizeValue(
-                                 WinEDefaultMessages.WIN_MESSAGE_NOTIFICATION_BODY);
+                                 WinEDefaultMessages.eNotificationBody);
                 return;
             }
             if (code == 2) // auto response
             {
                 subject = body = projectManager.formSettingsAdapter().getDefaultCustomizeValue(
-                                 WinEDefaultMessages.WIN_MESSAGE_AUTORESPONSE_SUBJECT);
+                                 WinEDefaultMessages.eAutoresponseSubject);
                 body = body = projectManager.formSettingsAdapter().getDefaultCustomizeValue(
-                                 WinEDefaultMessages.WIN_MESSAGE_AUTORESPONSE_BODY);
+                                 WinEDefaultMessages.eAutoresponseBody);
                 return;
             }
             if (code == 3) // success page
@@ -1860,7 +1861,7 @@ namespace FormBuilder
                 // The success page has no subject, so it is cleared.
                 subject = "";
                 body = projectManager.formSettingsAdapter().getDefaultCustomizeValue(
-                                 WinEDefaultMessages.WIN_FORM_SUCCESSPAGE_MESSAGE);
+                                 WinEDefaultMessages.eRedirectConfirmationMessage);
                 return;
             }
             // default fall, never here
@@ -1895,7 +1896,7 @@ namespace FormBuilder
 
                 if (!projectManager.importTheme(path))
                 {
-                    displayAlert(projectManager.getLocalizedString(LocalizationStringsCodesWrapper.WRONG_THEME));
+                    displayAlert(projectManager.getLocalizedString(LocalizationStringsCodesWrapper.wrongThemeWrapper));
                     return; // wrong theme
                 }
 

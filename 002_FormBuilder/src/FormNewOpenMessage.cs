@@ -1,4 +1,5 @@
 using System;
+using SdrCore;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -111,7 +112,7 @@ namespace FormBuilder
             InitializeComponent();
             this.Text = pm.applicationName();
             this.checkBoxDoNotShowAgain.Hide();
-            this.labelMesssageBold.Text = _manager.getLocalizedString(LocalizationStringsCodesWrapper.DO_YOU_WANT_TO_VIEW_THE);
+            this.labelMesssageBold.Text = _manager.getLocalizedString(LocalizationStringsCodesWrapper.saveCurrentProjectWrapper);
             // The labels sit 10 and 30 pixels below the top of the picture box.
             this.labelMesssageBold.Top = this.pictureBoxFormBuilder.Top + 10;
             this.labelMessageNoBold.Top = this.pictureBoxFormBuilder.Top + 30;

@@ -158,10 +158,15 @@ namespace SdrCore
 		okButtonWrapper,
 		exportedFolderNameWrapper,
 		noThemesFoundForTypeWrapper,
-		/// <summary>
-		/// As the last member this is 146, so the enum spans 147 keys, from 0 through 146.
-		/// </summary>
 		themesCorruptedWrapper,
+		confirmExportWrapper,
+		templateTitleWrapper,
+		wrongThemeWrapper,
+		themeImportFailedWrapper,
+		mailchimpContinueWithoutWrapper,
+		mailchimpLearnMoreWrapper,
+		mailchimpMappingFailedWrapper,
+		mailchimpCreationUndeterminedWrapper,
 	}
 
 	/// <summary>

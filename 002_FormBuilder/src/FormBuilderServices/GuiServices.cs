@@ -1,4 +1,5 @@
 using System;
+using SdrCore;
 using System.Linq;
 using System.Runtime.InteropServices;
 
@@ -286,7 +287,7 @@ namespace FormBuilderServices
                         // The localized text is used as a format string with the limit as {0}. Any
                         // placeholder beyond {0} makes String.Format throw, and the outer catch
                         // only logs it, so no dialog reopens.
-                        String message = String.Format(this._projectManager.getLocalizedString(LocalizationStringsCodesWrapper.STR_FBMNG_WARN_PROJECT_NAME_TOO_LONG_ABSOLUTE_PATH), MAX_LENGTH_FOR_PROJECT_NAME);
+                        String message = String.Format(this._projectManager.getLocalizedString(LocalizationStringsCodesWrapper.saveExceedMaxCharsWinWrapper), MAX_LENGTH_FOR_PROJECT_NAME);
                         this._mainWindow.displayAlert(message);
                         // Each rejection adds a stack frame and a new dialog. `after` is passed on
                         // unchanged, so the save that finally succeeds continues as first
@@ -296,7 +297,7 @@ namespace FormBuilderServices
                     else
                         if (this._projectManager.hasNoValidChars(fb_name))
                         {
-                            String message = this._projectManager.getLocalizedString(LocalizationStringsCodesWrapper.STR_PROJECT_NAME_WRONG_1);
+                            String message = this._projectManager.getLocalizedString(LocalizationStringsCodesWrapper.saveInvalidCharactersWrapper);
                             this._mainWindow.displayAlert(message);
                             this.displaySaveProject(fb_name, after);
                         }
@@ -331,7 +332,7 @@ namespace FormBuilderServices
             try
             {
                 System.Windows.Forms.OpenFileDialog fileDialog = new System.Windows.Forms.OpenFileDialog();
-                fileDialog.Filter = this._mainWindow.applicationName() + " " + this._projectManager.getLocalizedString(LocalizationStringsCodesWrapper.STR_THEMES_LABEL_TAB) + " (.fbt)|*.fbt";
+                fileDialog.Filter = this._mainWindow.applicationName() + " " + this._projectManager.getLocalizedString(LocalizationStringsCodesWrapper.themeTitleWrapper) + " (.fbt)|*.fbt";
                 fileDialog.FilterIndex = 1;
                 fileDialog.Multiselect = false;
 
@@ -1010,7 +1011,7 @@ namespace FormBuilderServices
         {
             try
             {
-                _mainWindow.displayAlert(this._projectManager.getLocalizedString(LocalizationStringsCodesWrapper.STR_FBMNG_WARN_NEW_BEFORE_OPENING_DIALOG));
+                _mainWindow.displayAlert(this._projectManager.getLocalizedString(LocalizationStringsCodesWrapper.formDoesNotExistWrapper));
             }
             catch { Console.WriteLine("displayNotExistsProject"); }
 
