@@ -212,13 +212,13 @@ namespace FormBuilder
         //generates preview of the form
         private void generatePreview()
         {    
-            webBrowserfb.Document.GetElementsByTagName("div")[0].Focus();
+            webBrowserfb.Document.GetElementsByTagName("div")[0].InvokeMember("focus");
             projectManager.preview("");      
         }
         //when a browser on the list is selected, select the browser and preview the form
         void previewBrowserItem_Click(object sender, EventArgs e)
         {
-            webBrowserfb.Document.GetElementsByTagName("div")[0].Focus();
+            webBrowserfb.Document.GetElementsByTagName("div")[0].InvokeMember("focus");
             ToolStripItem browser = (ToolStripItem)sender;
             // The chosen browser's executable path comes from Tag; generatePreview passes an empty
             // path instead.
@@ -722,7 +722,7 @@ namespace FormBuilder
 
         private void editToolStripMenuItem_DropDownOpening(object sender, EventArgs e)
         {
-            webBrowserfb.Document.GetElementsByTagName("div")[0].Focus();
+            webBrowserfb.Document.GetElementsByTagName("div")[0].InvokeMember("focus");
 
             ToolStripItemCollection col = editToolStripMenuItem.DropDownItems;
 
@@ -827,7 +827,7 @@ namespace FormBuilder
         {
             try
             {
-                webBrowserfb.Document.GetElementsByTagName("div")[0].Focus();
+                webBrowserfb.Document.GetElementsByTagName("div")[0].InvokeMember("focus");
                 // The recent list is reloaded before case 4 decides whether Open Recent has
                 // entries.
                 loadRecentMenu();
@@ -1258,25 +1258,25 @@ namespace FormBuilder
 
         public void manualExport()
         {
-            webBrowserfb.Document.GetElementsByTagName("div")[0].Focus();
+            webBrowserfb.Document.GetElementsByTagName("div")[0].InvokeMember("focus");
             projectManager.manualExport();
         }
 
         public void manualIFrameExport()
         {
-            webBrowserfb.Document.GetElementsByTagName("div")[0].Focus();
+            webBrowserfb.Document.GetElementsByTagName("div")[0].InvokeMember("focus");
             projectManager.manualIFrameExport();
         }
 
         public void automatedExport()
         {
-            webBrowserfb.Document.GetElementsByTagName("div")[0].Focus();
+            webBrowserfb.Document.GetElementsByTagName("div")[0].InvokeMember("focus");
             projectManager.automatedExport();
         }
 
         public void sdrivepublish()
         {
-            webBrowserfb.Document.GetElementsByTagName("div")[0].Focus();
+            webBrowserfb.Document.GetElementsByTagName("div")[0].InvokeMember("focus");
             projectManager.sdrivepublish();
         }
 
@@ -1539,7 +1539,7 @@ namespace FormBuilder
 
         public void callResetStyles()
         {
-            webBrowserfb.Document.GetElementsByTagName("div")[0].Focus();
+            webBrowserfb.Document.GetElementsByTagName("div")[0].InvokeMember("focus");
             webBrowserfb.Document.InvokeScript("js_reset_styles");
         }
 
