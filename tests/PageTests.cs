@@ -22,7 +22,7 @@ namespace FormBuilder.Tests
         }
 
         [Fact]
-        public void openedProjectHtmlWithQuotesCommasAndNewLinesComesBackFromThePage()
+        public void openedProjectHtmlWithQuotesCommasAndNewLinesComesBackFromThePageAndIsSaved()
         {
             string dir = TestSupport.freshUserDir();
             string html = "<div id=\"fb_form\" class=\"fb-form\" data-name=\"Say, &quot;hi&quot;\"><h2 class=\"fb-title\">Say, \"hi\"\nnow</h2>"
@@ -38,6 +38,9 @@ namespace FormBuilder.Tests
                 form.LoadNewInstance(path);
                 Assert.Equal(html, browser.Document.InvokeScript("js_get_html").ToString());
                 Assert.Equal("MeldeRen Web Form Builder - quotes", form.Text);
+                string saved = Path.Combine(dir, "saved.fb");
+                form.callProjectManagerSaveOk(saved, saved, SdrCore.WinAfterSave.THEN_NOTHING);
+                Assert.Equal(html, ProjectFile.read(saved).html);
                 form.Close();
             });
         }
