@@ -115,7 +115,7 @@ namespace FormBuilder
             BackColor = Color.FromArgb(40, 40, 40);
             ForeColor = Color.WhiteSmoke;
             Cursor = Cursors.Hand;
-            Margin = new Padding(8);
+            Margin = new Padding(8, 0, 0, 0);
         }
 
         public string ImageDisplayName
