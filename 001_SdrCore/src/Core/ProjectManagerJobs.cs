@@ -84,6 +84,31 @@ namespace CoreWrapper
 
 		#region export and publish
 
+		// The error and warning flags of the settings check (FbConstants' values).
+		public const int ERROR_NO_SLUG_SELECTED = 1 << 0;
+		public const int ERROR_NOTIFICACION_INCOMPLETE = 1 << 1;
+		public const int ERROR_AUTORESPONSE_INCOMPLETE = 1 << 2;
+		public const int ERROR_MYSQL_INCOMPLETE = 1 << 3;
+		public const int WARNING_MYSQL_SELECTED = 1 << 4;
+		public const int WARNING_SAVE_TO_FILE_SELECTED = 1 << 5;
+		public const int WARNING_NO_SETTINGS_PRESENT = 1 << 6;
+
+		/// <summary>What the form settings miss or leave doubtful for an export or a publish.</summary>
+		public int settingsFlags(bool publish)
+		{
+			FormSettingsModel m = formSettings.model;
+			int flags = 0;
+			if (publish && m.idSlug == "") flags |= ERROR_NO_SLUG_SELECTED;
+			if (m.notifPresent && (m.notifTo == "" || m.notifFrom == "")) flags |= ERROR_NOTIFICACION_INCOMPLETE;
+			if (m.autoPresent && (m.autoFrom == "" || m.autoTo == "")) flags |= ERROR_AUTORESPONSE_INCOMPLETE;
+			if (m.databasePresent && (m.server == "" || m.userName == "" || m.database == "" || m.tableName == ""))
+				flags |= ERROR_MYSQL_INCOMPLETE;
+			if (!publish && m.databasePresent) flags |= WARNING_MYSQL_SELECTED;
+			if (!publish && m.filePresent) flags |= WARNING_SAVE_TO_FILE_SELECTED;
+			if (!m.notifPresent && !m.autoPresent && !m.filePresent && !m.databasePresent) flags |= WARNING_NO_SETTINGS_PRESENT;
+			return flags;
+		}
+
 		public void export(AfterSave kind) { }
 
 		public void exportChooseDir(AfterSave kind)
