@@ -118,4 +118,10 @@ public partial class ProjectManagerWrapper
 	public bool MailChimpCheckMatchFields(string listID, List<string> vControlMapping) { return true; }
 
 	public List<string> MailChimpGenerateFormFields(string listID, List<string> vFields) { return new List<string>(); }
+
+	/// <summary>The settings window's S-Drive login; the answer comes through applyAccountResult.</summary>
+	public unsafe void checkSDriveAccount(string userName, string password) { Module1.checkSDriveAccount(_pm, userName, password); }
+
+	/// <summary>The Mailchimp lists of an API key, each as "id\tname".</summary>
+	public unsafe List<string> getMailChimpLists(string apiKey) { return Module1.mailChimpLists(_pm, apiKey); }
 }

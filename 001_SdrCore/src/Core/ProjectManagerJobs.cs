@@ -118,6 +118,10 @@ namespace CoreWrapper
 
 		public void sdrivePublish() { }
 
+		public void checkSDriveAccount(string userName, string password) { }
+
+		public List<string> mailChimpLists(string apiKey) { return new List<string>(); }
+
 		public void sdrivePublishOK() { }
 
 		public void cancelSDriveTransfer(bool rollback) { }

@@ -1,0 +1,10 @@
+using System;
+using System.Windows.Forms;
+
+namespace FormBuilder
+{
+    public class FormPublishSuccess : Form
+    {
+        public FormPublishSuccess(string html, string url) { }
+    }
+}
