@@ -7,13 +7,14 @@ namespace FormBuilder
 {
     /// <summary>
     /// Lists what the form settings miss for an export or publish (FbConstants' flags): Continue (3)
-    /// opens the settings, Skip (1) goes on, Cancel (2) stops.
+    /// opens the settings, Skip (1) goes on, Cancel (2) stops (ErrorsAndWarningMessage).
     /// </summary>
     public class AlertErrorsAndWarnings : FormBuilderMessageBasic
     {
         public AlertErrorsAndWarnings(int flags, WinAfterSave action, ProjectManagerWrapper pm)
         {
             InitializeComponent();
+            answerByButtons();
             this.Text = pm.applicationName() + " - " + pm.getLocalizedString(LocalizationStringsCodesWrapper.warningTitleWrapper);
             this.labelMesssageBold.Text = pm.getLocalizedString(action == WinAfterSave.THEN_SDRIVE_PUBLISH ?
                 LocalizationStringsCodesWrapper.popupPublishGeneralWrapper : LocalizationStringsCodesWrapper.popupExportGeneralWrapper);
@@ -42,37 +43,9 @@ namespace FormBuilder
             this.checkBoxDoNotShowAgain.Visible = false;
             this.buttonLeftAction.Text = "Skip";
             this.buttonRightAction.Text = "Continue";
-            this.buttonLeftAction.Click += new System.EventHandler(this.buttonLeftAction_Click);
-            this.buttonMiddleAction.Click += new System.EventHandler(this.buttonMiddleAction_Click);
-            this.buttonRightAction.Click += new System.EventHandler(this.buttonRightAction_Click);
-            this.Shown += new System.EventHandler(this.AlertErrorsAndWarnings_Shown);
             this.Name = "AlertErrorsAndWarnings";
             this.ResumeLayout(false);
         }
         #endregion
-
-        private void AlertErrorsAndWarnings_Shown(object sender, EventArgs e)
-        {
-            FormMain parentForm = this.Owner as FormMain;
-            if (parentForm != null)
-            {
-                parentForm.setLastResponseValue((uint)ErrorsAndWarningMessage.EWM_CANCEL);
-            }
-        }
-
-        private void buttonLeftAction_Click(object sender, EventArgs e)
-        {
-            answer((uint)ErrorsAndWarningMessage.EWM_EXPORT_SKIP);
-        }
-
-        private void buttonMiddleAction_Click(object sender, EventArgs e)
-        {
-            answer((uint)ErrorsAndWarningMessage.EWM_CANCEL);
-        }
-
-        private void buttonRightAction_Click(object sender, EventArgs e)
-        {
-            answer((uint)ErrorsAndWarningMessage.EWM_CONTINUE);
-        }
     }
 }

@@ -112,6 +112,26 @@ namespace FormBuilder
         #endregion
 
         /// <summary>
+        /// For dialogs whose buttons only answer: each button reports its place and closes; the
+        /// middle answer (2) stands until a button is pressed, so closing the dialog gives it.
+        /// </summary>
+        protected void answerByButtons()
+        {
+            this.buttonLeftAction.Click += delegate { answer(1); };
+            this.buttonMiddleAction.Click += delegate { answer(2); };
+            this.buttonRightAction.Click += delegate { answer(3); };
+            this.Shown += delegate
+            {
+                FormMain parentForm = this.Owner as FormMain;
+                if (parentForm != null)
+                {
+                    parentForm.setLastResponseValue(2);
+                }
+                this.buttonRightAction.Focus();
+            };
+        }
+
+        /// <summary>
         /// Tells the owning main window which button answered: 1 left, 2 middle, 3 right.
         /// </summary>
         protected void answer(uint value)

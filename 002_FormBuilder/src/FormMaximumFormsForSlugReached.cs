@@ -11,6 +11,7 @@ namespace FormBuilder
         public FormMaximumFormsForSlugReached()
         {
             InitializeComponent();
+            answerByButtons();
             this.Text = "S-Drive";
         }
 
@@ -24,26 +25,9 @@ namespace FormBuilder
             this.buttonLeftAction.Visible = false;
             this.buttonMiddleAction.Visible = false;
             this.buttonRightAction.Text = "OK";
-            this.buttonRightAction.Click += new System.EventHandler(this.buttonRightAction_Click);
             this.Name = "FormMaximumFormsForSlugReached";
-            this.Shown += new System.EventHandler(this.FormMaximumFormsForSlugReached_Shown);
             this.ResumeLayout(false);
         }
         #endregion
-
-        private void FormMaximumFormsForSlugReached_Shown(object sender, EventArgs e)
-        {
-            FormMain parentForm = this.Owner as FormMain;
-            if (parentForm != null)
-            {
-                parentForm.setLastResponseValue(2);
-            }
-            this.buttonRightAction.Focus();
-        }
-
-        private void buttonRightAction_Click(object sender, EventArgs e)
-        {
-            answer(3);
-        }
     }
 }

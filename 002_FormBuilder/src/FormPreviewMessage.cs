@@ -11,6 +11,7 @@ namespace FormBuilder
         public FormPreviewMessage(string sTitle)
         {
             InitializeComponent();
+            answerByButtons();
             this.Text = sTitle;
         }
 
@@ -23,33 +24,10 @@ namespace FormBuilder
             this.checkBoxDoNotShowAgain.Visible = false;
             this.buttonLeftAction.Visible = false;
             this.buttonMiddleAction.Text = "Cancel";
-            this.buttonMiddleAction.Click += new System.EventHandler(this.buttonMiddleAction_Click);
             this.buttonRightAction.Text = "Preview";
-            this.buttonRightAction.Click += new System.EventHandler(this.buttonRightAction_Click);
             this.Name = "FormPreviewMessage";
-            this.Shown += new System.EventHandler(this.FormPreviewMessage_Shown);
             this.ResumeLayout(false);
         }
         #endregion
-
-        private void FormPreviewMessage_Shown(object sender, EventArgs e)
-        {
-            FormMain parentForm = this.Owner as FormMain;
-            if (parentForm != null)
-            {
-                parentForm.setLastResponseValue(2);
-            }
-            this.buttonRightAction.Focus();
-        }
-
-        private void buttonMiddleAction_Click(object sender, EventArgs e)
-        {
-            answer(2);
-        }
-
-        private void buttonRightAction_Click(object sender, EventArgs e)
-        {
-            answer(3);
-        }
     }
 }

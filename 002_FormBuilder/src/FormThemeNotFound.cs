@@ -11,6 +11,7 @@ namespace FormBuilder
         public FormThemeNotFound(string themepath)
         {
             InitializeComponent();
+            answerByButtons();
             this.Text = "Theme not found";
             this.labelMessageNoBold.Text = themepath;
         }
@@ -23,40 +24,11 @@ namespace FormBuilder
             this.labelMessageNoBold.Text = "";
             this.checkBoxDoNotShowAgain.Visible = false;
             this.buttonLeftAction.Text = "New Project";
-            this.buttonLeftAction.Click += new System.EventHandler(this.buttonLeftAction_Click);
             this.buttonMiddleAction.Text = "Cancel";
-            this.buttonMiddleAction.Click += new System.EventHandler(this.buttonMiddleAction_Click);
             this.buttonRightAction.Text = "Use Default";
-            this.buttonRightAction.Click += new System.EventHandler(this.buttonRightAction_Click);
             this.Name = "FormThemeNotFound";
-            this.Shown += new System.EventHandler(this.FormThemeNotFound_Shown);
             this.ResumeLayout(false);
         }
         #endregion
-
-        private void FormThemeNotFound_Shown(object sender, EventArgs e)
-        {
-            FormMain parentForm = this.Owner as FormMain;
-            if (parentForm != null)
-            {
-                parentForm.setLastResponseValue(2);
-            }
-            this.buttonRightAction.Focus();
-        }
-
-        private void buttonLeftAction_Click(object sender, EventArgs e)
-        {
-            answer(1);
-        }
-
-        private void buttonMiddleAction_Click(object sender, EventArgs e)
-        {
-            answer(2);
-        }
-
-        private void buttonRightAction_Click(object sender, EventArgs e)
-        {
-            answer(3);
-        }
     }
 }

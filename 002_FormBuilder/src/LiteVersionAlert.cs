@@ -11,6 +11,7 @@ namespace FormBuilder
         public LiteVersionAlert(string sTitle)
         {
             InitializeComponent();
+            answerByButtons();
             this.Text = sTitle;
         }
 
@@ -24,26 +25,9 @@ namespace FormBuilder
             this.buttonLeftAction.Visible = false;
             this.buttonMiddleAction.Visible = false;
             this.buttonRightAction.Text = "OK";
-            this.buttonRightAction.Click += new System.EventHandler(this.buttonRightAction_Click);
             this.Name = "LiteVersionAlert";
-            this.Shown += new System.EventHandler(this.LiteVersionAlert_Shown);
             this.ResumeLayout(false);
         }
         #endregion
-
-        private void LiteVersionAlert_Shown(object sender, EventArgs e)
-        {
-            FormMain parentForm = this.Owner as FormMain;
-            if (parentForm != null)
-            {
-                parentForm.setLastResponseValue(2);
-            }
-            this.buttonRightAction.Focus();
-        }
-
-        private void buttonRightAction_Click(object sender, EventArgs e)
-        {
-            answer(3);
-        }
     }
 }
