@@ -84,10 +84,12 @@ namespace CoreWrapper
 
 		public bool isSaved() { return projectPath != ""; }
 
+		/// <summary>Records whether the project has unsaved changes; the title marks them with "*".</summary>
 		public void setChanges(bool changes)
 		{
 			_changes = changes;
 			gui.call<Callback_thereisChanges>(d => d(changes));
+			gui.call<Callback_setWinTitle>(d => d(projectName(false) + (isThereChanges() ? " *" : "")));
 		}
 
 		/// <summary>The project's name: its file name, or "new form"; with extension when asked.</summary>
@@ -114,7 +116,6 @@ namespace CoreWrapper
 			showEditor();
 			applyTheme();
 			setChanges(false);
-			gui.call<Callback_setWinTitle>(d => d(NEW_FORM_TITLE));
 			log("new project");
 		}
 
@@ -166,7 +167,6 @@ namespace CoreWrapper
 			loadEmailTemplateFromProject();
 			if (!asTemplate) preferences.addRecentProject(path);
 			setChanges(false);
-			gui.call<Callback_setWinTitle>(d => d(projectName(false)));
 			log("opened " + path);
 		}
 
@@ -202,7 +202,6 @@ namespace CoreWrapper
 			_savedUndoDepth = undoStack.depth;
 			preferences.addRecentProject(path);
 			setChanges(false);
-			gui.call<Callback_setWinTitle>(d => d(projectName(false)));
 			log("saved " + path);
 			afterSave(after);
 		}
@@ -287,23 +286,23 @@ namespace CoreWrapper
 			setChanges(true);
 		}
 
-		/// <summary>Undoing past the last save asks first (revertUndoBeforeSave); "" then.</summary>
+		/// <summary>Undoing past the last save asks first (revertUndoBeforeSave) and gives "" then.</summary>
 		public string undo()
 		{
-			if (isSaved() && undoStack.depth == _savedUndoDepth && !_changes)
+			if (isSaved() && undoStack.depth == _savedUndoDepth)
 			{
 				gui.call<Callback_revertUndoBeforeSave>(d => d());
 				return "";
 			}
 			string markup = undoStack.undo(gui.ask<Callback_getHtml>(d => d()));
-			setChanges(true);
+			setChanges(undoStack.depth != _savedUndoDepth);
 			return markup;
 		}
 
 		public string redo()
 		{
 			string markup = undoStack.redo(gui.ask<Callback_getHtml>(d => d()));
-			setChanges(true);
+			setChanges(undoStack.depth != _savedUndoDepth);
 			return markup;
 		}
 
