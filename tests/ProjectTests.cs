@@ -7,7 +7,10 @@ using Xunit;
 
 namespace FormBuilder.Tests
 {
-    /// <summary>The core's project jobs, with the test standing in for the window's callbacks.</summary>
+    /// <summary>
+    /// The core's project jobs, with the test standing in for the window's callbacks (those a test
+    /// reaches; the others stay as the last window registered them).
+    /// </summary>
     public class ProjectTests
     {
         // The callbacks the core calls; kept here so their pointers stay valid.
@@ -20,8 +23,13 @@ namespace FormBuilder.Tests
         static Callback_setWinTitle setWinTitle = t => title = t;
         static Callback_revertUndoBeforeSave revertUndoBeforeSave = () => askedUndoPastSave = true;
         static Callback_doUndo doUndo = markup => undoneMarkup = markup;
+        static Callback_getCounters getCounters = () => "1";
+        static Callback_getValidation getValidation = () => "{}";
+        static Callback_getPaymentsRules getPaymentsRules = () => "[]";
+        static Callback_getImagesApplied getImagesApplied = () => "[]";
+        static Callback_getHtmlForPreview getHtmlForPreview = () => "<html></html>";
 
-        static unsafe ProjectManagerWrapper coreWithTestWindow()
+        internal static unsafe ProjectManagerWrapper coreWithTestWindow()
         {
             TestSupport.freshUserDir();
             ProjectManagerWrapper pm = new ProjectManagerWrapper();
@@ -31,6 +39,11 @@ namespace FormBuilder.Tests
             gui.setsetWinTitle(Marshal.GetFunctionPointerForDelegate(setWinTitle).ToPointer());
             gui.setrevertUndoBeforeSave(Marshal.GetFunctionPointerForDelegate(revertUndoBeforeSave).ToPointer());
             gui.setdoUndo(Marshal.GetFunctionPointerForDelegate(doUndo).ToPointer());
+            gui.setgetCounters(Marshal.GetFunctionPointerForDelegate(getCounters).ToPointer());
+            gui.setgetValidation(Marshal.GetFunctionPointerForDelegate(getValidation).ToPointer());
+            gui.setgetPaymentsRules(Marshal.GetFunctionPointerForDelegate(getPaymentsRules).ToPointer());
+            gui.setgetImagesApplied(Marshal.GetFunctionPointerForDelegate(getImagesApplied).ToPointer());
+            gui.setgetHtmlForPreview(Marshal.GetFunctionPointerForDelegate(getHtmlForPreview).ToPointer());
             return pm;
         }
 

@@ -95,7 +95,7 @@ public partial class ProjectManagerWrapper
 
 	public unsafe void previewOK(string pathToExe) { Module1.previewOK(_pm, pathToExe); }
 
-	public string copyImageToTempDir(string path) { return path; }
+	public unsafe string copyImageToTempDir(string path) { return Module1.copyImageToTempDir(_pm, path); }
 
 	public string obfuscateString(string value) { return value; }
 

@@ -77,6 +77,7 @@ public static unsafe partial class Module1
 	public static string redo(ProjectManager* p) { return core(p).redo(); }
 	public static void preview(ProjectManager* p, string pathToExe) { core(p).preview(pathToExe); }
 	public static void previewOK(ProjectManager* p, string pathToExe) { core(p).previewOK(pathToExe); }
+	public static string copyImageToTempDir(ProjectManager* p, string path) { return core(p).copyImageToTempDir(path); }
 	public static void checkSDriveAccount(ProjectManager* p, string userName, string password) { core(p).checkSDriveAccount(userName, password); }
 	public static List<string> mailChimpLists(ProjectManager* p, string apiKey) { return core(p).mailChimpLists(apiKey); }
 }

@@ -99,11 +99,18 @@ namespace CoreWrapper
 			return withExtension ? Path.GetFileName(projectPath) : Path.GetFileNameWithoutExtension(projectPath);
 		}
 
-		/// <summary>Copies the editor page to the temp folder and shows it.</summary>
+		/// <summary>
+		/// Copies the editor page to the temp folder, with the project's theme already in it, and shows it.
+		/// </summary>
 		private void showEditor()
 		{
-			copyMissing(Path.Combine(dataDir, "editor"), Path.Combine(tempDir, "editor"));
-			gui.call<Callback_setUrlToTempDir>(d => d(Path.Combine(tempDir, "editor", "index.html")));
+			string dir = Path.Combine(tempDir, "editor");
+			copyMissing(Path.Combine(dataDir, "editor"), dir);
+			ThemeFile t = ThemeFile.read(themes.path(themeName));
+			string page = File.ReadAllText(Path.Combine(dataDir, "editor", "index.html"));
+			page = page.Replace("<style id=\"theme\"></style>", "<style id=\"theme\">" + (t == null ? "" : t.css) + "</style>");
+			File.WriteAllText(Path.Combine(dir, "index.html"), page);
+			gui.call<Callback_setUrlToTempDir>(d => d(Path.Combine(dir, "index.html")));
 		}
 
 		public void newProject()

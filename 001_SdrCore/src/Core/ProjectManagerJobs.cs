@@ -186,8 +186,33 @@ namespace CoreWrapper
 			Directory.CreateDirectory(dir);
 			string file = Path.Combine(dir, "index.html");
 			File.WriteAllText(file, gui.ask<Callback_getHtmlForPreview>(d => d()));
+			copyImagesApplied(dir);
+			log("preview " + file);
 			if (pathToExe == "") Process.Start(file);
 			else Process.Start(pathToExe, "\"" + file + "\"");
+		}
+	
+		/// <summary>Copies the images the page applied (a JSON list of paths) into dir\images.</summary>
+		public void copyImagesApplied(string dir)
+		{
+			string list = gui.ask<Callback_getImagesApplied>(d => d());
+			foreach (Match m in Regex.Matches(list, "\"((?:[^\"\\\\]|\\\\.)*)\""))
+			{
+				string path = Regex.Unescape(m.Groups[1].Value);
+				if (!File.Exists(path)) continue;
+				Directory.CreateDirectory(Path.Combine(dir, "images"));
+				File.Copy(path, Path.Combine(dir, "images", Path.GetFileName(path)), true);
+			}
+		}
+
+		/// <summary>Copies a background image the user chose into the temp folder; the page uses the copy.</summary>
+		public string copyImageToTempDir(string path)
+		{
+			string dir = Path.Combine(tempDir, "images");
+			Directory.CreateDirectory(dir);
+			string copy = Path.Combine(dir, Path.GetFileName(path));
+			File.Copy(path, copy, true);
+			return copy;
 		}
 	}
 }

@@ -541,5 +541,6 @@ function js_get_colorbox_body(url) {
 
 // ---- start ----
 $('fb_base').textContent = BASE_CSS;
+themeCss = $('theme').textContent; // the project's theme, written into the working copy by the core
 js_put_html('');
 try { document.addEventListener('click', onClick, false); document.addEventListener('change', onChange, false); } catch (e) { }
