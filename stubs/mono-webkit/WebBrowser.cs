@@ -81,7 +81,17 @@ namespace Mono.WebKit
         public bool Forward() => false;
         public void Home() { }
         public void Reload() => Reload(ReloadOption.None);
-        public void Reload(ReloadOption option) => ScheduleLoad();
+        public void Reload(ReloadOption option)
+        {
+            // Mono's WebBrowser.Refresh() (ReloadOption.None) runs whenever the control is enabled
+            // again, as around every modal dialog; a shown page stays as it is then, as on a repaint,
+            // and only its load is reported finished again so that WinForms gives back its Document.
+            // Refresh(Completely) (ReloadOption.Full) loads the page anew.
+            if (option != ReloadOption.Full && document != null && !loadPending)
+                LoadFinished?.Invoke(this, new LoadFinishedEventArgs(address));
+            else
+                ScheduleLoad();
+        }
         public void Stop() { }
         public void Go(int index) { }
         public void Go(int index, bool relative) { }

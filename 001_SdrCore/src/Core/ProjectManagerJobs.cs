@@ -188,8 +188,22 @@ namespace CoreWrapper
 			File.WriteAllText(file, gui.ask<Callback_getHtmlForPreview>(d => d()));
 			copyImagesApplied(dir);
 			log("preview " + file);
-			if (pathToExe == "") Process.Start(file);
+			if (pathToExe == "") openInDefaultProgram(file);
 			else Process.Start(pathToExe, "\"" + file + "\"");
+		}
+
+		/// <summary>Opens a file or address with the system's default program for it.</summary>
+		public static void openInDefaultProgram(string target)
+		{
+			try
+			{
+				Process.Start(target);
+			}
+			catch (System.ComponentModel.Win32Exception)
+			{
+				// Mono's shell execute finds no handler on Linux; xdg-open is the system's opener there.
+				Process.Start("xdg-open", "\"" + target + "\"");
+			}
 		}
 	
 		/// <summary>Copies the images the page applied (a JSON list of paths) into dir\images.</summary>
