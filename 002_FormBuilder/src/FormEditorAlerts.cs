@@ -34,7 +34,7 @@ namespace FormBuilder
 
         private void buttonMiddleAction_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(_url));
+            CoreWrapper.ProjectManagerCore.openInDefaultProgram(_url);
         }
 
         private void buttonRightAction_Click(object sender, EventArgs e)

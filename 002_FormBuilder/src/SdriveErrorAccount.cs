@@ -54,7 +54,7 @@ namespace FormBuilder
 
         private void buttonLeftAction_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(_link));
+            CoreWrapper.ProjectManagerCore.openInDefaultProgram(_link);
             this.Close();
         }
 

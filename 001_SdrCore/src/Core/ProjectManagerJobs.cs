@@ -192,7 +192,7 @@ namespace CoreWrapper
 			else Process.Start(pathToExe, "\"" + file + "\"");
 		}
 
-		/// <summary>Opens a file or address with the system's default program for it.</summary>
+		/// <summary>Opens a file or an address with the system's default program for it.</summary>
 		public static void openInDefaultProgram(string target)
 		{
 			try
@@ -201,11 +201,11 @@ namespace CoreWrapper
 			}
 			catch (System.ComponentModel.Win32Exception)
 			{
-				// Mono's shell execute finds no handler on Linux; xdg-open is the system's opener there.
+				// Mono's shell execute opens only programs on Linux; xdg-open is the system's opener there.
 				Process.Start("xdg-open", "\"" + target + "\"");
 			}
 		}
-	
+
 		/// <summary>Copies the images the page applied (a JSON list of paths) into dir\images.</summary>
 		public void copyImagesApplied(string dir)
 		{
