@@ -97,9 +97,9 @@ public partial class ProjectManagerWrapper
 
 	public unsafe string copyImageToTempDir(string path) { return Module1.copyImageToTempDir(_pm, path); }
 
-	public string obfuscateString(string value) { return value; }
+	public unsafe string obfuscateString(string value) { return Module1.obfuscateString(_pm, value); }
 
-	public string validateConditionalRule(string rule) { return ""; }
+	public unsafe string validateConditionalRule(string rule) { return Module1.validateConditionalRule(_pm, rule); }
 
 	public void manualExportOK(string folder) { }
 

@@ -68,7 +68,7 @@ namespace FormBuilder
         {
             string helpUrl = _isForFields ? "http://www.formhelp.example/help/articles/933/" : "http://www.formhelp.example/help/articles/930/";
 			ProcessStartInfo psi = new ProcessStartInfo(helpUrl);
-			Process.Start(psi);
+			CoreWrapper.ProjectManagerCore.openInDefaultProgram(psi.FileName);
         }
         #endregion
 

@@ -374,16 +374,16 @@ namespace FormBuilder
         {
             string sHelpLink = "http://www.formhelp.example/help/articles/how-to-add-a-form-to-your-page/"; 
             System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(sHelpLink);
-            System.Diagnostics.Process.Start(psi); 
+            CoreWrapper.ProjectManagerCore.openInDefaultProgram(psi.FileName);
         }
         /// <summary>
-        /// A URL passed to Process.Start opens in the default browser through the shell.
+        /// The URL opens in the default browser.
         /// </summary>
         private void linkLaunchSDriveDashBoard_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             string sHelpLink = "http://www.formhelp.example/sdrive/dashboard/forms/"; 
             System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(sHelpLink);
-            System.Diagnostics.Process.Start(psi); 
+            CoreWrapper.ProjectManagerCore.openInDefaultProgram(psi.FileName);
         }
 
         #endregion

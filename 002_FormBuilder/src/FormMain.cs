@@ -503,7 +503,7 @@ namespace FormBuilder
         private void formBuilderHelpToolStripMenuItem_Click(object sender, EventArgs e)
         {
             System.Diagnostics.ProcessStartInfo Info = new System.Diagnostics.ProcessStartInfo("http://www.melderen.com/help/articles/1116/");
-            System.Diagnostics.Process.Start(Info);
+            CoreWrapper.ProjectManagerCore.openInDefaultProgram(Info.FileName);
         }
 
         private void aboutFormBuilderToolStripMenuItem_Click(object sender, EventArgs e)

@@ -78,6 +78,8 @@ public static unsafe partial class Module1
 	public static void preview(ProjectManager* p, string pathToExe) { core(p).preview(pathToExe); }
 	public static void previewOK(ProjectManager* p, string pathToExe) { core(p).previewOK(pathToExe); }
 	public static string copyImageToTempDir(ProjectManager* p, string path) { return core(p).copyImageToTempDir(path); }
+	public static string obfuscateString(ProjectManager* p, string value) { return core(p).obfuscateString(value); }
+	public static string validateConditionalRule(ProjectManager* p, string rule) { return core(p).validateConditionalRule(rule); }
 	public static void checkSDriveAccount(ProjectManager* p, string userName, string password) { core(p).checkSDriveAccount(userName, password); }
 	public static List<string> mailChimpLists(ProjectManager* p, string apiKey) { return core(p).mailChimpLists(apiKey); }
 }

@@ -48,6 +48,8 @@ namespace CoreWrapper
 			strings = new Localization(Path.Combine(dataDir, "strings", "en.xml"));
 			themes = new ThemeStore(Path.Combine(dataDir, "themes"), Path.Combine(userDir, "themes"), Path.Combine(userDir, "thumbs"));
 			copyMissing(Path.Combine(dataDir, "resources"), resourceFolder());
+			Directory.CreateDirectory(Path.Combine(resourceFolder(), "images"));
+			Directory.CreateDirectory(Path.Combine(resourceFolder(), "theme-images"));
 		}
 
 		private static void copyMissing(string from, string to)

@@ -152,6 +152,38 @@ namespace CoreWrapper
 			return string.Join(",", parts);
 		}
 
+		/// <summary>
+		/// Writes each character as an HTML character reference, so that an address in a published
+		/// page shows and works as usual but is not plain text to address harvesters.
+		/// </summary>
+		public string obfuscateString(string value)
+		{
+			StringBuilder sb = new StringBuilder();
+			foreach (char c in value ?? "") sb.Append("&#").Append((int)c).Append(';');
+			return sb.ToString();
+		}
+
+		/// <summary>
+		/// Checks a conditional rule of the page, {"name","if","op","value"}: "" when it is good, else
+		/// what is wrong with it.
+		/// </summary>
+		public string validateConditionalRule(string rule)
+		{
+			Dictionary<string, string> r = new Dictionary<string, string>();
+			foreach (Match m in Regex.Matches(rule ?? "", "\"(\\w+)\"\\s*:\\s*\"((?:[^\"\\\\]|\\\\.)*)\""))
+				r[m.Groups[1].Value] = Regex.Unescape(m.Groups[2].Value);
+			string name, field, op, value;
+			r.TryGetValue("name", out name);
+			r.TryGetValue("if", out field);
+			r.TryGetValue("op", out op);
+			r.TryGetValue("value", out value);
+			if (string.IsNullOrEmpty(field)) return "The condition needs the name of the field it depends on.";
+			if (field == name) return "A field can't depend on itself.";
+			if (op != "==" && op != "!=") return "The condition compares with = or !=.";
+			if (string.IsNullOrEmpty(value)) return "The condition needs the value to compare with.";
+			return "";
+		}
+
 		/// <summary>True when a project name holds a character a file name can't hold.</summary>
 		public bool hasNoValidChars(string name)
 		{

@@ -154,7 +154,7 @@ namespace FormBuilder.gui
         {
             string sHelpLink = "http://www.formhelp.example/help/articles/1115/";
             System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(sHelpLink);
-            System.Diagnostics.Process.Start(psi); 
+            CoreWrapper.ProjectManagerCore.openInDefaultProgram(psi.FileName);
         }
 
         #endregion

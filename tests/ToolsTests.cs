@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace FormBuilder.Tests
+{
+    /// <summary>Predefined option lists, the page's rule check and alerts.</summary>
+    public class ToolsTests
+    {
+        [Fact]
+        public void optionListsComeFromTheResourceFolderAndAreReread()
+        {
+            ProjectManagerWrapper pm = ProjectTests.coreWithTestWindow();
+            pm.initOptionsListMap();
+            Assert.Equal(new[] { "Countries", "Months", "U.S. States" }, pm.getOptionListsTitles().Split('\n'));
+            Assert.StartsWith("January\nFebruary\n", pm.getValuesForListName("Months"));
+            File.WriteAllText(Path.Combine(pm.getResourceFolder(), "option-lists", "Sizes.txt"), "S\nM\n\nL\n");
+            pm.initOptionsListMap();
+            Assert.Contains("Sizes", pm.getOptionListsTitles().Split('\n'));
+            Assert.Equal("S\nM\nL", pm.getValuesForListName("Sizes"));
+            pm.Release();
+        }
+
+        [Fact]
+        public void conditionalRulesAreCheckedForTheirFieldOperatorAndValue()
+        {
+            ProjectManagerWrapper pm = ProjectTests.coreWithTestWindow();
+            Assert.Equal("", pm.validateConditionalRule("{\"name\":\"phone\",\"if\":\"contact\",\"op\":\"==\",\"value\":\"by \\\"phone\\\"\"}"));
+            Assert.NotEqual("", pm.validateConditionalRule("{\"name\":\"phone\",\"if\":\"phone\",\"op\":\"==\",\"value\":\"x\"}"));
+            Assert.NotEqual("", pm.validateConditionalRule("{\"name\":\"phone\",\"if\":\"contact\",\"op\":\"<\",\"value\":\"x\"}"));
+            Assert.NotEqual("", pm.validateConditionalRule("{\"name\":\"phone\",\"if\":\"contact\",\"op\":\"!=\",\"value\":\"\"}"));
+            pm.Release();
+        }
+
+        [Fact]
+        public void anAlertWithAHelpLinkGetsTheEditorAlertOtherwiseAPlainMessage()
+        {
+            TestSupport.freshUserDir();
+            List<string> shown = new List<string>();
+            TestSupport.sta(() =>
+            {
+                FormMain form = new FormMain();
+                Timer closer = new Timer { Interval = 100 };
+                closer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
+                    {
+                        shown.Add(f.GetType().Name + ":" + f.Controls.OfType<Label>().Select(l => l.Text).FirstOrDefault());
+                        f.Close();
+                    }
+                };
+                closer.Start();
+                form.displayAlert("Check the field|#|http://127.0.0.1/help");
+                form.displayAlert("Just a message");
+                closer.Stop();
+                form.Close();
+            });
+            Assert.Equal(2, shown.Count);
+            Assert.Equal("FormEditorAlerts:Check the field", shown[0]);
+            Assert.NotEqual("FormEditorAlerts", shown[1].Split(':')[0]);
+        }
+    }
+}
