@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -60,6 +61,36 @@ namespace FormBuilder.Tests
             Assert.Equal(2, shown.Count);
             Assert.Equal("FormEditorAlerts:Check the field", shown[0]);
             Assert.NotEqual("FormEditorAlerts", shown[1].Split(':')[0]);
+        }
+    
+        [Fact]
+        public void predefinedListChosenInTheDialogFillsThePagesDropDown()
+        {
+            string dir = TestSupport.freshUserDir();
+            string template = Path.Combine(Path.GetDirectoryName(typeof(ProjectManagerWrapper).Assembly.Location), "data", "templates", "payments", "Order_Form.fb");
+            TestSupport.sta(() =>
+            {
+                FormMain form = new FormMain();
+                WebBrowser browser = PageTests.showAndLoad(form);
+                form.LoadNewInstance(template);
+                Timer chooser = new Timer { Interval = 100 };
+                chooser.Tick += (s, e) =>
+                {
+                    FormPredefinedOptions dialog = Application.OpenForms.OfType<FormPredefinedOptions>().FirstOrDefault();
+                    if (dialog == null || !dialog.Visible) return;
+                    ListBox topics = (ListBox)dialog.Controls.Find("listBoxTopics", true)[0];
+                    topics.SelectedIndex = topics.Items.IndexOf("Months");
+                    typeof(FormPredefinedOptions).GetMethod("buttonPrededinedImport_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(dialog, new object[] { null, System.EventArgs.Empty });
+                };
+                chooser.Start();
+                ((EditorApplicationManager)browser.ObjectForScripting).getPredefinedList_("fbi3");
+                chooser.Stop();
+                string html = browser.Document.InvokeScript("js_get_html").ToString();
+                Assert.Contains("January", html);
+                Assert.Contains("December", html);
+                form.Dispose(); // the applied list is an unsaved change: closing would ask to save
+            });
         }
     }
 }
