@@ -1,9 +1,11 @@
 #!/bin/sh
 # Stand-in for Windows' registry content: seeds Mono's emulated registry with what the program
-# reads there, the installed browsers (Debian's chromium under SOFTWARE\Clients\StartMenuInternet).
-exec csharp -e '
+# reads there, the installed browsers (Debian's chromium under SOFTWARE\Clients\StartMenuInternet)
+# and the installed email designer (the stand-in stubs/email-designer, value ShellCommand).
+DESIGNER="$(cd "$(dirname "$0")" && pwd)/email-designer/email-designer" exec csharp -e '
 var k = @"HKEY_LOCAL_MACHINE\SOFTWARE\Clients\StartMenuInternet\Chromium";
 Microsoft.Win32.Registry.SetValue(k, "", "Chromium");
 Microsoft.Win32.Registry.SetValue(k + @"\shell\open\command", "", "/usr/bin/chromium");
 Microsoft.Win32.Registry.SetValue(k + @"\DefaultIcon", "", "/usr/bin/chromium");
+Microsoft.Win32.Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\MeldeRen Software, Inc.\Email Designer", "ShellCommand", System.Environment.GetEnvironmentVariable("DESIGNER"));
 '

@@ -50,6 +50,14 @@ public class FormSettingsAdapterWrapper : IDisposable
 		Module1.ary(_fsa);
 	}
 
+	public unsafe void initPaymentSettings() { Module1.initPaymentSettings(_fsa); }
+
+	public unsafe void initNewsletterSettings() { Module1.initNewsletterSettings(_fsa); }
+
+	public unsafe string getMailChimpApiKey() { return Module1.mailChimpApiKey(_fsa); }
+
+	public unsafe string getMailChimpListId() { return Module1.mailChimpListId(_fsa); }
+
 	/// <summary>
 	/// Copies each native field into managed objects; new string copies the bytes, so the wrapper
 	/// stays valid after the native data changes.

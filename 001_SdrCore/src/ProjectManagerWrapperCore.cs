@@ -107,11 +107,16 @@ public partial class ProjectManagerWrapper
 
 	public void automatedExportOK(string folder) { }
 
-	public void importEmailNotificationOK(string path) { }
+	public unsafe void importEmailNotificationOK(string path) { Module1.importEmailOK(_pm, path, true); }
 
-	public void importEmailAutoResponseOK(string path) { }
+	public unsafe void importEmailAutoResponseOK(string path) { Module1.importEmailOK(_pm, path, false); }
 
-	public void openInRedOK(string pathToExe, string elements, bool isNotification) { }
+	public unsafe void openInRedOK(string pathToExe, string elements, bool isNotification) { Module1.openInRedOK(_pm, pathToExe, elements, isNotification); }
+
+	/// <summary>The time zones of initTimeZonesMap and the colorbox themes of initColoBoxThemes.</summary>
+	public unsafe List<string> getTimeZones() { return Module1.timeZones(_pm); }
+
+	public unsafe List<string> getColorboxThemes() { return Module1.colorboxThemes(_pm); }
 
 	public void MailChimpMatchFields(string listID, ref MailChimpListWrapper info) { }
 

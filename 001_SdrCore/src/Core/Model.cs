@@ -101,7 +101,7 @@ namespace CoreWrapper.Model
 	/// The form-settings adapter: keeps the project's settings and hands them to the wrapper as the
 	/// native settings blocks.
 	/// </summary>
-	public unsafe class FormSettingsCore
+	public unsafe partial class FormSettingsCore
 	{
 		public FormSettingsModel model = new FormSettingsModel();
 		private FormSettingsModel _saved = new FormSettingsModel();
@@ -130,12 +130,6 @@ namespace CoreWrapper.Model
 			model = m;
 			saveProject();
 		}
-
-		public void initEmailSettings() { }
-		public void initDataSettings() { }
-		public void initRedirectSettings() { }
-		public void initSDriveSettings() { }
-		public void initGeneralSettings() { }
 
 		public int colorboxAutoTime()
 		{

@@ -20,7 +20,7 @@ public static unsafe partial class Module1
 		c.appStore = (AppStore*)@new((uint)sizeof(AppStore));
 		c.appStore->handle = handleOf(new AddOnStore());
 		c.redTemplates = (REDTemplates*)@new((uint)sizeof(REDTemplates));
-		c.redTemplates->handle = handleOf(new EmailTemplates());
+		c.redTemplates->handle = handleOf(new EmailTemplates(c));
 	}
 
 	public static void destroyProjectManager(ProjectManager* p, FBWinFileSystem* fs, Gui* gui, SettingsUI* sets)

@@ -114,6 +114,7 @@ namespace CoreWrapper
 			showEditor();
 			applyTheme();
 			setChanges(false);
+			tellUnpaid();
 			gui.call<Callback_setWinTitle>(d => d(NEW_FORM_TITLE));
 			log("new project");
 		}

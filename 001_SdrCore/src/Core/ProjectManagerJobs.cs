@@ -130,15 +130,6 @@ namespace CoreWrapper
 
 		public void replaceSDriveForm() { }
 
-		private PaymentGatewayData* _gateway = NativeText.alloc<PaymentGatewayData>();
-
-		public PaymentGatewayData* paymentGatewayData(int id)
-		{
-			return _gateway;
-		}
-
-		public void loadEmailTemplateFromProject() { }
-
 		#endregion
 
 		#region page helpers
@@ -159,12 +150,6 @@ namespace CoreWrapper
 		}
 
 		#endregion
-	}
-
-	/// <summary>The email designer's templates for the notification and the autoresponder.</summary>
-	public class EmailTemplates
-	{
-		public void loadREDTemplates(bool isNotification) { }
 	}
 }
 
