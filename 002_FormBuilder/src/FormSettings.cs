@@ -592,7 +592,7 @@ namespace FormBuilder
             this.checkBoxAuto.Location = new System.Drawing.Point(8, 20);
             this.checkBoxAuto.Name = "checkBoxAuto";
             this.checkBoxAuto.Size = new System.Drawing.Size(280, 22);
-            this.checkBoxAuto.Text = "Send an email to the person who filled in the form";
+            this.checkBoxAuto.Text = "Answer the person who sent the form";
             this.checkBoxAuto.Tag = "autoPresent";
             this.labelAutoFrom.Location = new System.Drawing.Point(8, 51);
             this.labelAutoFrom.Name = "labelAutoFrom";
