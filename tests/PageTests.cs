@@ -25,7 +25,7 @@ namespace FormBuilder.Tests
         public void openedProjectHtmlWithQuotesCommasAndNewLinesComesBackFromThePageAndIsSaved()
         {
             string dir = TestSupport.freshUserDir();
-            string html = "<div id=\"fb_form\" class=\"fb-form\" data-name=\"Say, &quot;hi&quot;\"><h2 class=\"fb-title\">Say, \"hi\"\nnow</h2>"
+            string html = "<div id=\"fb_form\" class=\"fb-form\" data-name=\"Say, &quot;hi&quot;\" data-nodb=\"1\" data-noattach=\"1\"><h2 class=\"fb-title\">Say, \"hi\"\nnow</h2>"
                         + "<div id=\"fb_items\" class=\"fb-items\"></div></div>";
             ProjectFile project = new ProjectFile();
             project.html = html;

@@ -125,6 +125,7 @@ namespace CoreWrapper
 			showEditor();
 			applyTheme();
 			setChanges(false);
+			tellUnpaid();
 			log("new project");
 		}
 
@@ -174,6 +175,7 @@ namespace CoreWrapper
 				gui.call<Callback_updateThemeBrowserSelectedTheme>(d => d());
 			}
 			loadEmailTemplateFromProject();
+			tellUnpaid();
 			if (!asTemplate) preferences.addRecentProject(path);
 			setChanges(false);
 			log("opened " + path);
