@@ -101,11 +101,11 @@ public partial class ProjectManagerWrapper
 
 	public string validateConditionalRule(string rule) { return ""; }
 
-	public void manualExportOK(string folder) { }
+	public unsafe void manualExportOK(string folder) { Module1.exportOK(_pm, folder, AfterSave.THEN_MANUAL_EXPORT); }
 
-	public void manualIFrameExportOK(string folder) { }
+	public unsafe void manualIFrameExportOK(string folder) { Module1.exportOK(_pm, folder, AfterSave.THEN_MANUAL_IFRAME_EXPORT); }
 
-	public void automatedExportOK(string folder) { }
+	public unsafe void automatedExportOK(string folder) { Module1.exportOK(_pm, folder, AfterSave.THEN_AUTOMATED_EXPORT); }
 
 	public void importEmailNotificationOK(string path) { }
 

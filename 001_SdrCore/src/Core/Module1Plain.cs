@@ -79,6 +79,7 @@ public static unsafe partial class Module1
 	public static void previewOK(ProjectManager* p, string pathToExe) { core(p).previewOK(pathToExe); }
 	public static void checkSDriveAccount(ProjectManager* p, string userName, string password) { core(p).checkSDriveAccount(userName, password); }
 	public static List<string> mailChimpLists(ProjectManager* p, string apiKey) { return core(p).mailChimpLists(apiKey); }
+	public static void exportOK(ProjectManager* p, string folder, AfterSave kind) { core(p).exportOK(folder, kind); }
 }
 
 public static unsafe partial class Module1

@@ -109,8 +109,6 @@ namespace CoreWrapper
 			return flags;
 		}
 
-		public void export(AfterSave kind) { }
-
 		public void exportChooseDir(AfterSave kind)
 		{
 			gui.call<Callback_displayDirForExport>(d => d((WinAfterSave)kind));
