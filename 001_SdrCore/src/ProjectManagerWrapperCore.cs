@@ -101,11 +101,11 @@ public partial class ProjectManagerWrapper
 
 	public unsafe string validateConditionalRule(string rule) { return Module1.validateConditionalRule(_pm, rule); }
 
-	public void manualExportOK(string folder) { }
+	public unsafe void manualExportOK(string folder) { Module1.exportOK(_pm, folder, AfterSave.THEN_MANUAL_EXPORT); }
 
-	public void manualIFrameExportOK(string folder) { }
+	public unsafe void manualIFrameExportOK(string folder) { Module1.exportOK(_pm, folder, AfterSave.THEN_MANUAL_IFRAME_EXPORT); }
 
-	public void automatedExportOK(string folder) { }
+	public unsafe void automatedExportOK(string folder) { Module1.exportOK(_pm, folder, AfterSave.THEN_AUTOMATED_EXPORT); }
 
 	public unsafe void importEmailNotificationOK(string path) { Module1.importEmailOK(_pm, path, true); }
 
