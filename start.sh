@@ -6,5 +6,12 @@ dotnet build stubs/mono-webkit/mono-webkit.csproj -nologo -v q -c Release
 dotnet build 002_FormBuilder/FormBuilder.csproj -nologo -v q
 sh stubs/seed-registry.sh
 export PATH="$PWD/stubs/bin:$PATH" MONO_IOMAP=all MONO_BROWSER_ENGINE=webkit MONO_PATH="$PWD/stubs/mono-webkit/bin/Release/net48"
+# The S-Drive stand-in on a free port of 127.0.0.1, stopped with the program; its data file stays in the temp folder.
+sd="${TMPDIR:-/tmp}/formbuilder-sdrive"
+python3 stubs/sdrive/sdrive.py 0 "$sd.json" > "$sd.log" 2>&1 &
+sdrive=$!
+trap 'kill $sdrive' EXIT
+for i in 1 2 3 4 5 6 7 8 9 10; do grep -q "http://" "$sd.log" && break; sleep 0.3; done
+export FORMBUILDER_SDRIVE_URL="$(sed -n 's/.* on \(http:.*\)/\1/p' "$sd.log")"
 cd 002_FormBuilder/bin/Debug/net48
-if [ -n "$DISPLAY" ]; then exec mono FormBuilder.exe "$@"; else exec xvfb-run -a -s "-screen 0 1280x800x24" mono FormBuilder.exe "$@"; fi
+if [ -n "$DISPLAY" ]; then mono FormBuilder.exe "$@"; else xvfb-run -a -s "-screen 0 1280x800x24" mono FormBuilder.exe "$@"; fi

@@ -116,19 +116,7 @@ namespace CoreWrapper
 			gui.call<Callback_displayDirForExport>(d => d((WinAfterSave)kind));
 		}
 
-		public void sdrivePublish() { }
-
-		public void checkSDriveAccount(string userName, string password) { }
-
 		public List<string> mailChimpLists(string apiKey) { return new List<string>(); }
-
-		public void sdrivePublishOK() { }
-
-		public void cancelSDriveTransfer(bool rollback) { }
-
-		public void retrySDriveTransfer() { }
-
-		public void replaceSDriveForm() { }
 
 		private PaymentGatewayData* _gateway = NativeText.alloc<PaymentGatewayData>();
 

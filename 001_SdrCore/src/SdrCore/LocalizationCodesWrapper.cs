@@ -167,6 +167,8 @@ namespace SdrCore
 		mailchimpLearnMoreWrapper,
 		mailchimpMappingFailedWrapper,
 		mailchimpCreationUndeterminedWrapper,
+		sdriveSendingWrapper,
+		sdrivePublishedWrapper,
 	}
 
 	/// <summary>
