@@ -133,6 +133,31 @@ namespace FormBuilder.Tests
         }
 
         [Fact]
+        public void publishAsksToSaveAnUnsavedFormAndReportsAMissingSlug()
+        {
+            string dir = TestSupport.freshUserDir();
+            ProjectManagerWrapper pm = new ProjectManagerWrapper();
+            string seen = "";
+            OwnCallbacks own = new OwnCallbacks();
+            GuiWrapper.Instance.setdisplaySaveBeforeSDrivePublish(pointer(new Callback_displaySaveBeforeSDrivePublish(saved => seen += "save " + saved + ";")));
+            GuiWrapper.Instance.setdisplayErrorsAndWarnignAlert(pointer(new Callback_displayErrorsAndWarnignAlert((flags, after) => seen += "flags " + flags + " " + after + ";")));
+            try
+            {
+                pm.newProject();
+                pm.sdrivepublish();
+                Assert.Equal("save False;", seen);
+                pm.openProjectOK(project(dir, "NoSlug", ""), "", false);
+                pm.sdrivepublish();
+                Assert.Equal("save False;flags 1 THEN_SDRIVE_PUBLISH;", seen);
+            }
+            finally
+            {
+                own.Dispose();
+                pm.Release();
+            }
+        }
+
+        [Fact]
         public void publishingAgainAsksToReplaceAndAFullSlugIsToldSo()
         {
             string dir = TestSupport.freshUserDir();

@@ -41,6 +41,8 @@ class Handler(BaseHTTPRequestHandler):
         return "http://%s:%d" % self.server.server_address[:2]
 
     def do_POST(self):
+        if self.path not in ("/login", "/publish", "/remove"):
+            return self.answer(404, "not found")
         length = int(self.headers.get("Content-Length", 0))
         q = {k: v[0] for k, v in urllib.parse.parse_qs(self.rfile.read(length).decode(), keep_blank_values=True).items()}
         with lock:
@@ -51,7 +53,7 @@ class Handler(BaseHTTPRequestHandler):
             if self.path == "/login":
                 return self.answer(200, "".join("%s\t%s%s\n" % (s["id"], self.base(), s["url"]) for s in account["slugs"]))
             slug = next((s for s in account["slugs"] if s["id"] == q.get("slug")), None)
-            if slug is None or self.path not in ("/publish", "/remove"):
+            if slug is None:
                 return self.answer(404, "no such slug")
             forms = data["forms"].setdefault(slug["id"], {})
             name = q.get("form", "").strip()

@@ -175,26 +175,30 @@ namespace CoreWrapper
 				}
 				break;
 			case 409:
-				gui.call<Callback_setMessageProgress>(d => d(localized(LocalizationStringsCodesWrapper.formAlreadyExistWrapper)));
+				gui.call<Callback_setMessageProgress>(d => d(localized(LocalizationStringsCodesWrapper.formAlreadyExistWrapper) + " " + localized(LocalizationStringsCodesWrapper.formReplaceWrapper)));
 				gui.call<Callback_confirmReplaceForm>(d => d());
 				break;
 			case 403:
 				gui.call<Callback_diplayMaximunFormsForSlugReached>(d => d());
 				break;
 			case 401:
-				gui.call<Callback_setNotification>(d => d(localized(LocalizationStringsCodesWrapper.sdriveWrongAccountInfoWrapper)));
-				gui.call<Callback_finishedProgress>(d => d(false));
+				transferFailed(LocalizationStringsCodesWrapper.sdriveWrongAccountInfoWrapper);
 				gui.call<Callback_applyAccountResult>(d => d(SDRIVE_WRONG_ACCOUNT, ""));
 				break;
 			case 404:
-				gui.call<Callback_setNotification>(d => d(localized(LocalizationStringsCodesWrapper.formNotPickedAddressWrapper)));
-				gui.call<Callback_finishedProgress>(d => d(false));
+				transferFailed(LocalizationStringsCodesWrapper.formNotPickedAddressWrapper);
 				break;
 			default:
-				gui.call<Callback_setNotification>(d => d(localized(LocalizationStringsCodesWrapper.sdriveCouldNotConnectWrapper)));
-				gui.call<Callback_finishedProgress>(d => d(false));
+				transferFailed(LocalizationStringsCodesWrapper.sdriveCouldNotConnectWrapper);
 				break;
 			}
+		}
+
+		private void transferFailed(LocalizationStringsCodesWrapper why)
+		{
+			gui.call<Callback_setMessageProgress>(d => d(localized(why)));
+			gui.call<Callback_setNotification>(d => d(localized(why)));
+			gui.call<Callback_finishedProgress>(d => d(false));
 		}
 
 		/// <summary>The transfer window's Cancel; rollback removes the form if it gets stored anyway.</summary>
