@@ -18,13 +18,13 @@ namespace FormBuilder.Tests
     {
         public readonly string url;
         private readonly Process _process;
+        private readonly string _data = Path.Combine(Path.GetTempPath(), "sdrive-" + Guid.NewGuid().ToString("N") + ".json");
         private readonly string _previous = Environment.GetEnvironmentVariable("FORMBUILDER_SDRIVE_URL");
 
         public SDriveStub()
         {
             string root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(SDriveStub).Assembly.Location), "..", "..", "..", ".."));
-            string data = Path.Combine(Path.GetTempPath(), "sdrive-" + Guid.NewGuid().ToString("N") + ".json");
-            ProcessStartInfo info = new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", "sdrive", "sdrive.py") + "\" 0 \"" + data + "\"");
+            ProcessStartInfo info = new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", "sdrive", "sdrive.py") + "\" 0 \"" + _data + "\"");
             info.UseShellExecute = false;
             info.RedirectStandardOutput = true;
             info.RedirectStandardError = true;
@@ -40,6 +40,7 @@ namespace FormBuilder.Tests
         {
             _process.Kill();
             _process.WaitForExit();
+            File.Delete(_data);
             Environment.SetEnvironmentVariable("FORMBUILDER_SDRIVE_URL", _previous);
         }
     }
