@@ -46,7 +46,7 @@ namespace FormBuilder.Tests
                 Timer closer = new Timer { Interval = 100 };
                 closer.Tick += (s, e) =>
                 {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form && f.Visible).ToList())
                     {
                         shown.Add(f.GetType().Name + ":" + f.Controls.OfType<Label>().Select(l => l.Text).FirstOrDefault());
                         f.Close();
