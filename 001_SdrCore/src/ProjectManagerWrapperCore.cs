@@ -113,11 +113,14 @@ public partial class ProjectManagerWrapper
 
 	public void openInRedOK(string pathToExe, string elements, bool isNotification) { }
 
-	public void MailChimpMatchFields(string listID, ref MailChimpListWrapper info) { }
+	/// <summary>Fills info with the list's fields, each with the form's elements it can take and its match.</summary>
+	public unsafe void MailChimpMatchFields(string listID, ref MailChimpListWrapper info) { Module1.mailChimpMatchFields(_pm, listID, info); }
 
-	public bool MailChimpCheckMatchFields(string listID, List<string> vControlMapping) { return true; }
+	/// <summary>False, after the Mailchimp alert, when a required field of the list is left unmatched.</summary>
+	public unsafe bool MailChimpCheckMatchFields(string listID, List<string> vControlMapping) { return Module1.mailChimpCheckMatchFields(_pm, listID, vControlMapping); }
 
-	public List<string> MailChimpGenerateFormFields(string listID, List<string> vFields) { return new List<string>(); }
+	/// <summary>Creates form elements for the given tags; one created name (or "") a list field.</summary>
+	public unsafe List<string> MailChimpGenerateFormFields(string listID, List<string> vFields) { return Module1.mailChimpGenerateFormFields(_pm, listID, vFields); }
 
 	/// <summary>The settings window's S-Drive login; the answer comes through applyAccountResult.</summary>
 	public unsafe void checkSDriveAccount(string userName, string password) { Module1.checkSDriveAccount(_pm, userName, password); }

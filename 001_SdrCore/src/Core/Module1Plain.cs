@@ -79,6 +79,9 @@ public static unsafe partial class Module1
 	public static void previewOK(ProjectManager* p, string pathToExe) { core(p).previewOK(pathToExe); }
 	public static void checkSDriveAccount(ProjectManager* p, string userName, string password) { core(p).checkSDriveAccount(userName, password); }
 	public static List<string> mailChimpLists(ProjectManager* p, string apiKey) { return core(p).mailChimpLists(apiKey); }
+	public static void mailChimpMatchFields(ProjectManager* p, string listID, MailChimpListWrapper info) { core(p).mailChimpMatchFields(listID, info); }
+	public static bool mailChimpCheckMatchFields(ProjectManager* p, string listID, List<string> mapping) { return core(p).mailChimpCheckMatchFields(listID, mapping); }
+	public static List<string> mailChimpGenerateFormFields(ProjectManager* p, string listID, List<string> tags) { return core(p).mailChimpGenerateFormFields(listID, tags); }
 }
 
 public static unsafe partial class Module1

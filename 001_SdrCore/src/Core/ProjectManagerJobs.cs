@@ -120,8 +120,6 @@ namespace CoreWrapper
 
 		public void checkSDriveAccount(string userName, string password) { }
 
-		public List<string> mailChimpLists(string apiKey) { return new List<string>(); }
-
 		public void sdrivePublishOK() { }
 
 		public void cancelSDriveTransfer(bool rollback) { }

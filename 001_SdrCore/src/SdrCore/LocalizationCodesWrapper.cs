@@ -167,6 +167,7 @@ namespace SdrCore
 		mailchimpLearnMoreWrapper,
 		mailchimpMappingFailedWrapper,
 		mailchimpCreationUndeterminedWrapper,
+		mailchimpRequiredUnmatchedWrapper,
 	}
 
 	/// <summary>
