@@ -61,13 +61,16 @@ namespace FormBuilder
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);
-            ListViewHitTestInfo hit = HitTest(e.Location);
-            if (hit.Item == null || hit.SubItem == null)
+            // The column is found from the widths: Mono's hit test does not tell the sub-item reliably.
+            ListViewItem item = GetItemAt(e.X, e.Y);
+            int col = 0;
+            for (int x = e.X; col < Columns.Count && x >= Columns[col].Width; col++) x -= Columns[col].Width;
+            if (item == null || col >= Columns.Count)
             {
                 HideComboIfVisible();
                 return;
             }
-            showCombo(hit.Item.Index, hit.Item.SubItems.IndexOf(hit.SubItem));
+            showCombo(item.Index, col);
         }
 
         /// <summary>Shows the combo over a cell that has choices, with the cell's text picked.</summary>
