@@ -101,6 +101,10 @@ namespace FormBuilder.Tests
                 Assert.Equal(new[] { "mail", "first", "", "country" }, info.vFields.Select(f => f.formElementName));
                 Assert.Equal("news", info.subscribeName);
                 Assert.True(info.doubleoptin);
+                // What the exported form's server script gets to subscribe the submitter.
+                Assert.Equal("{\"apiUrl\":\"" + Environment.GetEnvironmentVariable("FORMBUILDER_MAILCHIMP_URL") + "/3.0/lists/" + CUSTOMERS + "/members\",\"apiKey\":\"" + KEY
+                    + "\",\"listId\":\"" + CUSTOMERS + "\",\"doubleOptin\":true,\"emailField\":\"mail\",\"subscribeField\":\"news\",\"unsubscribeField\":\"\","
+                    + "\"fields\":{\"FNAME\":\"first\",\"COUNTRY\":\"country\"}}", pm.mailChimpSubscribeConfig());
 
                 string saved = Path.Combine(dir, "news.fb");
                 form.callProjectManagerSaveOk(saved, saved, SdrCore.WinAfterSave.THEN_NOTHING);
