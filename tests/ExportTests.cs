@@ -52,7 +52,7 @@ namespace FormBuilder.Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (f == form || !f.Visible) continue;
+                    if (f is FormMain || !f.Visible) continue;
                     StringBuilder text = new StringBuilder();
                     foreach (Control c in f.Controls) text.Append(c.Text).Append('\n');
                     seen.Add(new KeyValuePair<string, string>(f.GetType().Name, text.ToString()));

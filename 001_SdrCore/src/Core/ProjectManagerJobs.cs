@@ -114,8 +114,6 @@ namespace CoreWrapper
 			gui.call<Callback_displayDirForExport>(d => d((WinAfterSave)kind));
 		}
 
-		public List<string> mailChimpLists(string apiKey) { return new List<string>(); }
-
 
 		#endregion
 

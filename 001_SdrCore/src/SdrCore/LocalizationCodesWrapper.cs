@@ -169,6 +169,7 @@ namespace SdrCore
 		mailchimpCreationUndeterminedWrapper,
 		sdriveSendingWrapper,
 		sdrivePublishedWrapper,
+		mailchimpRequiredUnmatchedWrapper,
 	}
 
 	/// <summary>
