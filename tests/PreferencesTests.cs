@@ -1,4 +1,6 @@
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 
 namespace FormBuilder.Tests
@@ -26,6 +28,28 @@ namespace FormBuilder.Tests
             Assert.True(settings.showAlreadySavedMessage());
             Assert.True(settings.showResponsiveTheme());
             second.Release();
+        }
+    
+        [Fact]
+        public void aRecentProjectRemovedIsGoneFromTheOpenRecentMenu()
+        {
+            string dir = TestSupport.freshUserDir();
+            TestSupport.sta(() =>
+            {
+                FormMain form = new FormMain();
+                PageTests.showAndLoad(form);
+                foreach (string name in new[] { "first.fb", "second.fb" })
+                    form.callProjectManagerSaveOk(Path.Combine(dir, name), Path.Combine(dir, name), SdrCore.WinAfterSave.THEN_NOTHING);
+                ToolStripMenuItem recent = (ToolStripMenuItem)((ToolStripMenuItem)form.MainMenuStrip.Items[0]).DropDownItems[4];
+                form.loadRecentMenu();
+                Assert.Equal(new[] { "second.fb", "first.fb" }, recent.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+                ProjectManagerWrapper pm = (ProjectManagerWrapper)typeof(FormMain).GetField("projectManager",
+                    System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                pm.settingsAdapter().delRecentProject(0);
+                form.loadRecentMenu();
+                Assert.Equal(new[] { "first.fb" }, recent.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+                form.Close();
+            });
         }
     }
 }

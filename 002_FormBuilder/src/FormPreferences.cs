@@ -202,9 +202,10 @@ namespace FormBuilder
         private void buttonClearRecentProjects_Click(object sender, EventArgs e)
         {
             SettingsAdapterWrapper settings = _projectManager.settingsAdapter();
-            for (int id = 0; settings.numRecentProjects() > 0; id++)
+            while (settings.numRecentProjects() > 0)
             {
-                settings.delRecentProject(id);
+                // A recent project's id is its place in the list, the newest first.
+                settings.delRecentProject(0);
             }
             _projectManager.loadRecentProjects();
             showRecentProjects();

@@ -6,12 +6,6 @@ using CoreWrapper.XmlSandBox;
 
 namespace CoreWrapper.Model
 {
-	public class RecentProject
-	{
-		public int id;
-		public string path;
-	}
-
 	/// <summary>
 	/// The settings adapter: the preferences and the recent projects, kept in one settings file and
 	/// written whenever one changes.
@@ -26,7 +20,8 @@ namespace CoreWrapper.Model
 		public bool showResponsiveTheme = true;
 		public bool loadLastSDriveCredentials = true;
 		public string lastSDriveUser = "";
-		public List<RecentProject> recentProjects = new List<RecentProject>();
+		/// <summary>The recent projects' paths, the newest first; a project's id is its place here.</summary>
+		public List<string> recentProjects = new List<string>();
 
 		private readonly string _file;
 
@@ -43,17 +38,16 @@ namespace CoreWrapper.Model
 
 		public void addRecentProject(string path)
 		{
-			recentProjects.RemoveAll(r => string.Equals(r.path, path, StringComparison.OrdinalIgnoreCase));
-			int id = 0;
-			foreach (RecentProject r in recentProjects) id = Math.Max(id, r.id + 1);
-			recentProjects.Insert(0, new RecentProject { id = id, path = path });
+			recentProjects.RemoveAll(r => string.Equals(r, path, StringComparison.OrdinalIgnoreCase));
+			recentProjects.Insert(0, path);
 			if (recentProjects.Count > MAX_RECENT_PROJECTS) recentProjects.RemoveRange(MAX_RECENT_PROJECTS, recentProjects.Count - MAX_RECENT_PROJECTS);
 			save();
 		}
 
 		public void delRecentProject(int id)
 		{
-			recentProjects.RemoveAll(r => r.id == id);
+			if (id < 0 || id >= recentProjects.Count) return;
+			recentProjects.RemoveAt(id);
 			save();
 		}
 	}

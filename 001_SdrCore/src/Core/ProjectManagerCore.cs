@@ -143,8 +143,8 @@ namespace CoreWrapper
 
 		public void openRecentProject(int id)
 		{
-			RecentProject r = preferences.recentProjects.Find(p => p.id == id);
-			if (r != null) openProjectOK(r.path, r.path, false);
+			if (id >= 0 && id < preferences.recentProjects.Count)
+				openProjectOK(preferences.recentProjects[id], preferences.recentProjects[id], false);
 		}
 
 		/// <summary>Opens a project file; a template opens as a new, unsaved project.</summary>
@@ -263,10 +263,10 @@ namespace CoreWrapper
 		public void loadRecentProjects()
 		{
 			gui.call<Callback_cleanRecentsMenu>(d => d());
-			foreach (RecentProject r in preferences.recentProjects)
+			for (int i = 0; i < preferences.recentProjects.Count; i++)
 			{
-				RecentProject rp = r;
-				gui.call<Callback_projectToRecentsMenu>(d => d(rp.path, rp.id));
+				int id = i;
+				gui.call<Callback_projectToRecentsMenu>(d => d(preferences.recentProjects[id], id));
 			}
 		}
 

@@ -55,7 +55,7 @@ namespace CoreWrapper.XmlSandBox
 		}
 	}
 
-	/// <summary>The settings file: preferences and recent projects.</summary>
+	/// <summary>The settings file: the preferences and the recent projects.</summary>
 	public static class SettingsFile
 	{
 		public static void read(Preferences p, string file)
@@ -65,10 +65,6 @@ namespace CoreWrapper.XmlSandBox
 			try { doc.Load(file); }
 			catch (XmlException) { return; }
 			FieldsXml.read(doc.DocumentElement, p);
-			foreach (XmlElement e in doc.DocumentElement.GetElementsByTagName("recent"))
-			{
-				p.recentProjects.Add(new RecentProject { id = int.Parse(e.GetAttribute("id")), path = e.InnerText });
-			}
 		}
 
 		public static void write(Preferences p, string file)
@@ -77,13 +73,6 @@ namespace CoreWrapper.XmlSandBox
 			{
 				w.WriteStartElement("settings");
 				FieldsXml.write(w, p);
-				foreach (RecentProject r in p.recentProjects)
-				{
-					w.WriteStartElement("recent");
-					w.WriteAttributeString("id", r.id.ToString());
-					w.WriteString(r.path);
-					w.WriteEndElement();
-				}
 				w.WriteEndElement();
 			}
 		}
