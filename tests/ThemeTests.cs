@@ -24,5 +24,20 @@ namespace FormBuilder.Tests
                 pm.Release();
             });
         }
+    
+        [Fact]
+        public void anAppliedThemeIsTheProjectsThemeAfterSaveAndReopen()
+        {
+            ProjectManagerWrapper pm = ProjectTests.coreWithTestWindow();
+            pm.openThemeOK(pm.getOpenThemePath("Classic_Blue.fbt"));
+            Assert.Equal("Classic_Blue.fbt", pm.GetThemeName());
+            Assert.True(pm.isThereChanges());
+            string path = Path.Combine(Path.GetTempPath(), "fbtest-" + System.Guid.NewGuid().ToString("N") + ".fb");
+            pm.saveProjectOK(path, path, SdrCore.WinAfterSave.THEN_NEW);
+            Assert.Equal("Web_Form_Builder_Default_Responsive.fbt", pm.GetThemeName());
+            pm.openProjectOK(path, path, false);
+            Assert.Equal("Classic_Blue.fbt", pm.GetThemeName());
+            pm.Release();
+        }
     }
 }
