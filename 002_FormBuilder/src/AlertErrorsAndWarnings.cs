@@ -27,6 +27,7 @@ namespace FormBuilder
             if ((f & FbConstants.WARNING_MYSQL_SELECTED) != 0) lines.Add(pm.getLocalizedString(LocalizationStringsCodesWrapper.preferencesErrorDataMySQLWrapper));
             if ((f & FbConstants.WARNING_SAVE_TO_FILE_SELECTED) != 0) lines.Add(pm.getLocalizedString(LocalizationStringsCodesWrapper.preferencesErrorDataTextFileWrapper));
             if ((f & FbConstants.WARNING_NO_SETTINGS_PRESENT) != 0) lines.Add(pm.getLocalizedString(LocalizationStringsCodesWrapper.preferencesErrorDataNoPresentWrapper));
+            this.labelMesssageBold.Height = 40;
             this.labelMessageNoBold.Text = string.Join("\n", lines);
             this.labelMessageNoBold.Height = 16 * Math.Max(1, lines.Count);
             this.ClientSize = new System.Drawing.Size(this.ClientSize.Width, this.labelMessageNoBold.Bottom + 45);

@@ -50,7 +50,7 @@ namespace FormBuilder
             this.labelMesssageBold.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold);
             this.labelMesssageBold.Location = new System.Drawing.Point(84, 12);
             this.labelMesssageBold.Name = "labelMesssageBold";
-            this.labelMesssageBold.Size = new System.Drawing.Size(372, 40);
+            this.labelMesssageBold.Size = new System.Drawing.Size(372, 20);
             this.labelMesssageBold.TabIndex = 1;
             // 
             // labelMessageNoBold

@@ -59,7 +59,7 @@ namespace CoreWrapper
 			if (formSettings.model.colorboxEnabled)
 			{
 				string url = Path.GetFileName(dir) + "/index.html";
-				string cbHead = gui.ask<Callback_getColorboxHeader>(d => d(url));
+				string cbHead = colorboxHead(url);
 				string cbBody = gui.ask<Callback_getColorboxBody>(d => d(url));
 				WinExportType type = manual ? WinExportType.MANUAL_IFRAME_COLORBOX : WinExportType.AUTOMATED_EXPORT_COLORBOX;
 				gui.call<Callback_displayColorboxExportWin>(d => d(cbBody, cbHead, basePath, type));

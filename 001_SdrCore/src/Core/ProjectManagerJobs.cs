@@ -71,6 +71,15 @@ namespace CoreWrapper
 			foreach (TimeZoneInfo z in TimeZoneInfo.GetSystemTimeZones()) timeZones.Add(z.Id);
 		}
 
+		/// <summary>The page's colorbox head for a form's address, styled by the chosen colorbox theme.</summary>
+		public string colorboxHead(string url)
+		{
+			string head = gui.ask<Callback_getColorboxHeader>(d => d(url));
+			string css = Path.Combine(dataDir, "colorbox", formSettings.model.colorboxName, "colorbox.css");
+			if (formSettings.model.colorboxName != "" && File.Exists(css)) head += "\n<style>" + File.ReadAllText(css) + "</style>";
+			return head;
+		}
+
 		public void initColorboxThemes()
 		{
 			colorboxThemes.Clear();

@@ -165,7 +165,7 @@ namespace CoreWrapper
 				log("published " + url);
 				if (formSettings.model.colorboxEnabled)
 				{
-					string body = gui.ask<Callback_getColorboxBody>(d => d(url)), head = gui.ask<Callback_getColorboxHeader>(d => d(url));
+					string body = gui.ask<Callback_getColorboxBody>(d => d(url)), head = colorboxHead(url);
 					gui.call<Callback_displayColorboxExportWin>(d => d(body, head, url, WinExportType.SDRIVE_PUBLISH_COLORBOX));
 				}
 				else
