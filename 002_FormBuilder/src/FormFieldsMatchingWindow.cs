@@ -84,7 +84,7 @@ namespace FormBuilder
         {
             listViewExMatchingFields.HideComboIfVisible();
 			resetSelectedIndexes();
-            this.Hide();
+            this.Close();
         }
 
         /// <summary>
@@ -118,7 +118,7 @@ namespace FormBuilder
                     comboBoxUnSubscribe.SelectedItem.ToString(), vControlMapping, doubleOpt);
 				
 				resetSelectedIndexes();
-				this.Hide();
+				this.Close();
 			}
         }
 
