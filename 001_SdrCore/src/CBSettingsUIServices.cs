@@ -1,29 +1,7 @@
-using System.Collections.Generic;
-using System.Runtime.InteropServices;
-
 /// <summary>
 /// Holds the settings window's function pointers that SettingsUIWrapper's setters store, by
-/// callback name; the core's SettingsUI turns each back into a delegate of the same signature.
+/// callback name, as CBGuiServices does for the main window.
 /// </summary>
-public class CBSettingsUIServices
+public class CBSettingsUIServices : CBGuiServices
 {
-	private readonly Dictionary<string, System.IntPtr> _pointers = new Dictionary<string, System.IntPtr>();
-
-	internal unsafe void set(string name, void* f)
-	{
-		lock (_pointers) { _pointers[name] = (System.IntPtr)f; }
-	}
-
-	internal T get<T>(string name) where T : class
-	{
-		System.IntPtr p;
-		lock (_pointers)
-		{
-			if (!_pointers.TryGetValue(name, out p) || p == System.IntPtr.Zero) return null;
-		}
-		System.Delegate d = Marshal.GetDelegateForFunctionPointer(p, typeof(T));
-		// Mono hands back the window's own delegate; it is rebound to the core's delegate type.
-		if (!(d is T)) d = System.Delegate.CreateDelegate(typeof(T), d.Target, d.Method);
-		return (T)(object)d;
-	}
 }
