@@ -1321,7 +1321,7 @@ namespace FormBuilder
                 {
                     projectManager.saveProject(WinAfterSave.THEN_NOTHING);
 
-                    // The action names cross over. THEN_MANUAL_EXPORT leads to manualExport and
+                    // THEN_MANUAL_EXPORT leads to manualExport and
                     // THEN_AUTOMATED_EXPORT leads to automatedExport, matching the codes passed
                     // by showSaveBeforeManualExport and showSaveBeforeAutomatedExport.
                     if (action == WinAfterSave.THEN_SDRIVE_PUBLISH)
