@@ -113,6 +113,8 @@ namespace FormBuilder.Tests
                     Assert.Equal(0, code);
                     Assert.Equal("101\t" + url + "/forms/demo/\n102\t" + url + "/forms/demo-small/", sites);
                     Assert.Contains("<lastSDriveUser>demo</lastSDriveUser>", File.ReadAllText(Path.Combine(dir, "FormBuilder", "settings.xml")));
+                    pm.newProject();
+                    Assert.Equal("demo", pm.formSettingsAdapter().getSDriveSettings().userName);
 
                     pm.checkSDriveAccount("demo", "wrong");
                     Assert.True(answered.WaitOne(20000));

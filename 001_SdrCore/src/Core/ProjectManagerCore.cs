@@ -119,7 +119,7 @@ namespace CoreWrapper
 		{
 			projectPath = "";
 			themeName = DEFAULT_THEME;
-			formSettings.load(new FormSettingsModel());
+			formSettings.load(withLastSDriveUser(new FormSettingsModel()));
 			undoStack.clear();
 			_savedUndoDepth = 0;
 			showEditor();
@@ -127,6 +127,13 @@ namespace CoreWrapper
 			setChanges(false);
 			tellUnpaid();
 			log("new project");
+		}
+
+		/// <summary>Fills in the last S-Drive user name where the settings have none, while the preference says so.</summary>
+		private FormSettingsModel withLastSDriveUser(FormSettingsModel m)
+		{
+			if (m.sdriveUserName == "" && preferences.loadLastSDriveCredentials) m.sdriveUserName = preferences.lastSDriveUser;
+			return m;
 		}
 
 		public void applyTheme()
@@ -157,7 +164,7 @@ namespace CoreWrapper
 			}
 			ProjectFile p = ProjectFile.read(path);
 			projectPath = asTemplate ? "" : path;
-			formSettings.load(p.settings);
+			formSettings.load(withLastSDriveUser(p.settings));
 			undoStack.clear();
 			_savedUndoDepth = 0;
 			gui.call<Callback_setHtml>(d => d(p.html));
