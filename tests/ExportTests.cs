@@ -38,13 +38,13 @@ namespace FormBuilder.Tests
             return path;
         }
 
-        static ProjectManagerWrapper wrapperOf(FormMain form)
+        internal static ProjectManagerWrapper wrapperOf(FormMain form)
         {
             return (ProjectManagerWrapper)typeof(FormMain).GetField("projectManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
         /// <summary>Runs the body while closing each dialog it opens; gives each dialog's type and its controls' text.</summary>
-        static List<KeyValuePair<string, string>> closingDialogs(FormMain form, Action body)
+        internal static List<KeyValuePair<string, string>> closingDialogs(FormMain form, Action body)
         {
             List<KeyValuePair<string, string>> seen = new List<KeyValuePair<string, string>>();
             Timer t = new Timer { Interval = 50 };
@@ -227,10 +227,10 @@ namespace FormBuilder.Tests
                          ProjectManagerCore.WARNING_MYSQL_SELECTED | ProjectManagerCore.WARNING_SAVE_TO_FILE_SELECTED, core.settingsFlags(false));
         }
 
-        class Response { public int status; public string location, body; }
+        internal class Response { public int status; public string location, body; }
 
         /// <summary>PHP's built-in web server serving an export folder on a free local port.</summary>
-        class PhpServer : IDisposable
+        internal class PhpServer : IDisposable
         {
             readonly Process _process;
             readonly int _port;

@@ -6,7 +6,9 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using CoreWrapper.Model;
 using CoreWrapper.XmlSandBox;
 using Xunit;
 
@@ -18,19 +20,19 @@ namespace FormBuilder.Tests
         const string KEY = "0123456789abcdef0123456789abcdef-us1";
         const string CUSTOMERS = "f6e5d4c3b2";
         readonly Process _stub;
+        readonly string _data = Path.Combine(Path.GetTempPath(), "mailchimp-" + Guid.NewGuid().ToString("N") + ".json");
         readonly string _previousUrl = Environment.GetEnvironmentVariable("FORMBUILDER_MAILCHIMP_URL");
 
         public MailChimpTests()
         {
             string dir = Path.GetDirectoryName(typeof(MailChimpTests).Assembly.Location);
             while (!File.Exists(Path.Combine(dir, "stubs", "mailchimp", "server.py"))) dir = Path.GetDirectoryName(dir);
-            string data = Path.Combine(Path.GetTempPath(), "mailchimp-" + Guid.NewGuid().ToString("N") + ".json");
-            File.Copy(Path.Combine(dir, "stubs", "mailchimp", "data.json"), data);
+            File.Copy(Path.Combine(dir, "stubs", "mailchimp", "data.json"), _data);
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
             int port = ((IPEndPoint)l.LocalEndpoint).Port;
             l.Stop();
-            _stub = Process.Start(new ProcessStartInfo("python3", Path.Combine(dir, "stubs", "mailchimp", "server.py") + " " + port + " " + data) { UseShellExecute = false });
+            _stub = Process.Start(new ProcessStartInfo("python3", Path.Combine(dir, "stubs", "mailchimp", "server.py") + " " + port + " " + _data) { UseShellExecute = false });
             for (DateTime end = DateTime.Now.AddSeconds(10); ; System.Threading.Thread.Sleep(50))
             {
                 try { new TcpClient("127.0.0.1", port).Close(); break; }
@@ -55,10 +57,15 @@ namespace FormBuilder.Tests
         /// <summary>Shows the main window with a form of these items; gives its project manager.</summary>
         static ProjectManagerWrapper showForm(FormMain form, WebBrowser browser, string items)
         {
-            browser.Document.InvokeScript("js_put_html", new object[] { "<div id=\"fb_form\" class=\"fb-form\" data-name=\"Form\"><h2 class=\"fb-title\">Form</h2><div id=\"fb_items\" class=\"fb-items\">" + items + "</div></div>" });
+            browser.Document.InvokeScript("js_put_html", new object[] { page(items) });
             ProjectManagerWrapper pm = (ProjectManagerWrapper)typeof(FormMain).GetField("projectManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
             Assert.Equal(new[] { "a1b2c3d4e5\tNewsletter", CUSTOMERS + "\tCustomers" }, pm.getMailChimpLists(KEY));
             return pm;
+        }
+
+        static string page(string items)
+        {
+            return "<div id=\"fb_form\" class=\"fb-form\" data-name=\"Form\"><h2 class=\"fb-title\">Form</h2><div id=\"fb_items\" class=\"fb-items\">" + items + "</div></div>";
         }
 
         /// <summary>Saves the changed project first, so closing asks nothing.</summary>
@@ -101,10 +108,6 @@ namespace FormBuilder.Tests
                 Assert.Equal(new[] { "mail", "first", "", "country" }, info.vFields.Select(f => f.formElementName));
                 Assert.Equal("news", info.subscribeName);
                 Assert.True(info.doubleoptin);
-                // What the exported form's server script gets to subscribe the submitter.
-                Assert.Equal("{\"apiUrl\":\"" + Environment.GetEnvironmentVariable("FORMBUILDER_MAILCHIMP_URL") + "/3.0/lists/" + CUSTOMERS + "/members\",\"apiKey\":\"" + KEY
-                    + "\",\"listId\":\"" + CUSTOMERS + "\",\"doubleOptin\":true,\"emailField\":\"mail\",\"subscribeField\":\"news\",\"unsubscribeField\":\"\","
-                    + "\"fields\":{\"FNAME\":\"first\",\"COUNTRY\":\"country\"}}", pm.mailChimpSubscribeConfig());
 
                 string saved = Path.Combine(dir, "news.fb");
                 form.callProjectManagerSaveOk(saved, saved, SdrCore.WinAfterSave.THEN_NOTHING);
@@ -173,7 +176,52 @@ namespace FormBuilder.Tests
         }
 
         [Fact]
-        public void creatingFieldsAddsTheListsMissingFieldsToTheFormAndAFormElementToTheList()
+        public void theExportedScriptSubscribesWhoTicksTheBoxWithTheMatchedFieldsThroughTheApi()
+        {
+            string dir = TestSupport.freshUserDir(), path = Path.Combine(dir, "news.fb");
+            new ProjectFile { html = page(FORM), settings = new FormSettingsModel { mailchimpApiKey = KEY, mailchimpListId = CUSTOMERS, mailchimpSubscribe = "news",
+                mailchimpDoubleOptin = true, mailchimpFields = new List<string> { "mail", "first", "", "country" } } }.write(path);
+            TestSupport.sta(() =>
+            {
+                FormMain form = new FormMain();
+                PageTests.showAndLoad(form);
+                form.LoadNewInstance(path);
+                ExportTests.closingDialogs(form, () => ExportTests.wrapperOf(form).manualIFrameExportOK(dir));
+                using (var php = new ExportTests.PhpServer(Path.Combine(dir, "news_files")))
+                {
+                    Assert.Equal(200, php.post("mail=ann%40example.com&first=Ann&country=Spain").status);
+                    Assert.Equal(200, php.post("mail=bob%40example.com&first=Bob&age=40&country=Other&news%5B%5D=Yes").status);
+                }
+                string data = Regex.Replace(File.ReadAllText(_data), "\\s", "");
+                Assert.Contains("\"email_address\":\"bob@example.com\",\"status\":\"pending\",\"merge_fields\":{\"FNAME\":\"Bob\",\"COUNTRY\":\"Other\"}", data);
+                Assert.DoesNotContain("ann@", data);
+                ExportTests.closingDialogs(form, () => form.Close());
+            });
+        }
+
+        [Fact]
+        public void aRefusedKeyBringsTheMailchimpAlertFromGetListsAndFromMatchFields()
+        {
+            TestSupport.freshUserDir();
+            TestSupport.sta(() =>
+            {
+                FormMain form = new FormMain();
+                ProjectManagerWrapper pm = showForm(form, PageTests.showAndLoad(form), FORM);
+                var shown = ExportTests.closingDialogs(form, () =>
+                {
+                    Assert.Empty(pm.getMailChimpLists("wrong-us1"));
+                    // Match fields asks with the key last tried.
+                    form.fsettings._fMatchingWindow.Show(form, "Customers", CUSTOMERS);
+                });
+                Assert.Equal(new[] { "FormBuilderMailchimpAlert", "FormBuilderMailchimpAlert" }, shown.Select(d => d.Key));
+                Assert.Contains("The newsletter settings could not be updated.", shown[0].Value);
+                Assert.Contains("The Mailchimp list could not be updated.", shown[1].Value);
+                saveAndClose(form);
+            });
+        }
+
+        [Fact]
+        public void creatingFieldsAddsTheListsMissingFieldsToTheForm()
         {
             TestSupport.freshUserDir();
             TestSupport.sta(() =>
@@ -181,7 +229,7 @@ namespace FormBuilder.Tests
                 FormMain form = new FormMain();
                 WebBrowser browser = PageTests.showAndLoad(form);
                 ProjectManagerWrapper pm = showForm(form, browser, item(1, "email", "mail") + item(2, "text", "phone"));
-                List<string> made = pm.MailChimpGenerateFormFields(CUSTOMERS, new List<string> { "FNAME", "COUNTRY", "phone" });
+                List<string> made = pm.MailChimpGenerateFormFields(CUSTOMERS, new List<string> { "FNAME", "COUNTRY" });
                 Assert.Equal(new[] { "", "FNAME", "", "COUNTRY" }, made);
                 Assert.Equal("mail,phone,FNAME,COUNTRY", browser.Document.InvokeScript("get_elements_names", new object[] { false }).ToString());
                 Assert.Contains("\"name\":\"COUNTRY\",\"type\":\"select\",\"required\":true,\"label\":\"Country\",\"options\":[\"Spain\",\"France\",\"Other\"]",
@@ -189,8 +237,8 @@ namespace FormBuilder.Tests
 
                 MailChimpListWrapper info = new MailChimpListWrapper();
                 pm.MailChimpMatchFields(CUSTOMERS, ref info);
-                Assert.Equal(new[] { "EMAIL", "FNAME", "AGE", "COUNTRY", "PHONE" }, info.vFields.Select(f => f.mailchimpTag));
-                Assert.Equal(new[] { "mail", "FNAME", "", "COUNTRY", "phone" }, info.vFields.Select(f => f.formElementName));
+                Assert.Equal(new[] { "EMAIL", "FNAME", "AGE", "COUNTRY" }, info.vFields.Select(f => f.mailchimpTag));
+                Assert.Equal(new[] { "mail", "FNAME", "", "COUNTRY" }, info.vFields.Select(f => f.formElementName));
                 saveAndClose(form);
             });
         }

@@ -127,8 +127,8 @@ public partial class ProjectManagerWrapper
 	/// <summary>Creates form elements for the given tags; one created name (or "") a list field.</summary>
 	public unsafe List<string> MailChimpGenerateFormFields(string listID, List<string> vFields) { return Module1.mailChimpGenerateFormFields(_pm, listID, vFields); }
 
-	/// <summary>The JSON the exported form's server script needs to subscribe the submitter ("" for none).</summary>
-	public unsafe string mailChimpSubscribeConfig() { return Module1.mailChimpSubscribeConfig(_pm); }
+	/// <summary>Forgets the key the lists were last asked with; the project's key serves again.</summary>
+	public unsafe void forgetMailChimpKey() { Module1.mailChimpForgetKey(_pm); }
 
 	/// <summary>The settings window's S-Drive login; the answer comes through applyAccountResult.</summary>
 	public unsafe void checkSDriveAccount(string userName, string password) { Module1.checkSDriveAccount(_pm, userName, password); }

@@ -56,6 +56,8 @@ namespace FormBuilder
 
             var info = new MailChimpListWrapper();
             _projectManager.MailChimpMatchFields(listID, ref info);
+            // No fields: the list could not be read, and the core has said so.
+            if (info.vFields.Count == 0) return;
             updateUIData(info,true);
 
             listViewExMatchingFields.setOwner(this);

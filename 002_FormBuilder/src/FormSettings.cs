@@ -1313,7 +1313,7 @@ namespace FormBuilder
 
         private void FormSettings_VisibleChanged(object sender, EventArgs e)
         {
-            if (!Visible) return;
+            if (!Visible) { _projectManager.forgetMailChimpKey(); return; }
             _endedOK = false;
             fill();
         }

@@ -1,13 +1,12 @@
 #!/usr/bin/env python3
-"""Stand-in for the Mailchimp API (REST API v3), only the calls the program makes: an account's lists,
-a list's merge fields, creating a merge field, subscribing a member. HTTP Basic auth with any user name
+"""Stand-in for the Mailchimp API (REST API v3), only the calls the program and its exported form make:
+an account's lists, a list's merge fields, subscribing a member. HTTP Basic auth with any user name
 and the account's API key as password. Usage: server.py PORT [DATAFILE] (default data.json beside it);
 the data file is read on each request and written back on each change. Ends when its parent ends."""
 import base64, hashlib, json, os, re, sys, threading, time
 from http.server import BaseHTTPRequestHandler, HTTPServer
 
 DATA = sys.argv[2] if len(sys.argv) > 2 else __file__.rsplit('/', 1)[0] + '/data.json'
-TYPES = ('text', 'number', 'address', 'phone', 'date', 'url', 'imageurl', 'radio', 'dropdown', 'birthday', 'zip')
 
 def load():
     with open(DATA) as f: return json.load(f)
@@ -50,25 +49,9 @@ class Handler(BaseHTTPRequestHandler):
             return self.reply(200, {'merge_fields': lst['merge_fields'], 'list_id': lst['id'], 'total_items': len(lst['merge_fields'])})
         try: body = json.loads(self.rfile.read(int(self.headers.get('Content-Length', 0))) or b'{}')
         except ValueError: return self.error(400, 'JSON Parse Error', 'We encountered an unspecified JSON parsing error.')
-        if method == 'POST' and m.group(2) == 'merge-fields':
-            return self.create_field(d, lst, body)
         if method == 'POST' and m.group(2) == 'members':
             return self.subscribe(d, lst, body)
         self.error(405, 'Method Not Allowed', 'The requested method and resource are not compatible.')
-
-    def create_field(self, d, lst, body):
-        fields = lst['merge_fields']
-        if not body.get('name') or body.get('type') not in TYPES:
-            return self.error(400, 'Invalid Resource', 'The resource submitted could not be validated.')
-        n = max([f['merge_id'] for f in fields] + [0]) + 1
-        tag = str(body.get('tag') or 'MMERGE%d' % n).upper()[:10]
-        if tag == 'EMAIL' or any(f['tag'] == tag for f in fields):
-            return self.error(400, 'Invalid Resource', 'A Merge Field with the tag "%s" already exists for this list.' % tag)
-        f = {'merge_id': n, 'tag': tag, 'name': body['name'], 'type': body['type'], 'required': bool(body.get('required')),
-             'default_value': '', 'public': True, 'display_order': n + 1, 'options': body.get('options') or {}, 'list_id': lst['id']}
-        fields.append(f)
-        save(d)
-        self.reply(200, f)
 
     def subscribe(self, d, lst, body):
         email = str(body.get('email_address', '')).strip()

@@ -154,6 +154,8 @@ namespace CoreWrapper
 				else if (p.Value is int) b.Append((int)p.Value);
 				else b.Append(jsonString((string)p.Value));
 			}
+			// The newsletter subscription (see mailChimpSubscribeConfig), null when the form subscribes nobody.
+			b.Append(",\"newsletter\":").Append(orEmpty(mailChimpSubscribeConfig(), "null"));
 			return b.Append('}').ToString();
 		}
 

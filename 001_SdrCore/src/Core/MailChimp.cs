@@ -26,40 +26,39 @@ namespace CoreWrapper
 			return _mailChimpKey != "" ? _mailChimpKey : formSettings.model.mailchimpApiKey;
 		}
 
+		/// <summary>Forgets the key the lists were last asked with: the settings window closed or a project was opened.</summary>
+		public void mailChimpForgetKey() { _mailChimpKey = ""; }
+
 		private static string mailChimpUrl()
 		{
 			return (Environment.GetEnvironmentVariable("FORMBUILDER_MAILCHIMP_URL") ?? "").TrimEnd('/');
 		}
 
-		/// <summary>One API call (HTTP Basic auth, the key as password); the answer's JSON object.</summary>
-		private Dictionary<string, object> mailChimpCall(string method, string path, object body)
+		/// <summary>One API GET (HTTP Basic auth, the key as password); the answer's JSON object.</summary>
+		private Dictionary<string, object> mailChimpCall(string path)
 		{
 			HttpWebRequest r = (HttpWebRequest)WebRequest.Create(mailChimpUrl() + "/3.0" + path);
-			r.Method = method;
 			r.Timeout = 15000;
 			r.Headers["Authorization"] = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("user:" + mailChimpKey()));
-			if (body != null)
-			{
-				byte[] b = Encoding.UTF8.GetBytes(_json.Serialize(body));
-				r.ContentType = "application/json";
-				using (Stream s = r.GetRequestStream()) s.Write(b, 0, b.Length);
-			}
 			using (WebResponse a = r.GetResponse())
 			using (StreamReader s = new StreamReader(a.GetResponseStream(), Encoding.UTF8))
 				return _json.Deserialize<Dictionary<string, object>>(s.ReadToEnd());
 		}
 
-		/// <summary>The lists of an API key, each as "id\tname"; none when the call fails.</summary>
+		/// <summary>The lists of an API key, each as "id\tname"; none, with the Mailchimp alert, when the call fails.</summary>
 		public List<string> mailChimpLists(string apiKey)
 		{
 			_mailChimpKey = apiKey ?? "";
 			List<string> result = new List<string>();
 			try
 			{
-				foreach (Dictionary<string, object> l in (ArrayList)mailChimpCall("GET", "/lists?count=100", null)["lists"])
+				foreach (Dictionary<string, object> l in (ArrayList)mailChimpCall("/lists?count=100")["lists"])
 					result.Add(l["id"] + "\t" + l["name"]);
 			}
-			catch (Exception e) { log("mailchimp lists: " + e.Message); }
+			catch (Exception e)
+			{
+				gui.call<Callback_displayNewsLetterMessage>(d => d(localized(LocalizationStringsCodesWrapper.errorUpdatingNewsletterWrapper), e.Message, false));
+			}
 			return result;
 		}
 
@@ -70,7 +69,7 @@ namespace CoreWrapper
 			Dictionary<string, object> email = new Dictionary<string, object>();
 			email["tag"] = "EMAIL"; email["name"] = "Email Address"; email["type"] = "email"; email["required"] = true;
 			fields.Add(email);
-			foreach (Dictionary<string, object> f in (ArrayList)mailChimpCall("GET", "/lists/" + Uri.EscapeDataString(listId) + "/merge-fields?count=100", null)["merge_fields"])
+			foreach (Dictionary<string, object> f in (ArrayList)mailChimpCall("/lists/" + Uri.EscapeDataString(listId) + "/merge-fields?count=100")["merge_fields"])
 				fields.Add(f);
 			return fields;
 		}
@@ -102,7 +101,7 @@ namespace CoreWrapper
 			return i < m.mailchimpFields.Count ? m.mailchimpFields[i] : "";
 		}
 
-		/// <summary>Fills info from the list's fields, the form's elements and the saved matching.</summary>
+		/// <summary>Fills info from the list's fields, the form's elements and the saved matching; no fields, with the Mailchimp alert, when the call fails.</summary>
 		public void mailChimpMatchFields(string listId, MailChimpListWrapper info)
 		{
 			FormSettingsModel m = formSettings.model;
@@ -116,7 +115,13 @@ namespace CoreWrapper
 			if (subscribe != "") foreach (object n in _json.Deserialize<ArrayList>(subscribe)) info.vSubscribeElements.Add(n.ToString());
 
 			List<KeyValuePair<string, string>> elements = formElements();
-			List<Dictionary<string, object>> fields = mailChimpFields(listId);
+			List<Dictionary<string, object>> fields;
+			try { fields = mailChimpFields(listId); }
+			catch (Exception e)
+			{
+				gui.call<Callback_displayNewsLetterMessage>(d => d(localized(LocalizationStringsCodesWrapper.errorMailchimpUpdateWrapper), e.Message, false));
+				return;
+			}
 			for (int i = 0; i < fields.Count; i++)
 			{
 				MailChimpFieldWrapper w = new MailChimpFieldWrapper();
@@ -162,9 +167,8 @@ namespace CoreWrapper
 		}
 
 		/// <summary>
-		/// Creates in the form an element for each given tag of the list's fields; a given name that is
-		/// a form element but no field of the list becomes a merge field of the list. Returns one entry
-		/// a row: the created element's name, else "".
+		/// Creates in the form an element for each given tag of the list's fields. Returns one entry a
+		/// row: the created element's name, else "".
 		/// </summary>
 		public List<string> mailChimpGenerateFormFields(string listId, List<string> tags)
 		{
@@ -182,8 +186,6 @@ namespace CoreWrapper
 					if (o != null && o.ContainsKey("choices")) e["options"] = o["choices"];
 					send.Add(e);
 				}
-				foreach (KeyValuePair<string, string> e in formElements())
-					if (tags.Contains(e.Key) && !fields.Exists(f => f["tag"].ToString() == e.Key)) createListField(listId, e.Key, e.Value);
 				if (send.Count == 0) return result;
 				string[] made = gui.ask<Callback_createMailchimpFields>(d => d(_json.Serialize(send))).Split(',');
 				for (int i = 0, k = 0; i < fields.Count && k < made.Length && k < send.Count; i++)
@@ -196,19 +198,8 @@ namespace CoreWrapper
 			return result;
 		}
 
-		/// <summary>A merge field of the list for a form element (Mailchimp's tags are up to 10 capitals).</summary>
-		private void createListField(string listId, string name, string pageType)
-		{
-			Dictionary<string, object> f = new Dictionary<string, object>();
-			string tag = Regex.Replace(name.ToUpperInvariant(), "[^A-Z0-9_]", "");
-			f["tag"] = tag.Length > 10 ? tag.Substring(0, 10) : tag;
-			f["name"] = name;
-			f["type"] = pageType == "number" || pageType == "radio" ? pageType : pageType == "select" ? "dropdown" : "text";
-			mailChimpCall("POST", "/lists/" + Uri.EscapeDataString(listId) + "/merge-fields", f);
-		}
-
 		/// <summary>
-		/// What the exported or published form's server script needs to subscribe the submitter, as JSON:
+		/// What the exported form's server script needs to subscribe the submitter, as JSON:
 		/// {"apiUrl" (POST members here, Basic auth with apiKey), "apiKey", "listId", "doubleOptin" (status
 		/// "pending" instead of "subscribed"), "emailField" (the element holding the address),
 		/// "subscribeField" (a checkbox that must be checked, "" for always), "unsubscribeField" (a
@@ -228,7 +219,7 @@ namespace CoreWrapper
 				if (m.mailchimpFields[i] != "") map[fields[i]["tag"].ToString()] = m.mailchimpFields[i];
 			Dictionary<string, object> c = new Dictionary<string, object>();
 			c["apiUrl"] = mailChimpUrl() + "/3.0/lists/" + Uri.EscapeDataString(m.mailchimpListId) + "/members";
-			c["apiKey"] = mailChimpKey();
+			c["apiKey"] = m.mailchimpApiKey;
 			c["listId"] = m.mailchimpListId;
 			c["doubleOptin"] = m.mailchimpDoubleOptin;
 			c["emailField"] = m.mailchimpFields[0];

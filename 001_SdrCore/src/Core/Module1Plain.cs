@@ -85,7 +85,7 @@ public static unsafe partial class Module1
 	public static void exportOK(ProjectManager* p, string folder, AfterSave kind) { core(p).exportOK(folder, kind); }
 	public static void mailChimpMatchFields(ProjectManager* p, string listID, MailChimpListWrapper info) { core(p).mailChimpMatchFields(listID, info); }
 	public static bool mailChimpCheckMatchFields(ProjectManager* p, string listID, List<string> mapping) { return core(p).mailChimpCheckMatchFields(listID, mapping); }
-	public static string mailChimpSubscribeConfig(ProjectManager* p) { return core(p).mailChimpSubscribeConfig(); }
+	public static void mailChimpForgetKey(ProjectManager* p) { core(p).mailChimpForgetKey(); }
 	public static List<string> mailChimpGenerateFormFields(ProjectManager* p, string listID, List<string> tags) { return core(p).mailChimpGenerateFormFields(listID, tags); }
 }
 

@@ -185,6 +185,7 @@ namespace CoreWrapper
 			tellUnpaid();
 			if (!asTemplate) preferences.addRecentProject(path);
 			setChanges(false);
+			mailChimpForgetKey();
 			log("opened " + path);
 		}
 

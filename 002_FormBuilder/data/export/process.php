@@ -1,8 +1,8 @@
 <?php
 // The exported form's server side. The form (index.html) posts here; the export writes beside this
 // script the form's rules (rules.json: validation, payments, conditions) and settings (settings.php).
-// A submission is checked against the rules, mailed, stored (CSV file, MySQL table) and answered
-// as the redirect setting says.
+// A submission is checked against the rules, mailed, stored (CSV file, MySQL table), subscribed to
+// the newsletter and answered as the redirect setting says.
 $dir = __DIR__;
 $rules = json_decode(file_get_contents($dir . '/rules.json'), true);
 $s = require $dir . '/settings.php';
@@ -131,6 +131,21 @@ if (!empty($s['databasePresent'])) {
     $st = $pdo->prepare('INSERT INTO ' . $q($s['tableName']) . ' (submitted_at' . ($cols ? ', ' . implode(', ', $cols) : '')
         . ') VALUES (?' . str_repeat(', ?', count($cols)) . ')');
     $st->execute(array_merge(array($when), array_values($values)));
+}
+
+// Newsletter: the submitter joins the Mailchimp list through its API ("pending" until confirmed with
+// double opt-in) when the subscribe box is ticked (or always) and the unsubscribe box is not.
+if (!empty($s['newsletter'])) {
+    $n = $s['newsletter'];
+    $email = fb_value($n['emailField']);
+    if ($email !== '' && ($n['subscribeField'] === '' || fb_value($n['subscribeField']) !== '')
+        && ($n['unsubscribeField'] === '' || fb_value($n['unsubscribeField']) === '')) {
+        $merge = array();
+        foreach ($n['fields'] as $tag => $e) $merge[$tag] = fb_value($e);
+        $body = json_encode(array('email_address' => $email, 'status' => $n['doubleOptin'] ? 'pending' : 'subscribed', 'merge_fields' => (object)$merge));
+        @file_get_contents($n['apiUrl'], false, stream_context_create(array('http' => array('method' => 'POST', 'ignore_errors' => true, 'timeout' => 15,
+            'header' => 'Authorization: Basic ' . base64_encode('user:' . $n['apiKey']) . "\r\nContent-Type: application/json\r\n", 'content' => $body))));
+    }
 }
 
 // Redirect: 0 go to page, 1 confirmation page, otherwise the message in place of the form.
