@@ -25,6 +25,27 @@ namespace FormBuilder.Tests
         }
 
         [Fact]
+        public void browseHandsExplorerTheOptionListsFolderAsOneArgument()
+        {
+            ProjectManagerWrapper pm = ProjectTests.coreWithTestWindow();
+            string bin = Path.Combine(Path.GetTempPath(), "fbtest-bin " + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(bin);
+            string arg = Path.Combine(bin, "arg");
+            File.WriteAllText(Path.Combine(bin, "explorer.exe"), "#!/bin/sh\nprintf '%s\\n' \"$@\" > \"" + arg + ".tmp\" && mv \"" + arg + ".tmp\" \"" + arg + "\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(bin, "explorer.exe") + "\"").WaitForExit();
+            string path = System.Environment.GetEnvironmentVariable("PATH");
+            System.Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                TestSupport.sta(() => typeof(FormPredefinedOptions).GetMethod("browseLists_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(new FormPredefinedOptions(pm), new object[] { null, System.EventArgs.Empty }));
+                for (int i = 0; i < 100 && !File.Exists(arg); i++) System.Threading.Thread.Sleep(100);
+                Assert.Equal(pm.getResourceFolder() + "\\option-lists\n", File.ReadAllText(arg));
+            }
+            finally { System.Environment.SetEnvironmentVariable("PATH", path); pm.Release(); }
+        }
+
+        [Fact]
         public void conditionalRulesAreCheckedForTheirFieldOperatorAndValue()
         {
             ProjectManagerWrapper pm = ProjectTests.coreWithTestWindow();

@@ -745,7 +745,7 @@ namespace FormBuilder
 		{
 			string themesPath = _projectmanager.getImagesForThemeFolder();
 
-			System.Diagnostics.Process.Start("explorer.exe", themesPath);
+			System.Diagnostics.Process.Start("explorer.exe", "\"" + themesPath + "\"");
 		}
 
 		private void themes_filter_SelectedIndexChanged(object sender, EventArgs e)

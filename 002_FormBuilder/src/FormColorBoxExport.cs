@@ -339,7 +339,7 @@ namespace FormBuilder
             try
             {
                 string exportDir = labelExporPath.Text;
-                System.Diagnostics.Process.Start("explorer.exe", exportDir);
+                System.Diagnostics.Process.Start("explorer.exe", "\"" + exportDir + "\"");
             }
             catch (Exception o)
             {

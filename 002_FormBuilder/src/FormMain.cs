@@ -1915,13 +1915,13 @@ namespace FormBuilder
         {
             string resourceFolder = projectManager.getResourceFolder();
             // The folder path goes to explorer.exe as its only argument.
-            System.Diagnostics.Process.Start("explorer.exe", resourceFolder);
+            System.Diagnostics.Process.Start("explorer.exe", "\"" + resourceFolder + "\"");
         }
 
         private void toolStripMenuItemThemeResources_Click(object sender, EventArgs e)
         {
             string resourceFolder = projectManager.getImagesForThemeFolder();
-            System.Diagnostics.Process.Start("explorer.exe", resourceFolder);
+            System.Diagnostics.Process.Start("explorer.exe", "\"" + resourceFolder + "\"");
         }
 
         #region "Import - Export from RED"

@@ -105,7 +105,7 @@ namespace FormBuilder
         private void browseLists_Click(object sender, EventArgs e)
         {
             var pathToSave = _manager.getResourceFolder() + "\\option-lists";
-            System.Diagnostics.Process.Start("explorer.exe", pathToSave);
+            System.Diagnostics.Process.Start("explorer.exe", "\"" + pathToSave + "\"");
         }
 
 		private void refreshList_Click(object sender, EventArgs e)

@@ -187,7 +187,7 @@ namespace FormBuilder
             try
             {
                 System.IO.Directory.CreateDirectory(folder);
-                System.Diagnostics.Process.Start("explorer.exe", folder);
+                System.Diagnostics.Process.Start("explorer.exe", "\"" + folder + "\"");
             }
             catch (Exception ex)
             {
