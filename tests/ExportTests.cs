@@ -185,6 +185,7 @@ namespace FormBuilder.Tests
                 Assert.Equal("FormColorboxExport", Assert.Single(shown).Key);
                 Assert.Contains("contact_files/index.html", shown[0].Value);
                 Assert.Contains("fbOpenForm", shown[0].Value);
+                Assert.DoesNotContain("need your attention", shown[0].Value);
             });
         }
 
@@ -197,6 +198,7 @@ namespace FormBuilder.Tests
                 var shown = closingDialogs(form, () => form.manualExport());
                 Assert.Equal("AlertErrorsAndWarnings", Assert.Single(shown).Key);
                 Assert.Contains("notification", shown[0].Value.ToLower());
+                Assert.Contains("need your attention", shown[0].Value);
 
                 // Changed: the save prompt, unless its preference is off.
                 wrapperOf(form).pushUndo("<div></div>");

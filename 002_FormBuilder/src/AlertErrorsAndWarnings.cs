@@ -17,7 +17,7 @@ namespace FormBuilder
             answerByButtons();
             this.Text = pm.applicationName() + " - " + pm.getLocalizedString(LocalizationStringsCodesWrapper.warningTitleWrapper);
             this.labelMesssageBold.Text = pm.getLocalizedString(action == WinAfterSave.THEN_SDRIVE_PUBLISH ?
-                LocalizationStringsCodesWrapper.popupPublishGeneralWrapper : LocalizationStringsCodesWrapper.popupExportGeneralWrapper);
+                LocalizationStringsCodesWrapper.errorsWarningsPublishWrapper : LocalizationStringsCodesWrapper.errorsWarningsExportWrapper);
             List<string> lines = new List<string>();
             uint f = (uint)flags;
             if ((f & FbConstants.ERROR_NO_SLUG_SELECTED) != 0) lines.Add(pm.getLocalizedString(LocalizationStringsCodesWrapper.formNotPickedAddressWrapper));

@@ -170,6 +170,8 @@ namespace SdrCore
 		sdriveSendingWrapper,
 		sdrivePublishedWrapper,
 		mailchimpRequiredUnmatchedWrapper,
+		errorsWarningsExportWrapper,
+		errorsWarningsPublishWrapper,
 	}
 
 	/// <summary>
