@@ -112,6 +112,32 @@ namespace FormBuilder
         #endregion
 
         /// <summary>
+        /// The texts are set after the layout: each message label grows to its wrapped text, moving
+        /// what lies beneath it (and the window's bottom) down, and a button too narrow for its text
+        /// widens to the left, moving the buttons left of it.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            foreach (Label label in new Label[] { labelMesssageBold, labelMessageNoBold })
+            {
+                int dy = TextRenderer.MeasureText(label.Text, label.Font, new Size(label.Width, 0), TextFormatFlags.WordBreak).Height - label.Height;
+                if (dy <= 0) continue;
+                foreach (Control c in Controls) if (c.Top >= label.Bottom) c.Top += dy;
+                label.Height += dy;
+                ClientSize = new Size(ClientSize.Width, ClientSize.Height + dy);
+            }
+            foreach (Button button in new Button[] { buttonRightAction, buttonMiddleAction, buttonLeftAction })
+            {
+                int dx = TextRenderer.MeasureText(button.Text, button.Font).Width + 16 - button.Width;
+                if (dx <= 0) continue;
+                foreach (Control c in Controls) if (c is Button && c.Right <= button.Left) c.Left -= dx;
+                button.Left -= dx;
+                button.Width += dx;
+            }
+            base.OnLoad(e);
+        }
+
+        /// <summary>
         /// For dialogs whose buttons only answer: each button reports its place and closes; the
         /// middle answer (2) stands until a button is pressed, so closing the dialog gives it.
         /// </summary>

@@ -740,7 +740,7 @@ namespace FormBuilder
             this.textBoxGotoPage.Tag = "gotoPage";
             this.radioButtonConfirmPage.Location = new System.Drawing.Point(12, 66);
             this.radioButtonConfirmPage.Name = "radioButtonConfirmPage";
-            this.radioButtonConfirmPage.Size = new System.Drawing.Size(160, 22);
+            this.radioButtonConfirmPage.Size = new System.Drawing.Size(160, 36);
             this.radioButtonConfirmPage.Text = "Show a confirmation page:";
             this.textBoxConfirmPage.Location = new System.Drawing.Point(176, 66);
             this.textBoxConfirmPage.Name = "textBoxConfirmPage";
@@ -755,7 +755,7 @@ namespace FormBuilder
             this.buttonConfirmDefault.Text = "Default";
             this.radioButtonInLine.Location = new System.Drawing.Point(12, 222);
             this.radioButtonInLine.Name = "radioButtonInLine";
-            this.radioButtonInLine.Size = new System.Drawing.Size(160, 22);
+            this.radioButtonInLine.Size = new System.Drawing.Size(160, 36);
             this.radioButtonInLine.Text = "Show a message in the page:";
             this.textBoxInLine.Location = new System.Drawing.Point(176, 222);
             this.textBoxInLine.Name = "textBoxInLine";
