@@ -190,6 +190,14 @@ namespace FormBuilder.Tests
                     pm.ReplaceSDriveForm();
                     Assert.Equal("published " + stub.url + "/forms/demo-small/First/", next());
 
+                    // A cancelled replace leaves the form that was live there served.
+                    pm.sdrivepublishOK();
+                    Assert.Equal("replace?", next());
+                    pm.ReplaceSDriveForm();
+                    pm.CancelSDriveTransfer(true);
+                    Thread.Sleep(1500);
+                    using (WebClient c = new WebClient()) { c.Proxy = null; Assert.Contains("<title>First</title>", c.DownloadString(stub.url + "/forms/demo-small/First/")); }
+
                     pm.openProjectOK(project(dir, "Second", "102"), "", false);
                     pm.sdrivepublishOK();
                     Assert.Equal("full", next());
@@ -199,6 +207,41 @@ namespace FormBuilder.Tests
             {
                 own.Dispose();
                 pm.Release();
+            }
+        }
+
+        [Fact]
+        public void publishAfterARestartUsesTheKeptCredentialsWhileThePreferenceSaysSoAndElseAsksToLogIn()
+        {
+            string dir = TestSupport.freshUserDir();
+            string seen = null;
+            AutoResetEvent happened = new AutoResetEvent(false);
+            OwnCallbacks own = new OwnCallbacks();
+            GuiWrapper.Instance.setapplyAccountResult(pointer(new Callback_applyAccountResult((c, s) => { seen = "account " + c; happened.Set(); })));
+            GuiWrapper.Instance.setdisplaySDrivePublishWin(pointer(new Callback_displaySDrivePublishWin((h, u) => { seen = "published " + u; happened.Set(); })));
+            try
+            {
+                using (SDriveStub stub = new SDriveStub())
+                {
+                    ProjectManagerWrapper pm = new ProjectManagerWrapper();
+                    pm.checkSDriveAccount("demo", "demo");
+                    Assert.True(happened.WaitOne(20000));
+                    pm.Release();
+                    foreach (bool keep in new[] { true, false })
+                    {
+                        pm = new ProjectManagerWrapper();
+                        pm.openProjectOK(project(dir, "Kept", "101"), "", false);
+                        pm.sdrivepublish();
+                        Assert.True(happened.WaitOne(20000));
+                        Assert.Equal(keep ? "published " + stub.url + "/forms/demo/Kept/" : "account -4", seen);
+                        pm.settingsAdapter().setLoadLastSDriveCredentials(false);
+                        pm.Release();
+                    }
+                }
+            }
+            finally
+            {
+                own.Dispose();
             }
         }
 

@@ -1638,6 +1638,17 @@ namespace FormBuilder
                     del_hideLoggedUserPanel calltimeout = new del_hideLoggedUserPanel(fsettings.hideLoggedUserPanel);
                     this.Invoke(calltimeout, new object[] { });
                     break;
+                // -4: publishing with no password known asks to log in on the settings window's
+                // publish tab, then publishes once it ends with OK.
+                case -4:
+                    fsettings.setSelectedTabByFlags((int)FbConstants.ERROR_NO_SLUG_SELECTED);
+                    settingsManager();
+                    if (fsettings.hasEndedOK())
+                    {
+                        projectManager.saveProject(WinAfterSave.THEN_NOTHING);
+                        sdrivepublish();
+                    }
+                    break;
                 // Unknown codes only write to the console; the settings panel is left as it is.
                 default:
                     Console.WriteLine("Result code unknown");

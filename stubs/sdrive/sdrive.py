@@ -9,6 +9,9 @@ POST /publish user, password, slug, form, replace (0/1), file:<path> (base64) ->
      | 401 wrong account | 404 no such slug | 409 a form of that name exists | 403 slug full
 POST /remove user, password, slug, form -> 200 | 401 | 404
 GET  <slug url><form>/<path> -> the published file (index.html for the folder)
+POST <slug url><form>/[index.html] (a published form) or /forms/<form> (an automated export's action), the
+     form's fields -> 200 a page saying it was received; the fields are kept in DATAFILE's "submissions"
+     under "user/slug/form" or the form's name
 """
 import base64, json, mimetypes, os, shutil, sys, threading, urllib.parse
 from http.server import HTTPServer, BaseHTTPRequestHandler
@@ -41,12 +44,20 @@ class Handler(BaseHTTPRequestHandler):
         return "http://%s:%d" % self.server.server_address[:2]
 
     def do_POST(self):
-        if self.path not in ("/login", "/publish", "/remove"):
-            return self.answer(404, "not found")
         length = int(self.headers.get("Content-Length", 0))
-        q = {k: v[0] for k, v in urllib.parse.parse_qs(self.rfile.read(length).decode(), keep_blank_values=True).items()}
+        q = {k: ", ".join(v) for k, v in urllib.parse.parse_qs(self.rfile.read(length).decode(), keep_blank_values=True).items()}
         with lock:
             data = load()
+            if self.path not in ("/login", "/publish", "/remove"):
+                path = urllib.parse.unquote(urllib.parse.urlparse(self.path).path)
+                keys = ["%s/%s/%s" % (user, s["id"], path[len(s["url"]):].split("/")[0]) for user, a in data["accounts"].items() for s in a["slugs"]
+                        if path.startswith(s["url"]) and path[len(s["url"]):].split("/")[0] in data["forms"].get(s["id"], {})]
+                keys += [path[7:]] if path.startswith("/forms/") and "/" not in path[7:] else []
+                if not keys:
+                    return self.answer(404, "not found")
+                data.setdefault("submissions", {}).setdefault(keys[0], []).append(q)
+                save(data)
+                return self.answer(200, "<!DOCTYPE html>\n<html><body><p>Your submission was received.</p></body></html>\n", "text/html; charset=utf-8")
             account = data["accounts"].get(q.get("user", ""))
             if account is None or account["password"] != q.get("password"):
                 return self.answer(401, "wrong account")

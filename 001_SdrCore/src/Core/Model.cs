@@ -19,7 +19,7 @@ namespace CoreWrapper.Model
 		public bool loggingActivated;
 		public bool showResponsiveTheme = true;
 		public bool loadLastSDriveCredentials = true;
-		public string lastSDriveUser = "";
+		public string lastSDriveUser = "", lastSDrivePassword = "";
 		/// <summary>The recent projects' paths, the newest first; a project's id is its place here.</summary>
 		public List<string> recentProjects = new List<string>();
 

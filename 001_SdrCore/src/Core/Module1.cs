@@ -60,7 +60,7 @@ public static unsafe partial class Module1
 	public static bool beg(SettingsAdapter* s) { return sa(s).showResponsiveTheme; }
 	public static void beh(SettingsAdapter* s, bool v) { sa(s).showResponsiveTheme = v; sa(s).save(); }
 	public static bool bei(SettingsAdapter* s) { return sa(s).loadLastSDriveCredentials; }
-	public static void bej(SettingsAdapter* s, bool v) { sa(s).loadLastSDriveCredentials = v; sa(s).save(); }
+	public static void bej(SettingsAdapter* s, bool v) { sa(s).loadLastSDriveCredentials = v; if (!v) sa(s).lastSDriveUser = sa(s).lastSDrivePassword = ""; sa(s).save(); }
 	public static void bel(SettingsAdapter* s) { free(ref s->handle); }
 
 	// FormSettingsAdapter

@@ -17,9 +17,9 @@ namespace CoreWrapper
 	/// </summary>
 	public unsafe partial class ProjectManagerCore
 	{
-		public const int SDRIVE_OK = 0, SDRIVE_NO_FORMS = -1, SDRIVE_WRONG_ACCOUNT = -2, SDRIVE_NO_CONNECTION = -3;
+		public const int SDRIVE_OK = 0, SDRIVE_NO_FORMS = -1, SDRIVE_WRONG_ACCOUNT = -2, SDRIVE_NO_CONNECTION = -3, SDRIVE_LOG_IN = -4;
 
-		// The account last logged in; its password is kept for this session only.
+		// The account last logged in this session; the preferences keep it across sessions while loadLastSDriveCredentials says so.
 		private string _sdriveUser = "", _sdrivePassword = "";
 		private SDriveTransfer _transfer;
 
@@ -77,6 +77,7 @@ namespace CoreWrapper
 						_sdriveUser = userName;
 						_sdrivePassword = password;
 						preferences.lastSDriveUser = preferences.loadLastSDriveCredentials ? userName : "";
+						preferences.lastSDrivePassword = preferences.loadLastSDriveCredentials ? password : "";
 						preferences.save();
 					}
 					gui.call<Callback_applyAccountResult>(d => d(code, code == SDRIVE_OK ? sites.Replace("\r", "") : ""));
@@ -105,14 +106,21 @@ namespace CoreWrapper
 			else sdrivePublishOK();
 		}
 
-		/// <summary>Sends the page (index.html with the theme) and its images to the chosen slug.</summary>
+		/// <summary>Sends the page (index.html with the theme) and its images to the chosen slug; with no password known, asks to log in.</summary>
 		public void sdrivePublishOK()
 		{
 			FormSettingsModel m = formSettings.model;
+			string password = m.sdriveUserName == _sdriveUser ? _sdrivePassword
+				: preferences.loadLastSDriveCredentials && m.sdriveUserName == preferences.lastSDriveUser ? preferences.lastSDrivePassword : "";
+			if (password == "")
+			{
+				gui.call<Callback_applyAccountResult>(d => d(SDRIVE_LOG_IN, ""));
+				return;
+			}
 			SDriveTransfer t = new SDriveTransfer();
 			t.ui = SynchronizationContext.Current;
 			t.values.Add("user", m.sdriveUserName);
-			t.values.Add("password", m.sdriveUserName == _sdriveUser ? _sdrivePassword : "");
+			t.values.Add("password", password);
 			t.values.Add("slug", m.idSlug);
 			t.values.Add("form", projectName(false));
 			string page = "<!DOCTYPE html>\n<html>\n<head>\n" + gui.ask<Callback_getHeadForPublish>(d => d())
@@ -141,11 +149,12 @@ namespace CoreWrapper
 					onWindow(t.ui, () => { if (!t.cancelled) gui.call<Callback_setNotification>(d => d(file)); });
 				}
 				onWindow(t.ui, () => { if (!t.cancelled) gui.call<Callback_setMessageProgress>(d => d(localized(LocalizationStringsCodesWrapper.sdriveSendingWrapper))); });
-				string url;
-				int status = sdriveRequest("publish", t.values, out url);
+				string url = "";
+				int status = t.cancelled ? 0 : sdriveRequest("publish", t.values, out url);
 				if (t.cancelled)
 				{
-					if (status == 200 && t.rollback) sdriveRequest("remove", t.values, out url);
+					// A replace is not rolled back: removing would take down the form that was live before.
+					if (status == 200 && t.rollback && t.values["replace"] != "1") sdriveRequest("remove", t.values, out url);
 					return;
 				}
 				onWindow(t.ui, () => { if (!t.cancelled) transferAnswer(status, url); });
@@ -201,7 +210,7 @@ namespace CoreWrapper
 			gui.call<Callback_finishedProgress>(d => d(false));
 		}
 
-		/// <summary>The transfer window's Cancel; rollback removes the form if it gets stored anyway.</summary>
+		/// <summary>The transfer window's Cancel; rollback removes a new form if it gets stored anyway.</summary>
 		public void cancelSDriveTransfer(bool rollback)
 		{
 			if (_transfer == null) return;
