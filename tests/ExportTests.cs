@@ -44,7 +44,7 @@ namespace FormBuilder.Tests
         }
 
         /// <summary>Runs the body while closing each dialog it opens; gives each dialog's type and its controls' text.</summary>
-        static List<KeyValuePair<string, string>> closingDialogs(FormMain form, Action body)
+        static List<KeyValuePair<string, string>> closingDialogs(FormMain form, Action body, Action<Form> answer = null)
         {
             List<KeyValuePair<string, string>> seen = new List<KeyValuePair<string, string>>();
             Timer t = new Timer { Interval = 50 };
@@ -56,7 +56,7 @@ namespace FormBuilder.Tests
                     StringBuilder text = new StringBuilder();
                     foreach (Control c in f.Controls) text.Append(c.Text).Append('\n');
                     seen.Add(new KeyValuePair<string, string>(f.GetType().Name, text.ToString()));
-                    f.Close();
+                    (answer ?? (d => d.Close()))(f);
                 }
             };
             t.Start();
@@ -155,7 +155,7 @@ namespace FormBuilder.Tests
             {
                 var shown = closingDialogs(form, () => wrapperOf(form).manualIFrameExportOK(dir));
                 Assert.Equal("FormIFrameExport", Assert.Single(shown).Key);
-                Assert.Contains("<iframe src=\"index.html\"", shown[0].Value);
+                Assert.Contains("<iframe src=\"contact_files/index.html\"", shown[0].Value);
                 Assert.Contains(Path.Combine(dir, "contact_files"), shown[0].Value);
                 Assert.True(File.Exists(Path.Combine(dir, "contact_files", "index.html")));
                 Assert.True(File.Exists(Path.Combine(dir, "contact_files", "process.php")));
@@ -203,31 +203,142 @@ namespace FormBuilder.Tests
                 shown = closingDialogs(form, () => form.automatedExport());
                 Assert.Equal("FormExportSaveFirstMessage", Assert.Single(shown).Key);
                 form.setShowAlreadySavedMessage(false);
+                string before = File.ReadAllText(Path.Combine(dir, "contact.fb"));
+                Assert.EndsWith(" *", form.Text);
                 try
                 {
+                    // Turned off, the message's save still happens before the export goes on.
                     shown = closingDialogs(form, () => form.manualIFrameExport());
                     Assert.Equal("AlertErrorsAndWarnings", Assert.Single(shown).Key);
+                    Assert.NotEqual(before, File.ReadAllText(Path.Combine(dir, "contact.fb")));
+                    Assert.False(form.Text.EndsWith("*"));
                 }
                 finally { form.setShowAlreadySavedMessage(true); }
             });
         }
 
         [Fact]
-        public void settingsFlagsNameWhatIsMissingOrDoubtful()
+        public void continueThenSkipRunsTheRestartedExportOnce()
+        {
+            withProject(new FormSettingsModel { filePresent = true, fileName = "subs.csv" }, (form, dir) =>
+            {
+                int alerts = 0;
+                var shown = closingDialogs(form, () => form.manualExport(), f =>
+                {
+                    string button = f is AlertErrorsAndWarnings ? (alerts++ == 0 ? "buttonRightAction" : "buttonLeftAction") : f is FormSettings ? "buttonOK" : null;
+                    if (button == null) f.Close();
+                    else ((Button)f.Controls.Find(button, true)[0]).PerformClick();
+                });
+                Assert.Equal(new[] { "AlertErrorsAndWarnings", "FormSettings", "AlertErrorsAndWarnings", "DialogForm" }, shown.Select(p => p.Key));
+            });
+        }
+
+        /// <summary>Runs the body with the add-on store saying the feature is paid.</summary>
+        static void paidFor(string feature, Action body)
+        {
+            AddOnStore.markPaidForTest(feature);
+            try { body(); }
+            finally
+            {
+                HashSet<string> paid = (HashSet<string>)typeof(AddOnStore).GetField("_paid", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                lock (paid) paid.Remove(feature);
+            }
+        }
+
+        [Fact]
+        public void databaseStoreIsExportedOnlyWhenPaidAndTakesAnyTextAndNewFields()
+        {
+            using (MariaDb db = new MariaDb())
+            {
+                FormSettingsModel s = new FormSettingsModel { databasePresent = true, server = "127.0.0.1", port = db.port, userName = "fb", database = "fb", tableName = "subs" };
+                withProject(s, (form, dir) =>
+                {
+                    string export = Path.Combine(dir, "contact_files");
+                    closingDialogs(form, () => wrapperOf(form).manualExportOK(dir));
+                    Assert.Contains("\"databasePresent\":false", File.ReadAllText(Path.Combine(export, "settings.php")));
+                    paidFor(AddOnStore.DATABASE, () => closingDialogs(form, () => wrapperOf(form).manualExportOK(dir)));
+                    using (PhpServer php = new PhpServer(export))
+                    {
+                        Assert.Equal(200, php.post("name=%C5%81ukasz+%E6%97%A5%E6%9C%AC&email=l%40example.com").status);
+                        File.WriteAllText(Path.Combine(export, "rules.json"), File.ReadAllText(Path.Combine(export, "rules.json"))
+                            .Replace("\"fields\":[", "\"fields\":[{\"name\":\"phone\",\"type\":\"text\",\"label\":\"Phone\"},"));
+                        Assert.Equal(200, php.post("name=Ann&email=ann%40example.com&phone=555").status);
+                    }
+                    Assert.Equal("Łukasz 日本\tNULL\nAnn\t555\n", db.query("SELECT name, phone FROM subs ORDER BY id"));
+                });
+            }
+        }
+
+        [Fact]
+        public unsafe void settingsFlagsNameWhatIsMissingOrDoubtful()
         {
             TestSupport.freshUserDir();
             ProjectManagerCore core = new ProjectManagerCore();
+            AppStore store = new AppStore { handle = Module1.handleOf(new AddOnStore()) };
+            core.appStore = &store;
             core.formSettings.load(new FormSettingsModel());
             Assert.Equal(ProjectManagerCore.WARNING_NO_SETTINGS_PRESENT, core.settingsFlags(false));
             Assert.Equal(ProjectManagerCore.WARNING_NO_SETTINGS_PRESENT | ProjectManagerCore.ERROR_NO_SLUG_SELECTED, core.settingsFlags(true));
             core.formSettings.load(new FormSettingsModel { notifPresent = true, notifTo = "a@example.com", notifFrom = "b@example.com" });
             Assert.Equal(0, core.settingsFlags(false));
             core.formSettings.load(new FormSettingsModel { autoPresent = true, autoFrom = "b@example.com", filePresent = true, databasePresent = true, server = "db" });
-            Assert.Equal(ProjectManagerCore.ERROR_AUTORESPONSE_INCOMPLETE | ProjectManagerCore.ERROR_MYSQL_INCOMPLETE |
-                         ProjectManagerCore.WARNING_MYSQL_SELECTED | ProjectManagerCore.WARNING_SAVE_TO_FILE_SELECTED, core.settingsFlags(false));
+            // Unpaid, the database store counts as off.
+            Assert.Equal(ProjectManagerCore.ERROR_AUTORESPONSE_INCOMPLETE | ProjectManagerCore.WARNING_SAVE_TO_FILE_SELECTED, core.settingsFlags(false));
+            paidFor(AddOnStore.DATABASE, () => Assert.Equal(ProjectManagerCore.ERROR_AUTORESPONSE_INCOMPLETE | ProjectManagerCore.ERROR_MYSQL_INCOMPLETE |
+                         ProjectManagerCore.WARNING_MYSQL_SELECTED | ProjectManagerCore.WARNING_SAVE_TO_FILE_SELECTED, core.settingsFlags(false)));
         }
 
         class Response { public int status; public string location, body; }
+
+        /// <summary>A MariaDB server of its own (latin1 by default, no grant tables) on a free local port, with the database fb.</summary>
+        class MariaDb : IDisposable
+        {
+            readonly Process _process;
+            public readonly int port = freePort();
+
+            public MariaDb()
+            {
+                string data = Path.Combine(Path.GetTempPath(), "fbdb-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+                Directory.CreateDirectory(Path.Combine(data, "fb"));
+                _process = Process.Start(new ProcessStartInfo("mariadbd", "--no-defaults --user=root --skip-grant-tables --skip-log-bin --datadir=" + data +
+                    " --socket=" + data + "/s --bind-address=127.0.0.1 --port=" + port) { UseShellExecute = false, RedirectStandardError = true });
+                _process.BeginErrorReadLine();
+                waitFor(port);
+            }
+
+            public string query(string sql)
+            {
+                ProcessStartInfo i = new ProcessStartInfo("mariadb", "--no-defaults -h 127.0.0.1 -P " + port + " -u fb -N --default-character-set=utf8mb4 fb -e \"" + sql + "\"")
+                    { UseShellExecute = false, RedirectStandardOutput = true, StandardOutputEncoding = Encoding.UTF8 };
+                using (Process p = Process.Start(i)) { string o = p.StandardOutput.ReadToEnd(); p.WaitForExit(); return o; }
+            }
+
+            public void Dispose()
+            {
+                try { _process.Kill(); } catch (InvalidOperationException) { }
+                _process.WaitForExit(5000);
+                _process.Dispose();
+            }
+        }
+
+        static int freePort()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        static void waitFor(int port)
+        {
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (true)
+            {
+                try { using (new TcpClient("127.0.0.1", port)) break; }
+                catch (SocketException) { if (DateTime.Now > end) throw; System.Threading.Thread.Sleep(100); }
+            }
+        }
 
         /// <summary>PHP's built-in web server serving an export folder on a free local port.</summary>
         class PhpServer : IDisposable
@@ -237,20 +348,12 @@ namespace FormBuilder.Tests
 
             public PhpServer(string dir)
             {
-                TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-                l.Start();
-                _port = ((IPEndPoint)l.LocalEndpoint).Port;
-                l.Stop();
+                _port = freePort();
                 _process = Process.Start(new ProcessStartInfo("php", "-S 127.0.0.1:" + _port + " -t \"" + dir + "\"")
                     { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
                 _process.BeginOutputReadLine();
                 _process.BeginErrorReadLine();
-                DateTime end = DateTime.Now.AddSeconds(10);
-                while (true)
-                {
-                    try { using (new TcpClient("127.0.0.1", _port)) break; }
-                    catch (SocketException) { if (DateTime.Now > end) throw; System.Threading.Thread.Sleep(100); }
-                }
+                waitFor(_port);
             }
 
             public Response post(string form)

@@ -1342,9 +1342,9 @@ namespace FormBuilder
                     }
                 }
             }
-            // The same answer value is checked again after the settings branch. Skip goes straight
-            // to choosing a folder, or to publishing, with no save in between.
-            if (lastResponseValue == (uint)(ErrorsAndWarningMessage.EWM_EXPORT_SKIP))
+            // Skip goes straight to choosing a folder, or to publishing, with no save in between.
+            // Only this alert's own answer: a restarted export above answers its own alert.
+            else if (lastResponseValue == (uint)(ErrorsAndWarningMessage.EWM_EXPORT_SKIP))
             {
                 if (action == WinAfterSave.THEN_MANUAL_EXPORT)
                 {

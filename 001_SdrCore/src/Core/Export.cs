@@ -22,9 +22,11 @@ namespace CoreWrapper
 		public void export(AfterSave kind)
 		{
 			bool saved = isSaved();
-			if (!saved || (isThereChanges() && preferences.showAlreadySavedMessage))
+			if (!saved || isThereChanges())
 			{
-				if (kind == AfterSave.THEN_MANUAL_EXPORT) gui.call<Callback_displaySaveBeforeManualExport>(d => d(saved));
+				// The message only asks whether to save: turned off, the export saves and goes on.
+				if (saved && !preferences.showAlreadySavedMessage) saveProject(kind);
+				else if (kind == AfterSave.THEN_MANUAL_EXPORT) gui.call<Callback_displaySaveBeforeManualExport>(d => d(saved));
 				else if (kind == AfterSave.THEN_MANUAL_IFRAME_EXPORT) gui.call<Callback_displaySaveBeforeManualIFrameExport>(d => d(saved));
 				else gui.call<Callback_displaySaveBeforeAutomatedExport>(d => d(saved));
 				return;
@@ -104,7 +106,7 @@ namespace CoreWrapper
 		{
 			File.Copy(Path.Combine(dataDir, "export", SCRIPT_NAME), Path.Combine(dir, SCRIPT_NAME), true);
 			string validation = orEmpty(gui.ask<Callback_getValidationForServer>(d => d()), "{\"fields\":[]}");
-			string payments = orEmpty(gui.ask<Callback_getPaymentsRulesForServer>(d => d()), "[]");
+			string payments = paid(AddOnStore.PAYMENTS) ? orEmpty(gui.ask<Callback_getPaymentsRulesForServer>(d => d()), "[]") : "[]";
 			string conditions = orEmpty(gui.ask<Callback_getConditionalRulesForServer>(d => d()), "[]");
 			File.WriteAllText(Path.Combine(dir, "rules.json"),
 				"{\"validation\":" + validation + ",\"payments\":" + payments + ",\"conditions\":" + conditions + "}\n");
@@ -116,6 +118,9 @@ namespace CoreWrapper
 				"<title>" + WebUtility.HtmlEncode(projectName(false)) + "</title>\n</head>\n<body>\n<div class=\"fb-form\"><p class=\"fb-message\">" +
 				WebUtility.HtmlEncode(message).Replace("\n", "<br>") + "</p></div>\n</body>\n</html>\n");
 		}
+
+		/// <summary>Whether the add-on store says the feature is paid: an export takes an add-on feature only then.</summary>
+		public bool paid(string feature) { return Module1.target<AddOnStore>(appStore->handle).isPaid(feature); }
 
 		private static string orEmpty(string json, string empty) { return string.IsNullOrEmpty(json) ? empty : json; }
 
@@ -137,12 +142,12 @@ namespace CoreWrapper
 			s["autoBody"] = custom && m.autoBody != "" ? m.autoBody : formSettings.defaultCustomizeValue(WinEDefaultMessages.eAutoresponseBody);
 			s["filePresent"] = m.filePresent;
 			s["fileName"] = m.fileName;
-			s["databasePresent"] = m.databasePresent;
+			s["databasePresent"] = m.databasePresent && paid(AddOnStore.DATABASE);
 			s["server"] = m.server; s["port"] = m.port; s["userName"] = m.userName; s["password"] = m.password; s["database"] = m.database; s["tableName"] = m.tableName;
 			s["redirectType"] = m.redirectType;
 			s["gotoPage"] = m.gotoPage;
 			s["inLine"] = m.inLine != "" ? m.inLine : formSettings.defaultCustomizeValue(WinEDefaultMessages.eRedirectConfirmationMessage);
-			s["paymentPresent"] = m.paymentPresent;
+			s["paymentPresent"] = m.paymentPresent && paid(AddOnStore.PAYMENTS);
 			s["fixedPrice"] = m.fixedPrice;
 			s["currency"] = m.currency;
 			StringBuilder b = new StringBuilder("{");

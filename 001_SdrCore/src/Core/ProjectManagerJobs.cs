@@ -106,15 +106,16 @@ namespace CoreWrapper
 		public int settingsFlags(bool publish)
 		{
 			FormSettingsModel m = formSettings.model;
+			bool database = m.databasePresent && paid(AddOnStore.DATABASE);
 			int flags = 0;
 			if (publish && m.idSlug == "") flags |= ERROR_NO_SLUG_SELECTED;
 			if (m.notifPresent && (m.notifTo == "" || m.notifFrom == "")) flags |= ERROR_NOTIFICACION_INCOMPLETE;
 			if (m.autoPresent && (m.autoFrom == "" || m.autoTo == "")) flags |= ERROR_AUTORESPONSE_INCOMPLETE;
-			if (m.databasePresent && (m.server == "" || m.userName == "" || m.database == "" || m.tableName == ""))
+			if (database && (m.server == "" || m.userName == "" || m.database == "" || m.tableName == ""))
 				flags |= ERROR_MYSQL_INCOMPLETE;
-			if (!publish && m.databasePresent) flags |= WARNING_MYSQL_SELECTED;
+			if (!publish && database) flags |= WARNING_MYSQL_SELECTED;
 			if (!publish && m.filePresent) flags |= WARNING_SAVE_TO_FILE_SELECTED;
-			if (!m.notifPresent && !m.autoPresent && !m.filePresent && !m.databasePresent) flags |= WARNING_NO_SETTINGS_PRESENT;
+			if (!m.notifPresent && !m.autoPresent && !m.filePresent && !database) flags |= WARNING_NO_SETTINGS_PRESENT;
 			return flags;
 		}
 

@@ -525,7 +525,7 @@ function js_get_embedded_code(idSlug) {
   var u = String(idSlug || '');
   return ext(function (x) { return x.useColorbox(); }, false) ? js_get_colorbox_head(u) + '\n' + js_get_colorbox_body(u) : iframe(u);
 }
-function js_get_manual_iframe() { return iframe('index.html'); }
+function js_get_manual_iframe() { return iframe(ext(function (x) { return x.projectName(); }, '').replace(/\.[^.]*$/, '') + '_files/index.html'); }
 function js_get_colorbox_head(url) {
   var t = parseInt(ext(function (x) { return x.getColorboxAutoTime(); }, 0), 10) || 0;
   return '<style>.fb-popup{position:fixed;left:0;top:0;right:0;bottom:0;background:rgba(0,0,0,.6);z-index:9999}' +

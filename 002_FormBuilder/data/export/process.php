@@ -127,7 +127,12 @@ if (!empty($s['databasePresent'])) {
         $s['userName'], $s['password'], array(PDO::ATTR_ERRMODE => PDO::ERRMODE_EXCEPTION));
     $cols = array_map($q, array_keys($values));
     $pdo->exec('CREATE TABLE IF NOT EXISTS ' . $q($s['tableName']) . ' (id INT AUTO_INCREMENT PRIMARY KEY, submitted_at DATETIME'
-        . ($cols ? ', ' . implode(' TEXT, ', $cols) . ' TEXT' : '') . ')');
+        . ($cols ? ', ' . implode(' TEXT, ', $cols) . ' TEXT' : '') . ') CHARACTER SET utf8mb4');
+    // A table made before the form gained a field gets its column.
+    $have = array_map('strtolower', $pdo->query('SHOW COLUMNS FROM ' . $q($s['tableName']))->fetchAll(PDO::FETCH_COLUMN));
+    foreach (array_keys($values) as $n) {
+        if (!in_array(strtolower($n), $have, true)) $pdo->exec('ALTER TABLE ' . $q($s['tableName']) . ' ADD COLUMN ' . $q($n) . ' TEXT');
+    }
     $st = $pdo->prepare('INSERT INTO ' . $q($s['tableName']) . ' (submitted_at' . ($cols ? ', ' . implode(', ', $cols) : '')
         . ') VALUES (?' . str_repeat(', ?', count($cols)) . ')');
     $st->execute(array_merge(array($when), array_values($values)));
