@@ -378,8 +378,6 @@ namespace FormBuilder
 				{
 					ImageViewer imageViewer = new ImageViewer();
 
-					imageViewer.Dock = DockStyle.Bottom;
-
 					imageViewer.LoadImage(imageFilename, 768, 768);
 					imageViewer.Width = size;
 					imageViewer.Height = size;

@@ -196,8 +196,8 @@ namespace FormBuilder
         }
 
         /// <summary>
-        /// The adapter gives the count but not the ids. The core numbers recent projects from 0 up,
-        /// each new one above the highest, so deleting ids upward from 0 empties the list.
+        /// The adapter gives the count but not the ids. A recent project's id is its place in the
+        /// list, so deleting id 0 until the count is 0 empties the list.
         /// </summary>
         private void buttonClearRecentProjects_Click(object sender, EventArgs e)
         {

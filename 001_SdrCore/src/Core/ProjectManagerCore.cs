@@ -162,7 +162,13 @@ namespace CoreWrapper
 				gui.call<Callback_displayNotExistsProject>(d => d());
 				return;
 			}
-			ProjectFile p = ProjectFile.read(path);
+			ProjectFile p;
+			try { p = ProjectFile.read(path); }
+			catch (Exception)
+			{
+				gui.call<Callback_displayAlert>(d => d(localized(LocalizationStringsCodesWrapper.wrongProjectWrapper)));
+				return;
+			}
 			projectPath = asTemplate ? "" : path;
 			formSettings.load(withLastSDriveUser(p.settings));
 			undoStack.clear();
@@ -171,20 +177,22 @@ namespace CoreWrapper
 			gui.call<Callback_setCounters>(d => d(p.counters));
 			gui.call<Callback_setValidation>(d => d(p.validation));
 			gui.call<Callback_setPaymentsRules>(d => d(p.paymentsRules));
+			loadEmailTemplateFromProject();
+			tellUnpaid();
+			if (!asTemplate) preferences.addRecentProject(path);
+			themeName = p.theme == "" ? DEFAULT_THEME : p.theme;
+			setChanges(false);
+			// Asked after the change mark is cleared: Use Default marks the project changed.
 			if (p.theme != "" && !File.Exists(themes.path(p.theme)))
 			{
+				gui.call<Callback_applyTheme>(d => d("", "", ""));
 				gui.call<Callback_displayOpenThemeNotFound>(d => d(p.theme));
 			}
 			else
 			{
-				themeName = p.theme == "" ? DEFAULT_THEME : p.theme;
 				applyTheme();
 				gui.call<Callback_updateThemeBrowserSelectedTheme>(d => d());
 			}
-			loadEmailTemplateFromProject();
-			tellUnpaid();
-			if (!asTemplate) preferences.addRecentProject(path);
-			setChanges(false);
 			log("opened " + path);
 		}
 

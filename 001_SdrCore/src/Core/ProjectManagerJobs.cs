@@ -31,6 +31,8 @@ namespace CoreWrapper
 			themeName = Path.GetFileName(path);
 			gui.call<Callback_applyTheme>(d => d(t.css, t.jsPlugins, t.cssPlugins));
 			gui.call<Callback_updateThemeBrowserSelectedTheme>(d => d());
+			// As after undoing past the save, no undo depth is the saved one until the next save.
+			_savedUndoDepth = -1;
 			setChanges(true);
 			if (t.type == "responsive" && preferences.showResponsiveTheme)
 				gui.call<Callback_displayResponsiveAlert>(d => d());

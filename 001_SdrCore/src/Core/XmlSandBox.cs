@@ -88,6 +88,7 @@ namespace CoreWrapper.XmlSandBox
 		{
 			XmlDocument doc = new XmlDocument();
 			doc.Load(file);
+			if (doc.DocumentElement.Name != "project") throw new XmlException("not a project: " + file);
 			ProjectFile p = new ProjectFile();
 			FieldsXml.read(doc.DocumentElement, p);
 			FieldsXml.read((XmlElement)doc.DocumentElement.SelectSingleNode("settings"), p.settings);

@@ -170,6 +170,7 @@ namespace SdrCore
 		sdriveSendingWrapper,
 		sdrivePublishedWrapper,
 		mailchimpRequiredUnmatchedWrapper,
+		wrongProjectWrapper,
 	}
 
 	/// <summary>

@@ -299,7 +299,7 @@ function js_put_html(html) {
   return '';
 }
 function js_get_Counters() { return String(counter); }
-function js_put_Counters(c) { var n = parseInt(c, 10); if (!isNaN(n) && n > counter) counter = n; return ''; }
+function js_put_Counters(c) { var n = parseInt(c, 10); counter = 0; fixCounter(); if (!isNaN(n) && n > counter) counter = n; return ''; }
 function js_undo_change(markup) { return js_put_html(markup); }
 function js_redo_change(markup) { return js_put_html(markup); }
 function js_refresh_editor() { var its = fbItems(), i; for (i = 0; i < its.length; i++) store(its[i], model(its[i])); showProps(); return ''; }
