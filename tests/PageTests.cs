@@ -15,6 +15,8 @@ namespace FormBuilder.Tests
             bool loaded = false;
             browser.DocumentCompleted += (s, e) => loaded = true;
             form.Show();
+            // The runner's arguments are not the program's command line: the page load opens none of them.
+            browser.DocumentCompleted -= (WebBrowserDocumentCompletedEventHandler)Delegate.CreateDelegate(typeof(WebBrowserDocumentCompletedEventHandler), form, "OnCompleted");
             DateTime end = DateTime.Now.AddSeconds(60);
             while (!loaded && DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
             Assert.True(loaded, "the editor page did not load");
@@ -41,6 +43,26 @@ namespace FormBuilder.Tests
                 string saved = Path.Combine(dir, "saved.fb");
                 form.callProjectManagerSaveOk(saved, saved, SdrCore.WinAfterSave.THEN_NOTHING);
                 Assert.Equal(html, ProjectFile.read(saved).html);
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void aProjectOpenedAfterAnotherKeepsItsOwnCounter()
+        {
+            string dir = TestSupport.freshUserDir();
+            string template = Path.Combine(Path.GetDirectoryName(typeof(FormMain).Assembly.Location), "data", "templates", "Contact_Form.fb");
+            ProjectFile project = ProjectFile.read(template);
+            project.counters = "14";
+            string other = Path.Combine(dir, "other.fb");
+            project.write(other);
+            TestSupport.sta(() =>
+            {
+                FormMain form = new FormMain();
+                WebBrowser browser = showAndLoad(form);
+                form.LoadNewInstance(other);
+                form.LoadNewInstance(template);
+                Assert.Equal("4", browser.Document.InvokeScript("js_get_Counters").ToString());
                 form.Close();
             });
         }

@@ -28,6 +28,8 @@ namespace FormBuilder.Tests
         static Callback_getPaymentsRules getPaymentsRules = () => "[]";
         static Callback_getImagesApplied getImagesApplied = () => "[]";
         static Callback_getHtmlForPreview getHtmlForPreview = () => "<html></html>";
+        static string alert = "";
+        static Callback_displayAlert displayAlert = m => alert = m;
 
         internal static unsafe ProjectManagerWrapper coreWithTestWindow()
         {
@@ -102,6 +104,28 @@ namespace FormBuilder.Tests
             pm.revertBeforeSave();
             Assert.Equal("A", undoneMarkup);
             Assert.True(pm.isThereChanges());
+            pm.Release();
+        }
+
+        [Fact]
+        public unsafe void aFileThatIsNotAProjectLeavesTheOpenProjectAndSaysItCantBeOpened()
+        {
+            ProjectManagerWrapper pm = coreWithTestWindow();
+            GuiWrapper.Instance.setdisplayAlert(Marshal.GetFunctionPointerForDelegate(displayAlert).ToPointer());
+            page = "kept";
+            string path = Path.Combine(Path.GetTempPath(), "fbtest-" + System.Guid.NewGuid().ToString("N") + ".fb");
+            pm.saveProjectOK(path, path, WinAfterSave.THEN_NOTHING);
+            foreach (string content in new[] { "not xml", "<settings><html>other</html></settings>" })
+            {
+                string bad = Path.Combine(Path.GetTempPath(), "fbtest-" + System.Guid.NewGuid().ToString("N") + ".fb");
+                File.WriteAllText(bad, content);
+                alert = "";
+                pm.openProjectOK(bad, bad, false);
+                Assert.Equal("This file is not a valid project and can't be opened.", alert);
+                Assert.Equal(Path.GetFileNameWithoutExtension(path), title);
+                Assert.Equal("kept", page);
+            }
+            Assert.Equal(1, pm.settingsAdapter().numRecentProjects());
             pm.Release();
         }
     }
