@@ -172,6 +172,7 @@ namespace SdrCore
 		mailchimpRequiredUnmatchedWrapper,
 		errorsWarningsExportWrapper,
 		errorsWarningsPublishWrapper,
+		wrongProjectWrapper,
 	}
 
 	/// <summary>
