@@ -19,8 +19,8 @@ namespace FormBuilder
         private void InitializeComponent()
         {
             this.SuspendLayout();
-            this.labelMesssageBold.Text = "Payments are not enabled.";
-            this.labelMessageNoBold.Text = "Enable them in the Payments tab of the settings.";
+            this.labelMesssageBold.Text = "Payments need an add-on.";
+            this.labelMessageNoBold.Text = "Taking payments with a form needs the payments add-on, which is not enabled.";
             this.checkBoxDoNotShowAgain.Visible = false;
             this.buttonLeftAction.Visible = false;
             this.buttonMiddleAction.Text = "Cancel";

@@ -26,6 +26,7 @@ namespace FormBuilder
         private FormMain _mainForm;
         private ProjectManagerWrapper _projectManager;
         private bool _endedOK;
+        private TabPage _tabToShow;
 
         public FormSettings(FormMain fm, ProjectManagerWrapper pm)
         {
@@ -1017,6 +1018,8 @@ namespace FormBuilder
             this.linkLabelPayPal.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel_LinkClicked);
             this.linkLabelAuthorize.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel_LinkClicked);
             this.linkLabelTwoCheckout.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel_LinkClicked);
+            this.comboBoxNotifTemplate.SelectedIndexChanged += new System.EventHandler(this.comboBoxNotifTemplate_SelectedIndexChanged);
+            this.comboBoxAutoTemplate.SelectedIndexChanged += new System.EventHandler(this.comboBoxAutoTemplate_SelectedIndexChanged);
             this.VisibleChanged += new System.EventHandler(this.FormSettings_VisibleChanged);
             this.AcceptButton = this.buttonOK;
             this.CancelButton = this.buttonCancel;
@@ -1208,9 +1211,7 @@ namespace FormBuilder
             switch (name)
             {
             case "notifKey": return selected(comboBoxNotifTemplate).key;
-            case "notifTemplatePath": return selected(comboBoxNotifTemplate).path;
             case "autoKey": return selected(comboBoxAutoTemplate).key;
-            case "autoTemplatePath": return selected(comboBoxAutoTemplate).path;
             case "idSlug": return selected(comboBoxSlug).key;
             case "urlSlug": return selected(comboBoxSlug).path;
             case "mailchimpListId": return selected(comboBoxList).key;
@@ -1248,17 +1249,20 @@ namespace FormBuilder
             return _projectManager.canEnablePayments() && _projectManager.formSettingsAdapter().getPaymentSettings().isPresent;
         }
 
-        /// <summary>Opens the tab of the first error or warning in the flags (FbConstants).</summary>
+        /// <summary>
+        /// Opens the tab of the first error or warning in the flags (FbConstants) when the window is
+        /// next shown: Mono draws a tab selected while the window is hidden under the old one's controls.
+        /// </summary>
         public void setSelectedTabByFlags(int flags)
         {
             uint f = (uint)flags;
-            if ((f & FbConstants.ERROR_NO_SLUG_SELECTED) != 0) tabControlSettings.SelectedTab = tabPagePublish;
-            else if ((f & (FbConstants.ERROR_NOTIFICACION_INCOMPLETE | FbConstants.ERROR_AUTORESPONSE_INCOMPLETE)) != 0) tabControlSettings.SelectedTab = tabPageEmail;
+            if ((f & FbConstants.ERROR_NO_SLUG_SELECTED) != 0) _tabToShow = tabPagePublish;
+            else if ((f & (FbConstants.ERROR_NOTIFICACION_INCOMPLETE | FbConstants.ERROR_AUTORESPONSE_INCOMPLETE)) != 0) _tabToShow = tabPageEmail;
             else if ((f & (FbConstants.ERROR_MYSQL_INCOMPLETE | FbConstants.WARNING_MYSQL_SELECTED | FbConstants.WARNING_SAVE_TO_FILE_SELECTED | FbConstants.WARNING_NO_SETTINGS_PRESENT)) != 0)
-                tabControlSettings.SelectedTab = tabPageData;
+                _tabToShow = tabPageData;
         }
 
-        public void setPaymentsTabSelected() { tabControlSettings.SelectedTab = tabPagePayments; }
+        public void setPaymentsTabSelected() { _tabToShow = tabPagePayments; }
 
         /// <summary>The S-Drive login succeeded: sites holds one "id\turl" line for each form address.</summary>
         public void applyAccountSuccess(String sites)
@@ -1305,6 +1309,7 @@ namespace FormBuilder
             if (InvokeRequired) { BeginInvoke(new Action<string, string, bool, bool>(setEmailTemplate), key, path, isFromRED, isNotification); return; }
             setTemplate(isNotification ? comboBoxNotifTemplate : comboBoxAutoTemplate, key, path, isFromRED);
             (isNotification ? checkBoxNotifCustom : checkBoxAutoCustom).Checked = true;
+            showTemplate(isNotification);
         }
 
         #endregion
@@ -1316,10 +1321,47 @@ namespace FormBuilder
             if (!Visible) return;
             _endedOK = false;
             fill();
+            if (_tabToShow != null) tabControlSettings.SelectedTab = _tabToShow;
+            _tabToShow = null;
+        }
+
+        /// <summary>The code for an address box: missing when it is needed and empty, malformed when one of its addresses is not one.</summary>
+        private static LocalizationStringsCodesWrapper? addressFault(TextBox box, bool needed, LocalizationStringsCodesWrapper missing, LocalizationStringsCodesWrapper malformed)
+        {
+            string text = box.Text.Trim();
+            if (text == "") return needed ? missing : (LocalizationStringsCodesWrapper?)null;
+            foreach (string a in text.Split(',', ';'))
+                if (!System.Text.RegularExpressions.Regex.IsMatch(a.Trim(), @"^[^@\s]+@[^@\s]+\.[^@\s]+$")) return malformed;
+            return null;
+        }
+
+        /// <summary>Shows the first fault of the email and payment parts turned on on its tab; false when there is none.</summary>
+        private bool showSettingsFault()
+        {
+            const LocalizationStringsCodesWrapper malformed = LocalizationStringsCodesWrapper.emailNotProperlyFormattedWrapper;
+            LocalizationStringsCodesWrapper? fault = null;
+            if (checkBoxNotif.Checked)
+                fault = addressFault(textBoxNotifTo, true, LocalizationStringsCodesWrapper.emailNotificationToMissingWrapper, malformed)
+                    ?? addressFault(textBoxNotifCc, false, malformed, LocalizationStringsCodesWrapper.emailNotificationCCMissingWrapper)
+                    ?? addressFault(textBoxNotifBcc, false, malformed, LocalizationStringsCodesWrapper.emailNotificationBCCMissingWrapper)
+                    ?? addressFault(textBoxNotifFrom, true, LocalizationStringsCodesWrapper.emailNotificationFromMissingWrapper, malformed);
+            if (fault == null && checkBoxAuto.Checked)
+                fault = addressFault(textBoxAutoFrom, true, LocalizationStringsCodesWrapper.emailAutoresponseFromMissingWrapper, malformed);
+            bool payment = fault == null && checkBoxPayments.Checked;
+            if (payment && !checkBoxPayPalEnabled.Checked && !checkBoxAuthorizeEnabled.Checked && !checkBoxTwoCheckoutEnabled.Checked)
+                fault = LocalizationStringsCodesWrapper.paymentNoGatewayEnabledWrapper;
+            else if (payment && checkBoxPayPalEnabled.Checked)
+                fault = addressFault(textBoxPayPal1, true, LocalizationStringsCodesWrapper.paymentEmailInvoiceMissingWrapper, malformed);
+            if (fault == null) return false;
+            tabControlSettings.SelectedTab = payment ? tabPagePayments : tabPageEmail;
+            MessageBox.Show(this, _projectManager.getLocalizedString(fault.Value), _projectManager.getLocalizedString(payment ?
+                LocalizationStringsCodesWrapper.paymentCheckPaymentTitleWrapper : LocalizationStringsCodesWrapper.emailCheckEmailTitleWrapper), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            return true;
         }
 
         private void buttonOK_Click(object sender, EventArgs e)
         {
+            if (showSettingsFault()) return;
             FormSettingsAdapterWrapper fsa = _projectManager.formSettingsAdapter();
             fsa.initGeneralSettings();
             fsa.initEmailSettings();
@@ -1336,6 +1378,20 @@ namespace FormBuilder
         {
             Close();
         }
+
+        /// <summary>A chosen template's file shows its subject and body in the boxes and customizes the message.</summary>
+        private void showTemplate(bool isNotification)
+        {
+            CoreWrapper.EmailTemplateFile t = CoreWrapper.EmailTemplateFile.read(selected(isNotification ? comboBoxNotifTemplate : comboBoxAutoTemplate).path);
+            if (t == null) return;
+            (isNotification ? textBoxNotifSubject : textBoxAutoSubject).Text = t.subject;
+            (isNotification ? textBoxNotifBody : textBoxAutoBody).Text = t.body;
+            (isNotification ? checkBoxNotifCustom : checkBoxAutoCustom).Checked = true;
+        }
+
+        private void comboBoxNotifTemplate_SelectedIndexChanged(object sender, EventArgs e) { showTemplate(true); }
+
+        private void comboBoxAutoTemplate_SelectedIndexChanged(object sender, EventArgs e) { showTemplate(false); }
 
         private void buttonNotifImport_Click(object sender, EventArgs e) { displayImportEmail(true); }
 
@@ -1379,7 +1435,7 @@ namespace FormBuilder
 
         private void linkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            System.Diagnostics.Process.Start((string)((Control)sender).Tag);
+            CoreWrapper.ProjectManagerCore.openInDefaultProgram((string)((Control)sender).Tag);
         }
 
         private void buttonLogin_Click(object sender, EventArgs e)

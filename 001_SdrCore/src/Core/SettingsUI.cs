@@ -159,27 +159,15 @@ namespace CoreWrapper.Model
 		}
 
 		/// <summary>
-		/// A message's own subject and body, or the template named by key: a template's subject and
-		/// body are read from its file (prefix + "TemplatePath") and kept with the project; a template
-		/// without a file keeps what the project holds.
+		/// A message's template (its key and origin) and the subject and body the window shows: a chosen
+		/// template's text is put in the window's boxes as it is chosen, so what is seen is what is kept.
 		/// </summary>
 		void takeMessage(ref string key, ref bool fromRED, ref string subject, ref string body, string prefix)
 		{
-			string oldKey = key;
 			take(ref key, prefix + "Key");
 			take(ref fromRED, prefix + "CustomFromRED");
-			if (key == "")
-			{
-				take(ref subject, prefix + "Subject");
-				take(ref body, prefix + "Body");
-				return;
-			}
-			EmailTemplateFile t = EmailTemplateFile.read(SettingsUI.text(prefix + "TemplatePath"));
-			if (t == null && key == oldKey) return;
-			if (t == null) t = new EmailTemplateFile();
-			if (t.subject != subject || t.body != body) _edited = true;
-			subject = t.subject;
-			body = t.body;
+			take(ref subject, prefix + "Subject");
+			take(ref body, prefix + "Body");
 		}
 
 		public void initDataSettings()
