@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using CoreWrapper;
 using SdrCore;
 using Xunit;
+using Code = SdrCore.LocalizationStringsCodesWrapper;
 
 namespace FormBuilder.Tests
 {
@@ -38,6 +40,25 @@ namespace FormBuilder.Tests
             settings.ShowDialog(form);
             timer.Dispose();
             if (error != null) throw new Exception("in the settings window", error);
+        }
+
+        /// <summary>Runs the body, closing each message box it opens; gives each one's "title: text".</summary>
+        static List<string> messages(Action body)
+        {
+            List<string> seen = new List<string>();
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
+                {
+                    seen.Add(f.Text + ": " + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                    f.Close();
+                }
+            };
+            timer.Start();
+            try { body(); }
+            finally { timer.Dispose(); }
+            return seen;
         }
 
         static void click(FormSettings settings, string tab, string button)
@@ -198,15 +219,25 @@ namespace FormBuilder.Tests
             TestSupport.sta(() =>
             {
                 FormMain form = new FormMain();
+                PageTests.showAndLoad(form);
                 FormSettings settings = form.fsettings;
+                // The selected tab, and the tabs whose controls show, once the window is shown (as after an alert's Continue).
+                Func<string> shown = () =>
+                {
+                    string tabs = null;
+                    dialog(form, w => tabs = w.tabControlSettings.SelectedTab.Name + " " +
+                        string.Join(",", w.tabControlSettings.TabPages.Cast<TabPage>().Where(p => p.Visible).Select(p => p.Name)));
+                    return tabs;
+                };
+                Assert.Equal("tabPageGeneral tabPageGeneral", shown());
                 settings.setSelectedTabByFlags(ProjectManagerCore.ERROR_NO_SLUG_SELECTED | ProjectManagerCore.ERROR_NOTIFICACION_INCOMPLETE | ProjectManagerCore.WARNING_MYSQL_SELECTED);
-                Assert.Equal("tabPagePublish", settings.tabControlSettings.SelectedTab.Name);
+                Assert.Equal("tabPagePublish tabPagePublish", shown());
                 settings.setSelectedTabByFlags(ProjectManagerCore.ERROR_AUTORESPONSE_INCOMPLETE | ProjectManagerCore.ERROR_MYSQL_INCOMPLETE);
-                Assert.Equal("tabPageEmail", settings.tabControlSettings.SelectedTab.Name);
+                Assert.Equal("tabPageEmail tabPageEmail", shown());
                 settings.setSelectedTabByFlags(ProjectManagerCore.WARNING_SAVE_TO_FILE_SELECTED | ProjectManagerCore.WARNING_NO_SETTINGS_PRESENT);
-                Assert.Equal("tabPageData", settings.tabControlSettings.SelectedTab.Name);
+                Assert.Equal("tabPageData tabPageData", shown());
                 settings.setPaymentsTabSelected();
-                Assert.Equal("tabPagePayments", settings.tabControlSettings.SelectedTab.Name);
+                Assert.Equal("tabPagePayments tabPagePayments", shown());
                 form.Close();
             });
         }
@@ -254,6 +285,7 @@ namespace FormBuilder.Tests
                     dialog(form, w =>
                     {
                         check(w, "checkBoxPayments");
+                        check(w, "checkBoxAuthorizeEnabled");
                         find<Button>(w, "buttonOK").PerformClick();
                     });
                     Assert.True(pm.formSettingsAdapter().getPaymentSettings().isPresent);
@@ -267,6 +299,117 @@ namespace FormBuilder.Tests
                 pm.formSettingsAdapter().saveProject();
                 form.Close();
             });
+        }
+
+        [Fact]
+        public void okShowsTheFirstFaultOfThePartsTurnedOnOnItsTabAndKeepsTheWindowOpen()
+        {
+            TestSupport.freshUserDir();
+            HashSet<string> paid = (HashSet<string>)typeof(AddOnStore).GetField("_paid", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            TestSupport.sta(() =>
+            {
+                FormMain form = new FormMain();
+                PageTests.showAndLoad(form);
+                ProjectManagerWrapper pm = projectManager(form);
+                Func<Code, Code, string> message = (title, text) => pm.getLocalizedString(title) + ": " + pm.getLocalizedString(text);
+                string email = message(Code.emailCheckEmailTitleWrapper, Code.emailNotProperlyFormattedWrapper);
+                try
+                {
+                    AddOnStore.markPaidForTest(AddOnStore.PAYMENTS);
+                    dialog(form, w =>
+                    {
+                        Action<string, string> ok = (tab, expected) =>
+                        {
+                            w.tabControlSettings.SelectedTab = find<TabPage>(w, "tabPageGeneral");
+                            List<string> seen = messages(() => find<Button>(w, "buttonOK").PerformClick());
+                            Assert.Equal(new object[] { expected, tab, true, false },
+                                         new object[] { string.Join("|", seen), w.tabControlSettings.SelectedTab.Name, w.Visible, w.hasEndedOK() });
+                        };
+                        check(w, "checkBoxNotif");
+                        text(w, "textBoxNotifTo", "not-an-email");
+                        text(w, "textBoxNotifFrom", "me@example.org");
+                        ok("tabPageEmail", email);
+                        text(w, "textBoxNotifTo", "a@example.org, b@example.org");
+                        text(w, "textBoxNotifCc", "cc@example");
+                        ok("tabPageEmail", message(Code.emailCheckEmailTitleWrapper, Code.emailNotificationCCMissingWrapper));
+                        text(w, "textBoxNotifCc", "");
+                        text(w, "textBoxNotifFrom", "");
+                        ok("tabPageEmail", message(Code.emailCheckEmailTitleWrapper, Code.emailNotificationFromMissingWrapper));
+                        text(w, "textBoxNotifFrom", "me@example.org");
+                        check(w, "checkBoxAuto");
+                        ok("tabPageEmail", message(Code.emailCheckEmailTitleWrapper, Code.emailAutoresponseFromMissingWrapper));
+                        text(w, "textBoxAutoFrom", "shop@example.org");
+                        check(w, "checkBoxPayments");
+                        ok("tabPagePayments", message(Code.paymentCheckPaymentTitleWrapper, Code.paymentNoGatewayEnabledWrapper));
+                        check(w, "checkBoxPayPalEnabled");
+                        ok("tabPagePayments", message(Code.paymentCheckPaymentTitleWrapper, Code.paymentEmailInvoiceMissingWrapper));
+                        text(w, "textBoxPayPal1", "pay@example.org");
+                        Assert.Empty(messages(() => find<Button>(w, "buttonOK").PerformClick()));
+                    });
+                }
+                finally
+                {
+                    lock (paid) paid.Remove(AddOnStore.PAYMENTS);
+                }
+                Assert.True(form.fsettings.hasEndedOK());
+                Assert.Equal("a@example.org, b@example.org", pm.formSettingsAdapter().getEmailSettings().notification.to);
+                pm.formSettingsAdapter().saveProject();
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void aTemplatePickedFromTheListShowsItsTextWhichIsKeptAsShown()
+        {
+            string dir = Path.Combine(TestSupport.freshUserDir(), "FormBuilder", "email-templates", "notification");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "designed.fbe"), "<email><subject>Designed</subject><body>Body of [name]</body></email>");
+            TestSupport.sta(() =>
+            {
+                FormMain form = new FormMain();
+                PageTests.showAndLoad(form);
+                ProjectManagerWrapper pm = projectManager(form);
+                dialog(form, w =>
+                {
+                    ComboBox templates = find<ComboBox>(w, "comboBoxNotifTemplate");
+                    templates.SelectedIndex = templates.FindStringExact("designed");
+                    Assert.Equal(new object[] { "Designed", "Body of [name]", true },
+                                 new object[] { find<TextBox>(w, "textBoxNotifSubject").Text, find<TextBox>(w, "textBoxNotifBody").Text, find<CheckBox>(w, "checkBoxNotifCustom").Checked });
+                    text(w, "textBoxNotifSubject", "Typed");
+                    find<Button>(w, "buttonOK").PerformClick();
+                });
+                NotifMessage n = pm.formSettingsAdapter().getEmailSettings().notification;
+                Assert.Equal(new object[] { true, true, "designed", "Typed", "Body of [name]" },
+                             new object[] { n.notifCustom.isPresent, n.notifCustom.isFromRED, n.notifCustom.key, n.notifCustom.subject, n.notifCustom.body });
+                pm.formSettingsAdapter().saveProject();
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void createAnAccountOpensTheGatewaysAddressAndTheProgramGoesOn()
+        {
+            string bin = Path.Combine(TestSupport.freshUserDir(), "bin"), opened = Path.Combine(bin, "opened.txt"), path = Environment.GetEnvironmentVariable("PATH");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > '" + opened + "'\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                TestSupport.sta(() =>
+                {
+                    FormMain form = new FormMain();
+                    LinkLabel link = find<LinkLabel>(form.fsettings, "linkLabelPayPal");
+                    typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+                    form.Close();
+                });
+                for (int i = 0; i < 50 && !File.Exists(opened); i++) System.Threading.Thread.Sleep(100);
+                Assert.Equal("https://www.paypal.com/signup", File.ReadAllText(opened).Trim());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
         }
     }
 }
