@@ -356,6 +356,10 @@ namespace FormBuilder.Tests
                 pm.formSettingsAdapter().saveProject();
                 form.Close();
             });
+            // A malformed address kept from a project file stops an export too.
+            ProjectManagerCore core = new ProjectManagerCore();
+            core.formSettings.load(new CoreWrapper.Model.FormSettingsModel { notifPresent = true, notifTo = "not-an-email", notifFrom = "b@example.org" });
+            Assert.Equal(ProjectManagerCore.ERROR_NOTIFICACION_INCOMPLETE, core.settingsFlags(false));
         }
 
         [Fact]

@@ -1330,9 +1330,7 @@ namespace FormBuilder
         {
             string text = box.Text.Trim();
             if (text == "") return needed ? missing : (LocalizationStringsCodesWrapper?)null;
-            foreach (string a in text.Split(',', ';'))
-                if (!System.Text.RegularExpressions.Regex.IsMatch(a.Trim(), @"^[^@\s]+@[^@\s]+\.[^@\s]+$")) return malformed;
-            return null;
+            return CoreWrapper.ProjectManagerCore.isEmailList(text) ? (LocalizationStringsCodesWrapper?)null : malformed;
         }
 
         /// <summary>Shows the first fault of the email and payment parts turned on on its tab; false when there is none.</summary>

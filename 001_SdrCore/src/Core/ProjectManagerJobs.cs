@@ -108,14 +108,22 @@ namespace CoreWrapper
 			FormSettingsModel m = formSettings.model;
 			int flags = 0;
 			if (publish && m.idSlug == "") flags |= ERROR_NO_SLUG_SELECTED;
-			if (m.notifPresent && (m.notifTo == "" || m.notifFrom == "")) flags |= ERROR_NOTIFICACION_INCOMPLETE;
-			if (m.autoPresent && (m.autoFrom == "" || m.autoTo == "")) flags |= ERROR_AUTORESPONSE_INCOMPLETE;
+			if (m.notifPresent && (!isEmailList(m.notifTo) || !isEmailList(m.notifFrom))) flags |= ERROR_NOTIFICACION_INCOMPLETE;
+			if (m.autoPresent && (!isEmailList(m.autoFrom) || m.autoTo == "")) flags |= ERROR_AUTORESPONSE_INCOMPLETE;
 			if (m.databasePresent && (m.server == "" || m.userName == "" || m.database == "" || m.tableName == ""))
 				flags |= ERROR_MYSQL_INCOMPLETE;
 			if (!publish && m.databasePresent) flags |= WARNING_MYSQL_SELECTED;
 			if (!publish && m.filePresent) flags |= WARNING_SAVE_TO_FILE_SELECTED;
 			if (!m.notifPresent && !m.autoPresent && !m.filePresent && !m.databasePresent) flags |= WARNING_NO_SETTINGS_PRESENT;
 			return flags;
+		}
+
+		/// <summary>Whether text is an email address, or several separated by commas or semicolons.</summary>
+		public static bool isEmailList(string text)
+		{
+			foreach (string a in text.Split(',', ';'))
+				if (!Regex.IsMatch(a.Trim(), @"^[^@\s]+@[^@\s]+\.[^@\s]+$")) return false;
+			return true;
 		}
 
 		public void exportChooseDir(AfterSave kind)
