@@ -311,15 +311,14 @@ namespace FormBuilder.Tests
                 FormMain form = new FormMain();
                 PageTests.showAndLoad(form);
                 ProjectManagerWrapper pm = projectManager(form);
-                Func<Code, Code, string> message = (title, text) => pm.getLocalizedString(title) + ": " + pm.getLocalizedString(text);
-                string email = message(Code.emailCheckEmailTitleWrapper, Code.emailNotProperlyFormattedWrapper);
                 try
                 {
                     AddOnStore.markPaidForTest(AddOnStore.PAYMENTS);
                     dialog(form, w =>
                     {
-                        Action<string, string> ok = (tab, expected) =>
+                        Action<string, Code> ok = (tab, code) =>
                         {
+                            string expected = pm.getLocalizedString(tab == "tabPageEmail" ? Code.emailCheckEmailTitleWrapper : Code.paymentCheckPaymentTitleWrapper) + ": " + pm.getLocalizedString(code);
                             w.tabControlSettings.SelectedTab = find<TabPage>(w, "tabPageGeneral");
                             List<string> seen = messages(() => find<Button>(w, "buttonOK").PerformClick());
                             Assert.Equal(new object[] { expected, tab, true, false },
@@ -328,21 +327,21 @@ namespace FormBuilder.Tests
                         check(w, "checkBoxNotif");
                         text(w, "textBoxNotifTo", "not-an-email");
                         text(w, "textBoxNotifFrom", "me@example.org");
-                        ok("tabPageEmail", email);
+                        ok("tabPageEmail", Code.emailNotProperlyFormattedWrapper);
                         text(w, "textBoxNotifTo", "a@example.org, b@example.org");
                         text(w, "textBoxNotifCc", "cc@example");
-                        ok("tabPageEmail", message(Code.emailCheckEmailTitleWrapper, Code.emailNotificationCCMissingWrapper));
+                        ok("tabPageEmail", Code.emailNotificationCCMissingWrapper);
                         text(w, "textBoxNotifCc", "");
                         text(w, "textBoxNotifFrom", "");
-                        ok("tabPageEmail", message(Code.emailCheckEmailTitleWrapper, Code.emailNotificationFromMissingWrapper));
+                        ok("tabPageEmail", Code.emailNotificationFromMissingWrapper);
                         text(w, "textBoxNotifFrom", "me@example.org");
                         check(w, "checkBoxAuto");
-                        ok("tabPageEmail", message(Code.emailCheckEmailTitleWrapper, Code.emailAutoresponseFromMissingWrapper));
+                        ok("tabPageEmail", Code.emailAutoresponseFromMissingWrapper);
                         text(w, "textBoxAutoFrom", "shop@example.org");
                         check(w, "checkBoxPayments");
-                        ok("tabPagePayments", message(Code.paymentCheckPaymentTitleWrapper, Code.paymentNoGatewayEnabledWrapper));
+                        ok("tabPagePayments", Code.paymentNoGatewayEnabledWrapper);
                         check(w, "checkBoxPayPalEnabled");
-                        ok("tabPagePayments", message(Code.paymentCheckPaymentTitleWrapper, Code.paymentEmailInvoiceMissingWrapper));
+                        ok("tabPagePayments", Code.paymentEmailInvoiceMissingWrapper);
                         text(w, "textBoxPayPal1", "pay@example.org");
                         Assert.Empty(messages(() => find<Button>(w, "buttonOK").PerformClick()));
                     });
