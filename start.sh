@@ -19,6 +19,8 @@ MC_DATA="${TMPDIR:-/tmp}/formbuilder-mailchimp.json"
 [ -f "$MC_DATA" ] || cp stubs/mailchimp/data.json "$MC_DATA"
 MC_PORT=$(python3 -c 'import socket; s = socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])')
 python3 stubs/mailchimp/server.py "$MC_PORT" "$MC_DATA" &
+mc=$!
+trap 'kill $sdrive $mc' EXIT
 export FORMBUILDER_MAILCHIMP_URL="http://127.0.0.1:$MC_PORT"
 cd 002_FormBuilder/bin/Debug/net48
 if [ -n "$DISPLAY" ]; then mono FormBuilder.exe "$@"; else xvfb-run -a -s "-screen 0 1280x800x24" mono FormBuilder.exe "$@"; fi
