@@ -8,9 +8,15 @@ sh stubs/seed-registry.sh
 RUNNER=$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48)/xunit.console.exe
 cd tests/bin/Debug/net48
 set +e
-MONO_IOMAP=all MONO_BROWSER_ENGINE=webkit MONO_PATH=../../../../stubs/mono-webkit/bin/Release/net48 \
-  xvfb-run -a mono "$RUNNER" FormBuilder.Tests.dll -noshadow -noappdomain -parallel none > ../../../test-output.txt 2>&1
+# An Xvfb of its own on a display it picks itself, kept from resetting between clients, reachable before the tests start.
+x=$(mktemp -d)
+Xvfb -displayfd 1 -noreset -nolisten tcp -screen 0 1280x800x24 > "$x/display" 2> "$x/log" &
+xvfb=$!
+for i in $(seq 100); do [ -s "$x/display" ] && DISPLAY=:$(cat "$x/display") xdpyinfo > /dev/null 2>&1 && break; sleep 0.1; done
+DISPLAY=:$(cat "$x/display") MONO_IOMAP=all MONO_BROWSER_ENGINE=webkit MONO_PATH=../../../../stubs/mono-webkit/bin/Release/net48 \
+  mono "$RUNNER" FormBuilder.Tests.dll -noshadow -noappdomain -parallel none > ../../../test-output.txt 2>&1
 rc=$?
+kill $xvfb
 cat ../../../test-output.txt
 total=$(sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\).*/\1 \2 \3/p' ../../../test-output.txt)
 set -- $total
