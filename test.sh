@@ -18,6 +18,7 @@ DISPLAY=:$(cat "$x/display") MONO_IOMAP=all MONO_BROWSER_ENGINE=webkit MONO_PATH
 rc=$?
 kill $xvfb
 cat ../../../test-output.txt
+[ $rc = 0 ] || { echo "Xvfb on :$(cat "$x/display"):"; cat "$x/log"; }
 total=$(sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\).*/\1 \2 \3/p' ../../../test-output.txt)
 set -- $total
 [ -n "$1" ] || { echo "0 passed, 1 failed"; exit 1; }
