@@ -342,7 +342,7 @@ namespace FormBuilder.Tests
             }
         }
 
-        /// <summary>PHP's built-in web server serving an export folder on a free local port.</summary>
+        /// <summary>PHP's built-in web server serving an export folder on a free local port, with no opcode cache, so a rewritten settings.php is read at once.</summary>
         internal class PhpServer : IDisposable
         {
             readonly Process _process;
@@ -351,7 +351,7 @@ namespace FormBuilder.Tests
             public PhpServer(string dir)
             {
                 _port = freePort();
-                _process = Process.Start(new ProcessStartInfo("php", "-S 127.0.0.1:" + _port + " -t \"" + dir + "\"")
+                _process = Process.Start(new ProcessStartInfo("php", "-d opcache.enable=0 -S 127.0.0.1:" + _port + " -t \"" + dir + "\"")
                     { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
                 _process.BeginOutputReadLine();
                 _process.BeginErrorReadLine();

@@ -307,7 +307,7 @@ namespace FormBuilder.Tests
         /// window thread of the process, gone with an earlier test's thread; this test's window
         /// thread posts through its own window, as the program's only window thread does.
         /// </summary>
-        private sealed class WindowContext : SynchronizationContext
+        internal sealed class WindowContext : SynchronizationContext
         {
             private readonly Control _window;
 
@@ -316,7 +316,7 @@ namespace FormBuilder.Tests
             public override void Post(SendOrPostCallback d, object state) { _window.BeginInvoke(d, state); }
         }
 
-        private static void pump(Func<bool> done)
+        internal static void pump(Func<bool> done)
         {
             DateTime end = DateTime.Now.AddSeconds(30);
             while (!done() && DateTime.Now < end) { Application.DoEvents(); Thread.Sleep(20); }

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 
 namespace FormBuilder.Tests
@@ -25,6 +26,31 @@ namespace FormBuilder.Tests
                 form.Close();
                 form.Dispose();
             });
+        }
+
+        [Fact]
+        public void mainWindowStartsWithNoBrowsersWhenTheRegistryListsNone()
+        {
+            const string key = @"HKEY_LOCAL_MACHINE\SOFTWARE\Clients\StartMenuInternet\Chromium";
+            string chromium = (string)Registry.GetValue(key + @"\shell\open\command", "", null);
+            Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Clients\StartMenuInternet");
+            try
+            {
+                TestSupport.freshUserDir();
+                TestSupport.sta(() =>
+                {
+                    FormMain form = new FormMain();
+                    ToolStripMenuItem preview = (ToolStripMenuItem)((ToolStripMenuItem)form.MainMenuStrip.Items[2]).DropDownItems[3];
+                    Assert.DoesNotContain("Chromium", preview.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+                    form.Close();
+                });
+            }
+            finally
+            {
+                Registry.SetValue(key, "", "Chromium");
+                Registry.SetValue(key + @"\shell\open\command", "", chromium);
+                Registry.SetValue(key + @"\DefaultIcon", "", chromium);
+            }
         }
     }
 }

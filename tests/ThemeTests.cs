@@ -1,5 +1,8 @@
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Windows.Forms;
 using CoreWrapper;
 using CoreWrapper.XmlSandBox;
 using Xunit;
@@ -80,6 +83,77 @@ namespace FormBuilder.Tests
                 Assert.Equal(d, pm.isThereChanges());
             }
             pm.Release();
+        }
+
+        static object field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        static void applyTheme(FormMain form)
+        {
+            typeof(FormMain).GetMethod("applyThemeToolStripMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(form, new object[] { null, System.EventArgs.Empty });
+        }
+
+        [Fact]
+        public void aFilterChangeReleasesTheThumbnailsItReplaces()
+        {
+            TestSupport.freshUserDir();
+            TestSupport.sta(() =>
+            {
+                FormMain form = new FormMain();
+                // The scanner raises its events on its worker thread here (the context's Send runs
+                // there), where a control touched from that thread throws.
+                System.Threading.SynchronizationContext.SetSynchronizationContext(new SDriveTests.WindowContext(form));
+                Control.CheckForIllegalCrossThreadCalls = true;
+                try
+                {
+                    applyTheme(form);
+                    FormBuilderThemeBrowser browser = (FormBuilderThemeBrowser)field(form, "fthemeBrowser");
+                    ComboBox filter = (ComboBox)browser.Controls.Find("themes_filter", true)[0];
+                    Control panel = browser.Controls.Find("flowLayoutPanelMain", true)[0];
+                    SDriveTests.pump(() => filter.Enabled);
+                    filter.SelectedIndex = 2;
+                    SDriveTests.pump(() => filter.Enabled);
+                    Control[] standard = panel.Controls.Cast<Control>().ToArray();
+                    Assert.NotEmpty(standard);
+                    Assert.All(standard, v => Assert.Equal("standard", ((ImageViewer)v).ImageType));
+                    filter.SelectedIndex = 0;
+                    SDriveTests.pump(() => filter.Enabled);
+                    Assert.True(panel.Controls.Count > standard.Length);
+                    Assert.All(standard, v => Assert.True(v.IsDisposed));
+                    Assert.Equal(panel.Controls.Count, ((System.Delegate)field(browser, "OnImageSizeChanged")).GetInvocationList().Length);
+                    form.Close();
+                }
+                finally
+                {
+                    Control.CheckForIllegalCrossThreadCalls = false;
+                    ((Form)field(form, "fthemeBrowser")).Dispose(); // closing only hides it, and later tests take a shown window for a dialog
+                }
+            });
+        }
+
+        [Fact]
+        public void aThemeFolderThatCannotBeReadIsRetriedOnce()
+        {
+            TestSupport.freshUserDir();
+            TestSupport.sta(() =>
+            {
+                FormMain form = new FormMain();
+                SDriveTests.pump(() => (bool)field(form, "bThemesDecompressCompleted"));
+                string thumbs = ExportTests.wrapperOf(form).getThumbThemesPath();
+                Directory.Delete(thumbs, true);
+                int alerts = 0;
+                // A third alert brings the folder back, so that an endless retry ends.
+                ExportTests.closingDialogs(form, () => applyTheme(form), d =>
+                {
+                    if (++alerts == 3) Directory.CreateDirectory(thumbs);
+                    d.Close();
+                });
+                Assert.Equal(2, alerts);
+                form.Close();
+            });
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace FormBuilder
@@ -306,23 +307,23 @@ namespace FormBuilder
 
 		private void m_Controller_OnEnd(object sender, ThumbnailControllerEventArgs e)
 		{
-			this.Text = _projectmanager.getLocalizedString(LocalizationStringsCodesWrapper.themeBrowserTitleWrapper);
-			this.flowLayoutPanelMain.ResumeLayout(true);
-			themes_filter.Enabled = true;
-			labelThemesFilter.Enabled = true;
-
-			panelDummy.SendToBack();
-			panelMain.BringToFront();
-			WindowState = FormWindowState.Normal;
-
-			// The control changes above run before this thread check. The invoked call repeats
-			// them on the UI thread and then selects a theme.
+			// Raised off the UI thread, the call is repeated on it; the control changes and the
+			// selection run only there.
 			if (this.InvokeRequired)
 			{
 				this.Invoke(new ThumbnailControllerEventHandler(m_Controller_OnEnd), new object[] { sender, e });
 			}
 			else
 			{
+				this.Text = _projectmanager.getLocalizedString(LocalizationStringsCodesWrapper.themeBrowserTitleWrapper);
+				this.flowLayoutPanelMain.ResumeLayout(true);
+				themes_filter.Enabled = true;
+				labelThemesFilter.Enabled = true;
+
+				panelDummy.SendToBack();
+				panelMain.BringToFront();
+				WindowState = FormWindowState.Normal;
+
 				// True selects the project's current theme. False, after an import, scrolls to the
 				// imported theme.
 				if (bUpdateBrowserAfterInit)
@@ -544,7 +545,7 @@ namespace FormBuilder
 				// nrNextRow becomes the index of the first control whose Top differs from its
 				// neighbour, which is the first row's count. It stays 0 when no such pair is
 				// found.
-				if (i < flowLayoutPanelMain.Controls.Count - 2)
+				if (i < flowLayoutPanelMain.Controls.Count - 1)
 				{
 					//Search for second row
 					if (flowLayoutPanelMain.Controls[i].Top != flowLayoutPanelMain.Controls[i + 1].Top)
@@ -779,6 +780,12 @@ namespace FormBuilder
 					// the list back.
 					panelMain.SendToBack();
 					this.panelDummy.BringToFront();
+					// The removed thumbnails are released and leave the size event.
+					foreach (ImageViewer viewer in this.flowLayoutPanelMain.Controls.OfType<ImageViewer>().ToList())
+					{
+						OnImageSizeChanged -= viewer.ImageSizeChanged;
+						viewer.Dispose();
+					}
 					this.flowLayoutPanelMain.Controls.Clear();
 					this.initThemeBrowser(sThemespath, true);
 					lastFilterIndex = themes_filter.SelectedIndex;

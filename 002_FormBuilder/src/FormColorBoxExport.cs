@@ -357,16 +357,19 @@ namespace FormBuilder
             {
                 ColorboxPublishHelp f = new ColorboxPublishHelp();
                 f.ShowDialog(this);
+                f.Dispose();
             }
             else if (m_exportType == WinExportType.AUTOMATED_EXPORT_COLORBOX)
             {
                 ColorBoxAutomatedHelp f = new ColorBoxAutomatedHelp();
                 f.ShowDialog(this);
+                f.Dispose();
             }
             else
             {
                 ColorboxManualHelp f = new ColorboxManualHelp();
                 f.ShowDialog(this);
+                f.Dispose();
             }
         }
 

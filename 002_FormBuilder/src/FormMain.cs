@@ -43,10 +43,11 @@ namespace FormBuilder
 
         /// <summary>
         /// bThemesInitialized changes only in applyTheme. bThemesDecompressCompleted is written by
-        /// the decompression thread.
+        /// the decompression thread. bThemesRetrying marks applyTheme's one retry after a failure.
         /// </summary>
         private bool bThemesInitialized;
         private bool bThemesDecompressCompleted;
+        private bool bThemesRetrying;
 
         #region "Class Init"
         /// <summary>
@@ -123,8 +124,8 @@ namespace FormBuilder
             {
                 browser = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Clients\StartMenuInternet");
             }
-            //list all installed browsers on the computer
-            string[] listOfBrowsers = browser.GetSubKeyNames();
+            //list all installed browsers on the computer; none when neither key exists
+            string[] listOfBrowsers = browser == null ? new string[0] : browser.GetSubKeyNames();
             for (int i = 0; i < listOfBrowsers.Length; i++)
             {
                 ApplicationData newData = new ApplicationData();
@@ -144,6 +145,7 @@ namespace FormBuilder
                         if (icon != null)
                         {
                             newData.IconPath = (string)icon.GetValue(null);
+                            icon.Close();
                         }
                         // A quoted command path makes Path throw on the quote characters, which
                         // FilePathHasInvalidChars reports as true.
@@ -167,9 +169,16 @@ namespace FormBuilder
                             tb.Tag = newData.Path;
                             ToolStripItem mbi = previewToolStripMenuItem.DropDownItems.Add(newData.Name, exeIcon.ToBitmap(), previewBrowserItem_Click);
                             mbi.Tag = newData.Path;
+                            exeIcon.Dispose();
                         }
+                        cmd.Close();
                     }
+                    app.Close();
                 }
+            }
+            if (browser != null)
+            {
+                browser.Close();
             }
 
             // decompress 
@@ -407,9 +416,15 @@ namespace FormBuilder
             {
                 MessageBox.Show(projectManager.getLocalizedString(LocalizationStringsCodesWrapper.errorThemeLoadImagesWrapper),
                                 projectManager.applicationName() + " Error");
-                // The retry reruns the whole method. If the exception came before
-                // bThemesInitialized was set, initialization runs again from the start.
-                applyTheme(); // this goes  again, we have to initialized themes
+                // The retry reruns the whole method once. If the exception came before
+                // bThemesInitialized was set, initialization runs again from the start; a failure
+                // that persists ends with the retry's alert.
+                if (!bThemesRetrying)
+                {
+                    bThemesRetrying = true;
+                    applyTheme(); // this goes  again, we have to initialized themes
+                    bThemesRetrying = false;
+                }
             }
         }
 
@@ -1987,6 +2002,7 @@ namespace FormBuilder
                         newData.Name = listOfMeldeRenProduct[i];
                         //get install path
                         string installPath = (string)product.GetValue("ShellCommand");
+                        product.Close();
                         // Products without a ShellCommand value are skipped.
                         if (installPath != null)
                         {
@@ -2006,6 +2022,7 @@ namespace FormBuilder
                     }
                 }
             }
+            meldeRen.Close();
             return applications.ToArray();
         }
 

@@ -53,8 +53,9 @@ namespace FormBuilder
         }
 
         /// <summary>
-        /// Wraps the shown options as a JSON-style list. Red and Blue give {"list":
-        /// ["Red","Blue"]}, and no options give {"list": []}.
+        /// Wraps the shown options as a JSON list. Red and Blue give {"list":
+        /// ["Red","Blue"]}, and no options give {"list": []}; a quote or backslash in an option
+        /// is escaped.
         /// </summary>
         private void buttonPrededinedImport_Click(object sender, EventArgs e)
         {
@@ -64,11 +65,11 @@ namespace FormBuilder
             {
                 if (i == listBoxOptions.Items.Count - 1)
                 {
-                    itemsToAdd += "\"" + listBoxOptions.Items[i].ToString() + "\"";
+                    itemsToAdd += "\"" + listBoxOptions.Items[i].ToString().Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
                 }
                 else
                 {
-                    itemsToAdd += "\"" + listBoxOptions.Items[i].ToString() + "\",";
+                    itemsToAdd += "\"" + listBoxOptions.Items[i].ToString().Replace("\\", "\\\\").Replace("\"", "\\\"") + "\",";
                 }
             }
             itemsToAdd += "]}";
