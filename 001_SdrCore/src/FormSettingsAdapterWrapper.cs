@@ -27,27 +27,27 @@ public class FormSettingsAdapterWrapper : IDisposable
 
 	public unsafe void initEmailSettings()
 	{
-		Module1.ars(_fsa);
+		Module1.initEmailSettings(_fsa);
 	}
 
 	public unsafe void initDataSettings()
 	{
-		Module1.art(_fsa);
+		Module1.initDataSettings(_fsa);
 	}
 
 	public unsafe void initRedirectSettings()
 	{
-		Module1.aru(_fsa);
+		Module1.initRedirectSettings(_fsa);
 	}
 
 	public unsafe void initSDriveSettings()
 	{
-		Module1.arv(_fsa);
+		Module1.initSDriveSettings(_fsa);
 	}
 
 	public unsafe void initGeneralSettings()
 	{
-		Module1.ary(_fsa);
+		Module1.initGeneralSettings(_fsa);
 	}
 
 	public unsafe void initPaymentSettings() { Module1.initPaymentSettings(_fsa); }
@@ -64,7 +64,7 @@ public class FormSettingsAdapterWrapper : IDisposable
 	/// </summary>
 	public unsafe EmailSetsWrapper getEmailSettings()
 	{
-		EmailSettings* settings = Module1.asa(_fsa);
+		EmailSettings* settings = Module1.emailSettings(_fsa);
 		EmailSetsWrapper emailSetsWrapper = new EmailSetsWrapper();
 		emailSetsWrapper.isPresent = settings->isPresent;
 		NotifMessage notifMessage = (emailSetsWrapper.notification = new NotifMessage());
@@ -95,7 +95,7 @@ public class FormSettingsAdapterWrapper : IDisposable
 
 	public unsafe DataSetsWrapper getDataSettings()
 	{
-		DataSettings* settings = Module1.asc(_fsa);
+		DataSettings* settings = Module1.dataSettings(_fsa);
 		DataSetsWrapper dataSetsWrapper = new DataSetsWrapper();
 		dataSetsWrapper.isPresent = settings->isPresent;
 		SaveFile saveFile = (dataSetsWrapper.textFile = new SaveFile());
@@ -114,7 +114,7 @@ public class FormSettingsAdapterWrapper : IDisposable
 
 	public unsafe RedirectSetsWrapper getRedirectSettings()
 	{
-		RedirectSettings* settings = Module1.ase(_fsa);
+		RedirectSettings* settings = Module1.redirectSettings(_fsa);
 		RedirectSetsWrapper redirectSetsWrapper = new RedirectSetsWrapper();
 		// The type selects the target: 0 is GO_TO_PAGE, 1 is CONFIRM_PAGE, and any other value
 		// falls back to IN_LINE.
@@ -139,7 +139,7 @@ public class FormSettingsAdapterWrapper : IDisposable
 
 	public unsafe SDriveSetsWrapper getSDriveSettings()
 	{
-		SDriveSettings* settings = Module1.asg(_fsa);
+		SDriveSettings* settings = Module1.sdriveSettings(_fsa);
 		SDriveSetsWrapper sDriveSetsWrapper = new SDriveSetsWrapper();
 		sDriveSetsWrapper.idSlug = new string(settings->idSlug);
 		sDriveSetsWrapper.userName = new string(settings->userName);
@@ -149,7 +149,7 @@ public class FormSettingsAdapterWrapper : IDisposable
 
 	public unsafe PaymentSettingsWrapper getPaymentSettings()
 	{
-		PaymentSettings* settings = Module1.asm(_fsa);
+		PaymentSettings* settings = Module1.paymentSettings(_fsa);
 		PaymentSettingsWrapper paymentSettingsWrapper = new PaymentSettingsWrapper();
 		paymentSettingsWrapper.isPresent = settings->isPresent;
 		paymentSettingsWrapper.fixedPrice = new string(settings->fixedPrice);
@@ -180,7 +180,7 @@ public class FormSettingsAdapterWrapper : IDisposable
 
 	public unsafe GeneralSettingsWrapper getGeneralSettings()
 	{
-		GeneralSettings* settings = Module1.aso(_fsa);
+		GeneralSettings* settings = Module1.generalSettings(_fsa);
 		GeneralSettingsWrapper generalSettingsWrapper = new GeneralSettingsWrapper();
 		generalSettingsWrapper.formName = new string(settings->formName);
 		generalSettingsWrapper.timeZone = new string(settings->timeZone);
@@ -194,23 +194,23 @@ public class FormSettingsAdapterWrapper : IDisposable
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe bool isThereChanges()
 	{
-		return Module1.asq(_fsa);
+		return Module1.isThereChanges(_fsa);
 	}
 
 	public unsafe void saveProject()
 	{
-		Module1.asr(_fsa);
+		Module1.saveProject(_fsa);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe bool useColorBox()
 	{
-		return Module1.asu(_fsa);
+		return Module1.useColorbox(_fsa);
 	}
 
 	public unsafe int getColorboxAutoTime()
 	{
-		return Module1.asw(_fsa);
+		return Module1.colorboxAutoTime(_fsa);
 	}
 
 	public unsafe void updateNameInSettings(string name, string previousName)

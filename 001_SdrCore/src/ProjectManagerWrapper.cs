@@ -18,104 +18,104 @@ public partial class ProjectManagerWrapper : IDisposable
 
 	public unsafe void newProject()
 	{
-		Module1.avf(_pm);
+		Module1.newProject(_pm);
 	}
 
 	public unsafe void openProject(int id_project)
 	{
-		Module1.avg(_pm, id_project);
+		Module1.openProject(_pm, id_project);
 	}
 
 	/// <summary>
-	/// Overload without an id. The other overload passes its id to the same avg entry.
+	/// Overload without an id. The other overload passes its id to the same openProject entry.
 	/// </summary>
 	public unsafe void openProject()
 	{
-		Module1.avg(_pm);
+		Module1.openProject(_pm);
 	}
 
 	public unsafe void openTheme()
 	{
-		Module1.avi(_pm);
+		Module1.openTheme(_pm);
 	}
 
 	public unsafe void saveProject(WinAfterSave after)
 	{
 		// The cast keeps the numeric value, so WinAfterSave and AfterSave members must share
 		// values.
-		Module1.avk(_pm, (AfterSave)after);
+		Module1.saveProject(_pm, (AfterSave)after);
 	}
 
 	public unsafe void saveProjectAs()
 	{
-		Module1.avl(_pm);
+		Module1.saveProjectAs(_pm);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe bool isThereChanges()
 	{
-		return Module1.avn(_pm);
+		return Module1.isThereChanges(_pm);
 	}
 
 	public unsafe void manualExport()
 	{
-		Module1.avr(_pm);
+		Module1.manualExport(_pm);
 	}
 
 	public unsafe void manualIFrameExport()
 	{
-		Module1.avt(_pm);
+		Module1.manualIFrameExport(_pm);
 	}
 
 	public unsafe void automatedExport()
 	{
-		Module1.avv(_pm);
+		Module1.automatedExport(_pm);
 	}
 
 	public unsafe void exportChooseDir(WinAfterSave action)
 	{
-		Module1.avx(_pm, (AfterSave)action);
+		Module1.exportChooseDir(_pm, (AfterSave)action);
 	}
 
 	public unsafe void sdrivepublish()
 	{
-		Module1.avy(_pm);
+		Module1.sdrivePublish(_pm);
 	}
 
 	public unsafe void sdrivepublishOK()
 	{
-		Module1.avz(_pm);
+		Module1.sdrivePublishOK(_pm);
 	}
 
 	public unsafe void loadRecentProjects()
 	{
-		Module1.awa(_pm);
+		Module1.loadRecentProjects(_pm);
 	}
 
 	public unsafe void revertToSave()
 	{
-		Module1.awb(_pm);
+		Module1.revertToSave(_pm);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe bool isSaved()
 	{
-		return Module1.awc(_pm);
+		return Module1.isSaved(_pm);
 	}
 
 	public unsafe void initThemes()
 	{
-		Module1.awe(_pm);
+		Module1.initThemes(_pm);
 	}
 
 	public unsafe void populateThumbsThemesImages()
 	{
-		Module1.awf(_pm);
+		Module1.populateThumbsThemesImages(_pm);
 	}
 
 	public unsafe void processFileFromFileManager()
 	{
-		Module1.awn(_pm);
+		Module1.processFileFromFileManager(_pm);
 	}
 
 	public unsafe int applicationVersion()
@@ -126,38 +126,38 @@ public partial class ProjectManagerWrapper : IDisposable
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe bool isThereUndo()
 	{
-		return Module1.axc(_pm);
+		return Module1.isThereUndo(_pm);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe bool isThereRedo()
 	{
-		return Module1.axd(_pm);
+		return Module1.isThereRedo(_pm);
 	}
 
 	public unsafe void cleanUndo()
 	{
-		Module1.axe(_pm);
+		Module1.cleanUndo(_pm);
 	}
 
 	public unsafe void revertBeforeSave()
 	{
-		Module1.axf(_pm);
+		Module1.revertBeforeSave(_pm);
 	}
 
 	public unsafe void disabledDatabase()
 	{
-		Module1.axg(_pm);
+		Module1.disabledDatabase(_pm);
 	}
 
 	public unsafe void disabledMailNotif()
 	{
-		Module1.axh(_pm);
+		Module1.disabledMailNotif(_pm);
 	}
 
 	public unsafe void refreshEditor()
 	{
-		Module1.axi(_pm);
+		Module1.refreshEditor(_pm);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -184,17 +184,17 @@ public partial class ProjectManagerWrapper : IDisposable
 	/// </summary>
 	public unsafe void CancelSDriveTransfer([MarshalAs(UnmanagedType.U1)] bool rollback)
 	{
-		Module1.axm(_pm, rollback);
+		Module1.cancelSDriveTransfer(_pm, rollback);
 	}
 
 	public unsafe void RetrySDriveTransfer()
 	{
-		Module1.axn(_pm);
+		Module1.retrySDriveTransfer(_pm);
 	}
 
 	public unsafe void ReplaceSDriveForm()
 	{
-		Module1.axo(_pm);
+		Module1.replaceSDriveForm(_pm);
 	}
 
 	/// <summary>
@@ -224,38 +224,38 @@ public partial class ProjectManagerWrapper : IDisposable
 
 	public unsafe void initOptionsListMap()
 	{
-		Module1.axy(_pm);
+		Module1.initOptionsListMap(_pm);
 	}
 
 	public unsafe void initTimeZonesMap()
 	{
-		Module1.ayb(_pm);
+		Module1.initTimeZonesMap(_pm);
 	}
 
 	public unsafe void initColoBoxThemes()
 	{
-		Module1.ayf(_pm);
+		Module1.initColorboxThemes(_pm);
 	}
 
 	public unsafe int getColorboxAutotime()
 	{
-		return Module1.ayj(_pm);
+		return Module1.colorboxAutoTime(_pm);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe bool useColorbox()
 	{
-		return Module1.aye(_pm);
+		return Module1.useColorbox(_pm);
 	}
 
 	public unsafe void loadTemplates()
 	{
-		Module1.ayi(_pm);
+		Module1.loadTemplates(_pm);
 	}
 
 	public unsafe PaymentGatewayDataWrapper getPaymentGatewayData(int idGateway)
 	{
-		PaymentGatewayData *data = Module1.axu(_pm, idGateway);
+		PaymentGatewayData *data = Module1.paymentGatewayData(_pm, idGateway);
 		PaymentGatewayDataWrapper paymentGatewayDataWrapper = new PaymentGatewayDataWrapper();
 		paymentGatewayDataWrapper.title = new string(data->title);
 		paymentGatewayDataWrapper.label1 = new string(data->label1);
@@ -269,18 +269,18 @@ public partial class ProjectManagerWrapper : IDisposable
 
 	public unsafe void loadEmailTemplateFromProject()
 	{
-		Module1.ayo(_pm);
+		Module1.loadEmailTemplateFromProject(_pm);
 	}
 
 	public unsafe void loadREDNotifTemplates()
 	{
-		// Both template loads go through the object returned by axx.
-		Module1.bax(Module1.axx(_pm));
+		// Both template loads go through the object returned by redTemplates.
+		Module1.loadREDNotifTemplates(Module1.redTemplates(_pm));
 	}
 
 	public unsafe void loadREDAutoTemplates()
 	{
-		Module1.bay(Module1.axx(_pm));
+		Module1.loadREDAutoTemplates(Module1.redTemplates(_pm));
 	}
 
 	/// <summary>

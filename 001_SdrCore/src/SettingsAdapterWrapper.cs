@@ -2,8 +2,8 @@ using System;
 using System.Runtime.InteropServices;
 
 /// <summary>
-/// Unlike FormSettingsAdapterWrapper, this takes ownership: Dispose runs bel and deletes the
-/// registered adapter, so nothing else may free it.
+/// Unlike FormSettingsAdapterWrapper, this takes ownership: Dispose runs destroySettingsAdapter and
+/// deletes the registered adapter, so nothing else may free it.
 /// </summary>
 public class SettingsAdapterWrapper : IDisposable
 {
@@ -16,12 +16,10 @@ public class SettingsAdapterWrapper : IDisposable
 
 	private unsafe void DestroyNative()
 	{
-		SettingsAdapter *obj = _sa;
-		if (obj != null)
+		if (_sa != null)
 		{
-			SettingsAdapter *value = obj;
-			Module1.bel(value);
-			Module1.delete((void *)value);
+			Module1.destroySettingsAdapter(_sa);
+			Module1.delete(_sa);
 		}
 		// Cleared even when already null, so repeated calls do nothing.
 		_sa = null;
@@ -37,12 +35,12 @@ public class SettingsAdapterWrapper : IDisposable
 
 	public unsafe int numRecentProjects()
 	{
-		return Module1.bdv(_sa);
+		return Module1.numRecentProjects(_sa);
 	}
 
 	public unsafe void delRecentProject(int id_project)
 	{
-		Module1.bdz(_sa, id_project);
+		Module1.delRecentProject(_sa, id_project);
 	}
 
 	/// <summary>
@@ -51,68 +49,66 @@ public class SettingsAdapterWrapper : IDisposable
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe bool showAlertPreview()
 	{
-		return Module1.bea(_sa);
+		return Module1.showAlertPreview(_sa);
 	}
 
 	public unsafe void setShowAlertPreview([MarshalAs(UnmanagedType.U1)] bool show)
 	{
-		Module1.beb(_sa, show);
+		Module1.setShowAlertPreview(_sa, show);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe bool showAlreadySavedMessage()
 	{
-		return Module1.bec(_sa);
+		return Module1.showAlreadySavedMessage(_sa);
 	}
 
 	public unsafe void setShowAlreadySavedMessage([MarshalAs(UnmanagedType.U1)] bool show)
 	{
-		Module1.bed(_sa, show);
+		Module1.setShowAlreadySavedMessage(_sa, show);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe bool getLoggingActivated()
 	{
-		return Module1.bee(_sa);
+		return Module1.loggingActivated(_sa);
 	}
 
 	public unsafe void setLoggingActivated([MarshalAs(UnmanagedType.U1)] bool activated)
 	{
-		Module1.bef(_sa, activated);
+		Module1.setLoggingActivated(_sa, activated);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe bool showResponsiveTheme()
 	{
-		return Module1.beg(_sa);
+		return Module1.showResponsiveTheme(_sa);
 	}
 
 	public unsafe void setShowResponsiveTheme([MarshalAs(UnmanagedType.U1)] bool show)
 	{
-		Module1.beh(_sa, show);
+		Module1.setShowResponsiveTheme(_sa, show);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe bool loadLastSDriveCredentials()
 	{
-		return Module1.bei(_sa);
+		return Module1.loadLastSDriveCredentials(_sa);
 	}
 
 	public unsafe void setLoadLastSDriveCredentials([MarshalAs(UnmanagedType.U1)] bool load)
 	{
-		Module1.bej(_sa, load);
+		Module1.setLoadLastSDriveCredentials(_sa, load);
 	}
 
 	protected unsafe virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool managed)
 	{
 		if (managed)
 		{
-			SettingsAdapter *obj = _sa;
-			if (obj != null)
+			if (_sa != null)
 			{
-				SettingsAdapter *value = obj;
-				Module1.bel(value);
-				Module1.delete((void *)value);
+				Module1.destroySettingsAdapter(_sa);
+				Module1.delete(_sa);
 			}
 			_sa = null;
 		}

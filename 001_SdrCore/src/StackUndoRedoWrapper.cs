@@ -11,7 +11,7 @@ public class StackUndoRedoWrapper : IDisposable
 
 	public unsafe StackUndoRedoWrapper()
 	{
-		// The finally deletes this 100-byte block only if aqx throws. A null allocation just
+		// The finally deletes this 100-byte block only if createStackUndoRedo throws. A null allocation just
 		// leaves _stack null.
 		StackUndoRedo *temp = (StackUndoRedo *)Module1.@new(100u);
 		bool result = false;
@@ -19,7 +19,7 @@ public class StackUndoRedoWrapper : IDisposable
 		{
 			if (temp != null)
 			{
-				_stack = Module1.aqx(temp);
+				_stack = Module1.createStackUndoRedo(temp);
 				result = true;
 			}
 			else
@@ -39,24 +39,20 @@ public class StackUndoRedoWrapper : IDisposable
 
 	private unsafe void DestroyNative()
 	{
-		StackUndoRedo *obj = _stack;
-		if (obj != null)
+		if (_stack != null)
 		{
-			StackUndoRedo *value = obj;
-			Module1.aqz(value);
-			Module1.delete((void *)value);
+			Module1.destroyStackUndoRedo(_stack);
+			Module1.delete(_stack);
 			_stack = null;
 		}
 	}
 
 	public unsafe void Release()
 	{
-		StackUndoRedo *obj = _stack;
-		if (obj != null)
+		if (_stack != null)
 		{
-			StackUndoRedo *value = obj;
-			Module1.aqz(value);
-			Module1.delete((void *)value);
+			Module1.destroyStackUndoRedo(_stack);
+			Module1.delete(_stack);
 			_stack = null;
 		}
 	}
@@ -64,25 +60,23 @@ public class StackUndoRedoWrapper : IDisposable
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe bool isThereUndo()
 	{
-		return Module1.bep(_stack);
+		return Module1.isThereUndo(_stack);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe bool isThereRedo()
 	{
-		return Module1.beq(_stack);
+		return Module1.isThereRedo(_stack);
 	}
 
 	protected unsafe virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool managed)
 	{
 		if (managed)
 		{
-			StackUndoRedo *obj = _stack;
-			if (obj != null)
+			if (_stack != null)
 			{
-				StackUndoRedo *value = obj;
-				Module1.aqz(value);
-				Module1.delete((void *)value);
+				Module1.destroyStackUndoRedo(_stack);
+				Module1.delete(_stack);
 				_stack = null;
 			}
 		}

@@ -22,7 +22,7 @@ public struct FormSettingsAdapter { public IntPtr handle; }
 /// <summary>The add-on store that tells which paid features are enabled (axw).</summary>
 public struct AppStore { public IntPtr handle; }
 
-/// <summary>The email designer's templates (axx).</summary>
+/// <summary>The email designer's templates (redTemplates).</summary>
 public struct REDTemplates { public IntPtr handle; }
 
 /// <summary>Shares WinAfterSave's values, as ProjectManagerWrapper casts one to the other.</summary>
