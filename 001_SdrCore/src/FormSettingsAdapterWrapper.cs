@@ -74,8 +74,8 @@ public class FormSettingsAdapterWrapper : IDisposable
 		notifMessage.bcc = new string(settings->notifBcc);
 		notifMessage.from = new string(settings->notifFrom);
 		notifMessage.replyto = new string(settings->notifReplyTo);
-		Custom notifCustom = (notifMessage.notifCustom = new Custom());
-		notifCustom.isPresent = settings->notifCustomPresent;
+		notifMessage.notifCustom = new Custom();
+		notifMessage.notifCustom.isPresent = settings->notifCustomPresent;
 		notifMessage.notifCustom.isFromRED = settings->notifCustomFromRED;
 		notifMessage.notifCustom.subject = new string(settings->notifSubject);
 		notifMessage.notifCustom.body = new string(settings->notifBody);
@@ -84,8 +84,8 @@ public class FormSettingsAdapterWrapper : IDisposable
 		autoMessage.isPresent = settings->autoPresent;
 		autoMessage.to = new string(settings->autoTo);
 		autoMessage.from = new string(settings->autoFrom);
-		Custom custom = (autoMessage.autoCustom = new Custom());
-		custom.isPresent = settings->autoCustomPresent;
+		autoMessage.autoCustom = new Custom();
+		autoMessage.autoCustom.isPresent = settings->autoCustomPresent;
 		autoMessage.autoCustom.isFromRED = settings->autoCustomFromRED;
 		autoMessage.autoCustom.subject = new string(settings->autoSubject);
 		autoMessage.autoCustom.body = new string(settings->autoBody);
@@ -116,14 +116,13 @@ public class FormSettingsAdapterWrapper : IDisposable
 	{
 		RedirectSettings* settings = Module1.redirectSettings(_fsa);
 		RedirectSetsWrapper redirectSetsWrapper = new RedirectSetsWrapper();
-		// The type selects the target: 0 is GO_TO_PAGE, 1 is CONFIRM_PAGE, and any other value
-		// falls back to IN_LINE.
+		// The type selects the target; any other value falls back to IN_LINE.
 		switch (settings->type)
 		{
-		case 0:
+		case (int)TypeRedirect.GO_TO_PAGE:
 			redirectSetsWrapper.type = TypeRedirect.GO_TO_PAGE;
 			break;
-		case 1:
+		case (int)TypeRedirect.CONFIRM_PAGE:
 			redirectSetsWrapper.type = TypeRedirect.CONFIRM_PAGE;
 			break;
 		default:

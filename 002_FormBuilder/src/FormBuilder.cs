@@ -188,12 +188,12 @@ namespace FormBuilder
         static bool CheckCssMimeType()
         {
             //check HKCR .css
-            Microsoft.Win32.RegistryKey rightKey =
+            Microsoft.Win32.RegistryKey cssKey =
                 Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(".css");
 
             // A missing .css key, a missing Content Type value or any value other than "text/css"
             // all lead to the fix dialog.
-            if (rightKey == null || rightKey.GetValue("Content Type") == null || (string)rightKey.GetValue("Content Type") != "text/css")
+            if (cssKey == null || cssKey.GetValue("Content Type") == null || (string)cssKey.GetValue("Content Type") != "text/css")
             {
                 // Rights are checked before the dialog opens so that it can show the admin note.
                 System.Security.Principal.WindowsPrincipal pricipal = new System.Security.Principal.WindowsPrincipal(System.Security.Principal.WindowsIdentity.GetCurrent());

@@ -3,7 +3,6 @@ using SdrCore;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Resources;
-using System.Diagnostics;
 
 namespace FormBuilder
 {
@@ -67,8 +66,7 @@ namespace FormBuilder
         private void buttonMiddleAction_Click(object sender, System.EventArgs e)
         {
             string helpUrl = _isForFields ? "http://www.formhelp.example/help/articles/933/" : "http://www.formhelp.example/help/articles/930/";
-			ProcessStartInfo psi = new ProcessStartInfo(helpUrl);
-			CoreWrapper.ProjectManagerCore.openInDefaultProgram(psi.FileName);
+			CoreWrapper.ProjectManagerCore.openInDefaultProgram(helpUrl);
         }
         #endregion
 

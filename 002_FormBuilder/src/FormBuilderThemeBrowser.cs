@@ -241,8 +241,6 @@ namespace FormBuilder
 			lastImportedTheme = "Web_Form_Builder_Default_Responsive.fbt";
 			sThemespath = "";
 
-			sThemespath = "";
-
 
 			m_Controller = new ThumbnailController();
 			m_Controller.OnStart += m_Controller_OnStart;
@@ -254,8 +252,8 @@ namespace FormBuilder
 
 			// This raises SelectedIndexChanged. lastFilterIndex is still 0 here, so the handler
 			// returns without scanning.
-			themes_filter.SelectedIndex = 0;
-			lastFilterIndex = 0;
+			themes_filter.SelectedIndex = ThemeTypeIndexes.ALL;
+			lastFilterIndex = ThemeTypeIndexes.ALL;
 
 			bAbortRefresh = false;
 
@@ -374,8 +372,8 @@ namespace FormBuilder
 			if (!checkThemeExists(theme_name))
 			{
 				// Filter index 0 shows all themes, 1 responsive only and 2 standard only.
-				if (themes_filter.SelectedIndex == 0 || (themes_filter.SelectedIndex == 1 && theme_type == "responsive")
-					|| (themes_filter.SelectedIndex == 2 && theme_type == "standard"))
+				if (themes_filter.SelectedIndex == ThemeTypeIndexes.ALL || (themes_filter.SelectedIndex == ThemeTypeIndexes.RESPONSIVE && theme_type == "responsive")
+					|| (themes_filter.SelectedIndex == ThemeTypeIndexes.STANDARD && theme_type == "standard"))
 				{
 					ImageViewer imageViewer = new ImageViewer();
 
@@ -517,8 +515,8 @@ namespace FormBuilder
 			Control[] cFind = flowLayoutPanelMain.Controls.Find(themeName, true);
 			if (cFind.Length > 0)
 			{
-				ImageViewer loadedTheme_ImageViewer = (ImageViewer)cFind[0];
-				makeSelectedElementVisble(loadedTheme_ImageViewer);
+				ImageViewer importedTheme_ImageViewer = (ImageViewer)cFind[0];
+				makeSelectedElementVisble(importedTheme_ImageViewer);
 			}
 		}
 		#endregion
@@ -767,7 +765,7 @@ namespace FormBuilder
 				bool themesFound = true;
 				// Only the responsive filter is checked for available themes. Standard and all
 				// always rescan.
-				if (themes_filter.SelectedIndex == 1)
+				if (themes_filter.SelectedIndex == ThemeTypeIndexes.RESPONSIVE)
 				{
 					themTypeString = "responsive";
 					themesFound = _projectmanager.themesFoundForType(themTypeString);

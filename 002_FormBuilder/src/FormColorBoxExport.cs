@@ -288,7 +288,7 @@ namespace FormBuilder
             this.labelSDriveDescription.Visible = visible;
             this.linkLaunchSDriveDashBoard.Visible = visible;
 
-            // The folder step, path and Explorer button are hidden only for ColorBox_General.
+            // The folder step, path and Explorer button are hidden only for SDRIVE_PUBLISH_COLORBOX.
             visible = true;
             if (exportType == WinExportType.SDRIVE_PUBLISH_COLORBOX)
             {
@@ -341,9 +341,9 @@ namespace FormBuilder
                 string exportDir = labelExporPath.Text;
                 System.Diagnostics.Process.Start("explorer.exe", "\"" + exportDir + "\"");
             }
-            catch (Exception o)
+            catch (Exception ex)
             {
-                MessageBox.Show("Error: Open the current directory. Original error: " + o.Message);
+                MessageBox.Show("Error: Open the current directory. Original error: " + ex.Message);
             }
         }
 
@@ -376,8 +376,7 @@ namespace FormBuilder
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             string sHelpLink = "http://www.formhelp.example/help/articles/how-to-add-a-form-to-your-page/"; 
-            System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(sHelpLink);
-            CoreWrapper.ProjectManagerCore.openInDefaultProgram(psi.FileName);
+            CoreWrapper.ProjectManagerCore.openInDefaultProgram(sHelpLink);
         }
         /// <summary>
         /// The URL opens in the default browser.
@@ -385,8 +384,7 @@ namespace FormBuilder
         private void linkLaunchSDriveDashBoard_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             string sHelpLink = "http://www.formhelp.example/sdrive/dashboard/forms/"; 
-            System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(sHelpLink);
-            CoreWrapper.ProjectManagerCore.openInDefaultProgram(psi.FileName);
+            CoreWrapper.ProjectManagerCore.openInDefaultProgram(sHelpLink);
         }
 
         #endregion

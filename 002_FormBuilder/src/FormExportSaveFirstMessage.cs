@@ -58,7 +58,7 @@ namespace FormBuilder
         private void FormExportSaveFirstMessage_Shown(object sender, System.EventArgs e)
         {
             FormMain parent = (FormMain)this.Owner;
-            parent.setLastResponseValue(2);
+            parent.setLastResponseValue((uint)ExportAlredySaveMessage.ESM_CANCEL);
 
             // Focusing the save button means pressing Enter or Space triggers the save.
             this.buttonRightAction.Focus();
@@ -77,7 +77,7 @@ namespace FormBuilder
             FormMain parent = (FormMain)this.Owner; 
             // 3 marks that the user chose to save. It is recorded before Close so the owner can
             // read it once the dialog returns.
-            parent.setLastResponseValue(3);
+            parent.setLastResponseValue((uint)ExportAlredySaveMessage.ESM_PROCEED);
 
             this.Close();
 

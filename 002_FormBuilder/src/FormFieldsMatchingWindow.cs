@@ -82,7 +82,7 @@ namespace FormBuilder
         /// Cancel hides the dialog rather than closing it, so the same instance can be shown again;
         /// clearing the selection makes the next Show start with nothing selected.
         /// </summary>
-        private void button2_Click(object sender, EventArgs e)
+        private void buttonMatchingCancel_Click(object sender, EventArgs e)
         {
             listViewExMatchingFields.HideComboIfVisible();
 			resetSelectedIndexes();
@@ -94,7 +94,7 @@ namespace FormBuilder
         /// are saved and the dialog hidden only if the check accepts the mapping; otherwise the
         /// dialog stays open.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonMatchingOk_Click(object sender, EventArgs e)
         {
             List<string> vControlMapping = new List<string>();
 
@@ -128,7 +128,7 @@ namespace FormBuilder
         /// This only warns. It does not revert either choice, and it also runs when indexes are set
         /// from code, such as while the combos are refilled.
         /// </summary>
-        private void subscribe_unsubscribe_SelectedValueChanged(object sender, EventArgs e)
+        private void subscribe_unsubscribe_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (comboBoxSubscribe.SelectedIndex == comboBoxUnSubscribe.SelectedIndex)
             {
@@ -549,7 +549,7 @@ namespace FormBuilder
             this.buttonMatchingOk.Font = null;
             this.buttonMatchingOk.Name = "buttonMatchingOk";
             this.buttonMatchingOk.UseVisualStyleBackColor = true;
-            this.buttonMatchingOk.Click += new System.EventHandler(this.button1_Click);
+            this.buttonMatchingOk.Click += new System.EventHandler(this.buttonMatchingOk_Click);
             // 
             // buttonMatchingCancel
             // 
@@ -560,7 +560,7 @@ namespace FormBuilder
             this.buttonMatchingCancel.Font = null;
             this.buttonMatchingCancel.Name = "buttonMatchingCancel";
             this.buttonMatchingCancel.UseVisualStyleBackColor = true;
-            this.buttonMatchingCancel.Click += new System.EventHandler(this.button2_Click);
+            this.buttonMatchingCancel.Click += new System.EventHandler(this.buttonMatchingCancel_Click);
             // 
             // label25
             // 
@@ -581,7 +581,7 @@ namespace FormBuilder
             this.comboBoxSubscribe.Font = null;
             this.comboBoxSubscribe.FormattingEnabled = true;
             this.comboBoxSubscribe.Name = "comboBoxSubscribe";
-            this.comboBoxSubscribe.SelectedIndexChanged += new System.EventHandler(this.subscribe_unsubscribe_SelectedValueChanged);
+            this.comboBoxSubscribe.SelectedIndexChanged += new System.EventHandler(this.subscribe_unsubscribe_SelectedIndexChanged);
             // 
             // label4
             // 
@@ -601,7 +601,7 @@ namespace FormBuilder
             this.comboBoxUnSubscribe.Font = null;
             this.comboBoxUnSubscribe.FormattingEnabled = true;
             this.comboBoxUnSubscribe.Name = "comboBoxUnSubscribe";
-            this.comboBoxUnSubscribe.SelectedIndexChanged += new System.EventHandler(this.subscribe_unsubscribe_SelectedValueChanged);
+            this.comboBoxUnSubscribe.SelectedIndexChanged += new System.EventHandler(this.subscribe_unsubscribe_SelectedIndexChanged);
             // 
             // label5
             // 

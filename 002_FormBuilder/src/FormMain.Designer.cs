@@ -74,7 +74,7 @@ namespace FormBuilder
             this.toolStripSettings = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripPreview = new System.Windows.Forms.ToolStripSplitButton();
-            this.toolStripExport = new System.Windows.Forms.ToolStripButton();
+            this.toolStripPublish = new System.Windows.Forms.ToolStripButton();
             this.panelwebBrowser = new System.Windows.Forms.Panel();
             this.webBrowserfb = new System.Windows.Forms.WebBrowser();
             this.menuBar.SuspendLayout();
@@ -346,7 +346,7 @@ namespace FormBuilder
             // 
             resources.ApplyResources(this.PublishToolStripMenuItem, "PublishToolStripMenuItem");
             this.PublishToolStripMenuItem.Name = "PublishToolStripMenuItem";
-            this.PublishToolStripMenuItem.Click += new System.EventHandler(this.exportToolStripMenuItem_Click);
+            this.PublishToolStripMenuItem.Click += new System.EventHandler(this.PublishToolStripMenuItem_Click);
             // 
             // viewToolStripMenuItem
             // 
@@ -413,7 +413,7 @@ namespace FormBuilder
             this.toolStripSettings,
             this.toolStripSeparator2,
             this.toolStripPreview,
-            this.toolStripExport});
+            this.toolStripPublish});
             resources.ApplyResources(this.toolBar, "toolBar");
             this.toolBar.Name = "toolBar";
             // 
@@ -467,11 +467,11 @@ namespace FormBuilder
             this.toolStripPreview.ButtonClick += new System.EventHandler(this.toolStripPreview_ButtonClick);
             this.toolStripPreview.DropDownItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.toolStripPreview_DropDownItemClicked);
             // 
-            // toolStripExport
+            // toolStripPublish
             // 
-            resources.ApplyResources(this.toolStripExport, "toolStripExport");
-            this.toolStripExport.Name = "toolStripExport";
-            this.toolStripExport.Click += new System.EventHandler(this.toolStripExport_Click);
+            resources.ApplyResources(this.toolStripPublish, "toolStripPublish");
+            this.toolStripPublish.Name = "toolStripPublish";
+            this.toolStripPublish.Click += new System.EventHandler(this.toolStripPublish_Click);
             // 
             // panelwebBrowser
             // 
@@ -528,7 +528,7 @@ namespace FormBuilder
         private System.Windows.Forms.ToolStripButton toolStripSave;
         private System.Windows.Forms.ToolStripButton toolStripTheme;
         private System.Windows.Forms.ToolStripButton toolStripSettings;
-        private System.Windows.Forms.ToolStripButton toolStripExport;
+        private System.Windows.Forms.ToolStripButton toolStripPublish;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
         private System.Windows.Forms.ToolStripMenuItem applyThemeToolStripMenuItem;

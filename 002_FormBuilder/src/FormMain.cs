@@ -517,8 +517,7 @@ namespace FormBuilder
 
         private void formBuilderHelpToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.ProcessStartInfo Info = new System.Diagnostics.ProcessStartInfo("http://www.melderen.com/help/articles/1116/");
-            CoreWrapper.ProjectManagerCore.openInDefaultProgram(Info.FileName);
+            CoreWrapper.ProjectManagerCore.openInDefaultProgram("http://www.melderen.com/help/articles/1116/");
         }
 
         private void aboutFormBuilderToolStripMenuItem_Click(object sender, EventArgs e)
@@ -545,7 +544,7 @@ namespace FormBuilder
             settingsManager();
         }
 
-        private void exportToolStripMenuItem_Click(object sender, EventArgs e)
+        private void PublishToolStripMenuItem_Click(object sender, EventArgs e)
         {
             sdrivepublish();
         }
@@ -750,21 +749,21 @@ namespace FormBuilder
                 // shifts every case.
                 switch (i)
                 {
-                    case 0: // Undo
+                    case FbConstants.EDIT_MENU_ITEM_UNDO_INDEX:
                         {
                             col[i].Enabled = projectManager.isThereUndo();
                             break;
                         }
-                    case 1: // Redo
+                    case FbConstants.EDIT_MENU_ITEM_REDO_INDEX:
                         {
                             col[i].Enabled = projectManager.isThereRedo();
                             break;
                         }
                     // Cut, copy and delete share one rule: enabled when a form item or input text
                     // is selected.
-                    case 3: // Copy
-                    case 4:  // Cut
-                    case 6:  // Delete
+                    case FbConstants.EDIT_MENU_ITEM_CUT_INDEX:
+                    case FbConstants.EDIT_MENU_ITEM_COPY_INDEX:
+                    case FbConstants.EDIT_MENU_ITEM_DELETE_INDEX:
                         {
                             col[i].Enabled = false;
                             // if there is selection
@@ -786,7 +785,7 @@ namespace FormBuilder
                     // Paste is enabled only with clipboard text. With an item selected, the page
                     // must accept the text as an item; otherwise a focused field is enough, and
                     // failing that the text must be an item.
-                    case 5:  // Paste
+                    case FbConstants.EDIT_MENU_ITEM_PASTE_INDEX:
                         {
                             // if there is clipboard data
                             string text = Clipboard.GetText();
@@ -856,7 +855,7 @@ namespace FormBuilder
                     // case.
                     switch (i)
                     {
-                        case 4: // OpenRecent
+                        case FbConstants.FILE_MENU_ITEM_OPEN_RECENT_INDEX:
                             {
                                 if (openRecentToolStripMenuItem.DropDownItems.Count > 0)
                                     col[i].Enabled = true;
@@ -864,12 +863,12 @@ namespace FormBuilder
                                     col[i].Enabled = false;
                                 break;
                             }
-                        case 8: // save
+                        case FbConstants.FILE_MENU_ITEM_SAVE_INDEX:
                             {
                                 col[i].Enabled = projectManager.isThereChanges();
                                 break;
                             }
-                        case 9: // save as
+                        case FbConstants.FILE_MENU_ITEM_SAVE_AS_INDEX:
                             {
                                 // The script returns a string, compared with "true" rather than
                                 // parsed.
@@ -880,7 +879,7 @@ namespace FormBuilder
                                     col[i].Enabled = true;
                                 break;
                             }
-                        case 10: // revert to save
+                        case FbConstants.FILE_MENU_ITEM_REVERT_TO_SAVED_INDEX:
                             {
                                 // Revert needs a saved file and unsaved changes; a project never
                                 // saved keeps it disabled.
@@ -1204,8 +1203,8 @@ namespace FormBuilder
         {
             if (projectManager.isThereChanges())
             {
-                FormRevertToSave formNewOpenMessage = new FormRevertToSave(projectManager.applicationName());
-                formNewOpenMessage.ShowDialog(this);
+                FormRevertToSave formRevertToSave = new FormRevertToSave(projectManager.applicationName());
+                formRevertToSave.ShowDialog(this);
                 // Only the explicit revert answer reverts; any other answer keeps the edits.
                 if (lastResponseValue == (uint)(OpenCloseWinMessage.WIN_REVERT))
                 {
@@ -1216,8 +1215,8 @@ namespace FormBuilder
 
         public void showRevertUndoBeforeSave()
         {
-            FormUndoMessage formNewOpenMessage = new FormUndoMessage(projectManager.applicationName());
-            formNewOpenMessage.ShowDialog(this);
+            FormUndoMessage formUndoMessage = new FormUndoMessage(projectManager.applicationName());
+            formUndoMessage.ShowDialog(this);
             if (lastResponseValue == (uint)(RevertUndoMsg.RUM_CONTINUE))
             {
                 projectManager.revertBeforeSave();
@@ -1322,8 +1321,8 @@ namespace FormBuilder
         public void showErrorsAndWarningAlert(int flags, WinAfterSave action)
         {
             // The flags choose the settings tab to open if the user continues.
-            AlertErrorsAndWarnings formNewOpenMessage = new AlertErrorsAndWarnings(flags, action, projectManager);
-            formNewOpenMessage.ShowDialog(this);
+            AlertErrorsAndWarnings alertErrorsAndWarnings = new AlertErrorsAndWarnings(flags, action, projectManager);
+            alertErrorsAndWarnings.ShowDialog(this);
             // Continue opens the settings dialog before any save or export.
             if (lastResponseValue == (uint)(ErrorsAndWarningMessage.EWM_CONTINUE))
             {
@@ -1545,7 +1544,7 @@ namespace FormBuilder
             generatePreview();
         }
 
-        private void toolStripExport_Click(object sender, EventArgs e)
+        private void toolStripPublish_Click(object sender, EventArgs e)
         {
             sdrivepublish();
         }
@@ -1566,7 +1565,7 @@ namespace FormBuilder
         public void resetlastOptionsList()
         {
             // Restores the same empty JSON list set in the constructor.
-            lastOptionsList = lastOptionsList = "{\"list\":[]}";
+            lastOptionsList = "{\"list\":[]}";
 
         }
 
@@ -1595,7 +1594,7 @@ namespace FormBuilder
         #region "SDrive Publish extra controls"
         public void showSDriveAlertWrongAccountInfo(string sUrl)
         {
-            SdriveErrorAccount formErrorAccount = new SdriveErrorAccount(-2, sUrl, projectManager);
+            SdriveErrorAccount formErrorAccount = new SdriveErrorAccount(FbConstants.WRONG_ACCOUNT_INFO, sUrl, projectManager);
             bool bWindowHide = false;
             // The transfer window is hidden while the alert is open and shown again only if it had
             // been visible.
@@ -1615,13 +1614,13 @@ namespace FormBuilder
 
         public void showSDriveAlertNoFormsAvailable(string sUrl)
         {
-            SdriveErrorAccount formErrorAccount = new SdriveErrorAccount(-1, sUrl, projectManager);
+            SdriveErrorAccount formErrorAccount = new SdriveErrorAccount(FbConstants.NO_FORMS_AVAILABLES, sUrl, projectManager);
             formErrorAccount.ShowDialog(this);
         }
 
         public void showSDriveConnectionTimeOut()
         {
-            SdriveErrorAccount formErrorAccount = new SdriveErrorAccount(-3, "", projectManager);
+            SdriveErrorAccount formErrorAccount = new SdriveErrorAccount(FbConstants.CONNECTION_TIME_OUT, "", projectManager);
             formErrorAccount.ShowDialog(this);
         }
 
@@ -1631,24 +1630,24 @@ namespace FormBuilder
             {
                 // These codes match the ones passed to SdriveErrorAccount: -1 no forms, -2 wrong
                 // account, -3 timeout.
-                case 0:
+                case FbConstants.ACCOUNT_VALIDATION_SUCCESS:
                     del_applyAccountSuccess call = new del_applyAccountSuccess(fsettings.applyAccountSuccess);
                     // Only the settings-panel updates go through Invoke, which runs them on the
                     // thread that owns the window handle. The alert dialogs open on the calling
                     // thread.
                     this.Invoke(call, new object[] { sites });
                     break;
-                case -1:
+                case FbConstants.NO_FORMS_AVAILABLES:
                     this.showSDriveAlertNoFormsAvailable(sites);
                     del_hideLoggedUserPanel callnoform = new del_hideLoggedUserPanel(fsettings.hideLoggedUserPanel);
                     this.Invoke(callnoform, new object[] { });
                     break;
-                case -2:
+                case FbConstants.WRONG_ACCOUNT_INFO:
                     this.showSDriveAlertWrongAccountInfo(sites);
-                   del_hideLoggedUserPanel callnologin3 = new del_hideLoggedUserPanel(fsettings.hideLoggedUserPanel);
-                    this.Invoke(callnologin3, new object[] { });
+                   del_hideLoggedUserPanel callwrongaccount = new del_hideLoggedUserPanel(fsettings.hideLoggedUserPanel);
+                    this.Invoke(callwrongaccount, new object[] { });
                     break;
-                case -3:
+                case FbConstants.CONNECTION_TIME_OUT:
                     this.showSDriveConnectionTimeOut();
                     del_hideLoggedUserPanel calltimeout = new del_hideLoggedUserPanel(fsettings.hideLoggedUserPanel);
                     this.Invoke(calltimeout, new object[] { });
@@ -1866,19 +1865,17 @@ namespace FormBuilder
             // leaves both ref values as the caller passed them.
             if (code == 1) // notification
             {
-                // The chained assignment first gives body the subject value too; the next
-                // statement then overwrites body.
-                subject = body = projectManager.formSettingsAdapter().getDefaultCustomizeValue(
+                subject = projectManager.formSettingsAdapter().getDefaultCustomizeValue(
                                  WinEDefaultMessages.eNotificationSubject);
-                body = body = projectManager.formSettingsAdapter().getDefaultCustomizeValue(
+                body = projectManager.formSettingsAdapter().getDefaultCustomizeValue(
                                  WinEDefaultMessages.eNotificationBody);
                 return;
             }
             if (code == 2) // auto response
             {
-                subject = body = projectManager.formSettingsAdapter().getDefaultCustomizeValue(
+                subject = projectManager.formSettingsAdapter().getDefaultCustomizeValue(
                                  WinEDefaultMessages.eAutoresponseSubject);
-                body = body = projectManager.formSettingsAdapter().getDefaultCustomizeValue(
+                body = projectManager.formSettingsAdapter().getDefaultCustomizeValue(
                                  WinEDefaultMessages.eAutoresponseBody);
                 return;
             }

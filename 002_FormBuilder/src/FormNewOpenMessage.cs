@@ -126,7 +126,7 @@ namespace FormBuilder
             // Shown records 2 before any button is pressed, so closing the prompt from the title
             // bar leaves the middle answer as the result. Buttons report 1 for left, 2 for middle
             // and 3 for right.
-            parentFrom.setLastResponseValue(2);
+            parentFrom.setLastResponseValue((uint)OpenCloseWinMessage.WIN_CANCEL);
             this.buttonRightAction.Focus();
         }
 
@@ -136,14 +136,14 @@ namespace FormBuilder
             // owner reacts to the answer.
             this.Visible = false;
             FormMain parentFrom = (FormMain)this.Owner;
-            parentFrom.setLastResponseValue(1);
+            parentFrom.setLastResponseValue((uint)OpenCloseWinMessage.WIN_OK);
             this.Close();
         }
 
         private void buttonMiddleAction_Click(object sender, EventArgs e)
         {
             FormMain parentFrom = (FormMain)this.Owner;
-            parentFrom.setLastResponseValue(2);
+            parentFrom.setLastResponseValue((uint)OpenCloseWinMessage.WIN_CANCEL);
             this.Close();
         }
 
@@ -151,7 +151,7 @@ namespace FormBuilder
         {
             this.Visible = false;
             FormMain parentFrom = (FormMain)this.Owner;
-            parentFrom.setLastResponseValue(3);
+            parentFrom.setLastResponseValue((uint)OpenCloseWinMessage.WIN_SAVE);
             this.Close();
         }
     }

@@ -35,10 +35,10 @@ namespace FormBuilder
         private void refreshOptionsList()
         {
             listBoxTopics.Items.Clear();
-            var readFile = _manager.getOptionListsTitles();
+            var titles = _manager.getOptionListsTitles();
             // Titles are split on '\n' without trimming, so any '\r' or empty trailing entry is
             // kept. Each title is passed back verbatim to getValuesForListName.
-            var lines = readFile.Split('\n');
+            var lines = titles.Split('\n');
             listBoxTopics.Items.AddRange(lines);
             if (listBoxTopics.Items.Count > 0)
             {
@@ -105,8 +105,8 @@ namespace FormBuilder
 
         private void browseLists_Click(object sender, EventArgs e)
         {
-            var pathToSave = _manager.getResourceFolder() + "\\option-lists";
-            System.Diagnostics.Process.Start("explorer.exe", "\"" + pathToSave + "\"");
+            var optionListsFolder = _manager.getResourceFolder() + "\\option-lists";
+            System.Diagnostics.Process.Start("explorer.exe", "\"" + optionListsFolder + "\"");
         }
 
 		private void refreshList_Click(object sender, EventArgs e)

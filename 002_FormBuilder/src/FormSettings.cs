@@ -1059,7 +1059,7 @@ namespace FormBuilder
             combo.Items.Clear();
             foreach (string v in values) combo.Items.Add(v);
             if (selected != "" && !values.Contains(selected)) combo.Items.Add(selected);
-            combo.SelectedItem = selected != "" ? (object)selected : null;
+            combo.SelectedItem = selected != "" ? selected : null;
         }
 
         private static void fillTemplates(ComboBox combo, Custom custom)
@@ -1233,7 +1233,7 @@ namespace FormBuilder
 
         public int settingNumber(string name)
         {
-            if (name == "redirectType") return radioButtonGotoPage.Checked ? 0 : radioButtonConfirmPage.Checked ? 1 : 2;
+            if (name == "redirectType") return (int)(radioButtonGotoPage.Checked ? TypeRedirect.GO_TO_PAGE : radioButtonConfirmPage.Checked ? TypeRedirect.CONFIRM_PAGE : TypeRedirect.IN_LINE);
             NumericUpDown c = controlFor(this, name) as NumericUpDown;
             return c == null ? 0 : (int)c.Value;
         }

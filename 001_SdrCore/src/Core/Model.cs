@@ -69,7 +69,7 @@ namespace CoreWrapper.Model
 		public string fileName = "", server = "", userName = "", password = "", database = "", tableName = "";
 		public int port = 3306;
 
-		public int redirectType = 2;
+		public int redirectType = (int)SdrCore.TypeRedirect.IN_LINE;
 		public string gotoPage = "", confirmPage = "", inLine = "";
 
 		public string idSlug = "", sdriveUserName = "", urlSlug = "";

@@ -291,14 +291,13 @@ namespace CoreWrapper
 			string dir = Path.Combine(dataDir, "templates");
 			foreach (bool payments in new[] { false, true })
 			{
-				string d2 = payments ? Path.Combine(dir, "payments") : dir;
-				if (!Directory.Exists(d2)) continue;
-				string[] files = Directory.GetFiles(d2, "*.fb");
+				string templatesDir = payments ? Path.Combine(dir, "payments") : dir;
+				if (!Directory.Exists(templatesDir)) continue;
+				string[] files = Directory.GetFiles(templatesDir, "*.fb");
 				Array.Sort(files, StringComparer.OrdinalIgnoreCase);
 				foreach (string f in files)
 				{
-					bool pay = payments;
-					gui.call<Callback_templateToTemplatesMenu>(d => d(f, "", pay));
+					gui.call<Callback_templateToTemplatesMenu>(d => d(f, "", payments));
 				}
 			}
 		}

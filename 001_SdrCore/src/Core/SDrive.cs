@@ -127,9 +127,9 @@ namespace CoreWrapper
 				+ "<title>" + WebUtility.HtmlEncode(projectName(false)) + "</title>\n</head>\n<body>\n"
 				+ gui.ask<Callback_getHtmlForPublish>(d => d("", "post")) + "\n</body>\n</html>\n";
 			t.values.Add("file:index.html", Convert.ToBase64String(Encoding.UTF8.GetBytes(page)));
-			foreach (Match i in Regex.Matches(gui.ask<Callback_getImagesApplied>(d => d()), "\"((?:[^\"\\\\]|\\\\.)*)\""))
+			foreach (Match image in Regex.Matches(gui.ask<Callback_getImagesApplied>(d => d()), "\"((?:[^\"\\\\]|\\\\.)*)\""))
 			{
-				string path = Regex.Unescape(i.Groups[1].Value);
+				string path = Regex.Unescape(image.Groups[1].Value);
 				if (File.Exists(path)) t.values.Add("file:images/" + Path.GetFileName(path), Convert.ToBase64String(File.ReadAllBytes(path)));
 			}
 			_transfer = t;

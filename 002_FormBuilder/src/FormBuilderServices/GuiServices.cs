@@ -26,7 +26,7 @@ namespace FormBuilderServices
         /// Inclusive upper bound on the full path returned by the save dialog, including directory
         /// and the ".fb" extension, not on the bare project name.
         /// </summary>
-        private int MAX_LENGTH_FOR_PROJECT_NAME = 150;
+        private int MAX_LENGTH_FOR_PROJECT_PATH = 150;
 
         /// <summary>
         /// Supplies the objects every callback forwards to. It must run before native code invokes
@@ -255,25 +255,22 @@ namespace FormBuilderServices
         }
 
         /// <summary>
-        /// The parameter _cbdisplaySaveProject is the default file name. Inside this method it
-        /// hides the static field of the same name. After OK, the full path must be at most
-        /// MAX_LENGTH_FOR_PROJECT_NAME characters, and the bare name must pass hasNoValidChars. If
+        /// The parameter defaultName is the default file name. After OK, the full path must be at most
+        /// MAX_LENGTH_FOR_PROJECT_PATH characters, and the bare name must pass hasNoValidChars. If
         /// either check fails, an alert is shown and the dialog reopens with the bare name
         /// prefilled. This repeats until an acceptable path is chosen or the user cancels.
         /// Cancelling returns without calling callProjectManagerSaveOk.
         /// </summary>
-        public void displaySaveProject([In][MarshalAs(UnmanagedType.LPWStr)]string _cbdisplaySaveProject, WinAfterSave after)
+        public void displaySaveProject([In][MarshalAs(UnmanagedType.LPWStr)]string defaultName, WinAfterSave after)
         {
             try
             {
                 System.Windows.Forms.SaveFileDialog saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
                 saveFileDialog1.Filter = this._mainWindow.applicationName() + "(.fb)|*.fb";
                 saveFileDialog1.FilterIndex = 1;
-                saveFileDialog1.FileName = _cbdisplaySaveProject;
+                saveFileDialog1.FileName = defaultName;
 
-                System.Windows.Forms.DialogResult r = saveFileDialog1.ShowDialog();
-
-                if (r == System.Windows.Forms.DialogResult.OK)
+                if (saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     // Only the name without directory or extension is checked for invalid
                     // characters. The directory part is never checked.
@@ -282,12 +279,12 @@ namespace FormBuilderServices
                     // For example, "C:\Projects\order.fb" is 20 characters and passes. A
                     // 151-character path is rejected even when the name itself is short, and a
                     // path of exactly 150 is accepted.
-                    if (saveFileDialog1.FileName.Length > MAX_LENGTH_FOR_PROJECT_NAME)
+                    if (saveFileDialog1.FileName.Length > MAX_LENGTH_FOR_PROJECT_PATH)
                     {
                         // The localized text is used as a format string with the limit as {0}. Any
                         // placeholder beyond {0} makes String.Format throw, and the outer catch
                         // only logs it, so no dialog reopens.
-                        String message = String.Format(this._projectManager.getLocalizedString(LocalizationStringsCodesWrapper.saveExceedMaxCharsWinWrapper), MAX_LENGTH_FOR_PROJECT_NAME);
+                        String message = String.Format(this._projectManager.getLocalizedString(LocalizationStringsCodesWrapper.saveExceedMaxCharsWinWrapper), MAX_LENGTH_FOR_PROJECT_PATH);
                         this._mainWindow.displayAlert(message);
                         // Each rejection adds a stack frame and a new dialog. `after` is passed on
                         // unchanged, so the save that finally succeeds continues as first
@@ -336,8 +333,7 @@ namespace FormBuilderServices
                 fileDialog.FilterIndex = 1;
                 fileDialog.Multiselect = false;
 
-                System.Windows.Forms.DialogResult r = fileDialog.ShowDialog();
-                if (r == System.Windows.Forms.DialogResult.OK)
+                if (fileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     this._mainWindow.callOpenThemeOk(fileDialog.FileName);
                 }

@@ -153,8 +153,7 @@ namespace FormBuilder.gui
         private void learnAction_Click(object sender, System.EventArgs e)
         {
             string sHelpLink = "http://www.formhelp.example/help/articles/1115/";
-            System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(sHelpLink);
-            CoreWrapper.ProjectManagerCore.openInDefaultProgram(psi.FileName);
+            CoreWrapper.ProjectManagerCore.openInDefaultProgram(sHelpLink);
         }
 
         #endregion
