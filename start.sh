@@ -3,7 +3,7 @@
 set -e
 cd "$(dirname "$0")"
 dotnet build stubs/mono-webkit/mono-webkit.csproj -nologo -v q -c Release
-dotnet build 002_FormBuilder/FormBuilder.csproj -nologo -v q
+dotnet build FormBuilder/FormBuilder.csproj -nologo -v q
 sh stubs/seed-registry.sh
 sh stubs/default-browser.sh
 export PATH="$PWD/stubs/bin:$PATH" MONO_IOMAP=all MONO_BROWSER_ENGINE=webkit MONO_PATH="$PWD/stubs/mono-webkit/bin/Release/net48"
@@ -22,5 +22,5 @@ python3 stubs/mailchimp/server.py "$MC_PORT" "$MC_DATA" &
 mc=$!
 trap 'kill $sdrive $mc' EXIT
 export FORMBUILDER_MAILCHIMP_URL="http://127.0.0.1:$MC_PORT"
-cd 002_FormBuilder/bin/Debug/net48
+cd FormBuilder/bin/Debug/net48
 if [ -n "$DISPLAY" ]; then mono FormBuilder.exe "$@"; else xvfb-run -a -s "-screen 0 1280x800x24" mono FormBuilder.exe "$@"; fi
