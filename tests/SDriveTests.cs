@@ -302,6 +302,18 @@ namespace FormBuilder.Tests
             }
         }
 
+        [Fact]
+        public void thePublishedAddressOpensInTheDefaultBrowser()
+        {
+            Assert.Equal("http://127.0.0.1/forms/contact", SettingsTests.addressOpenedBy(() =>
+            {
+                using (FormPublishSuccess success = new FormPublishSuccess("<form></form>", "http://127.0.0.1/forms/contact"))
+                {
+                    SettingsTests.clickLink((LinkLabel)success.Controls.Find("linkLabelAddress", true)[0]);
+                }
+            }));
+        }
+
         /// <summary>
         /// Mono's WindowsFormsSynchronizationContext posts through one control made on the first
         /// window thread of the process, gone with an earlier test's thread; this test's window

@@ -392,6 +392,22 @@ namespace FormBuilder.Tests
         [Fact]
         public void createAnAccountOpensTheGatewaysAddressAndTheProgramGoesOn()
         {
+            Assert.Equal("https://www.paypal.com/signup", addressOpenedBy(() =>
+            {
+                FormMain form = new FormMain();
+                clickLink(find<LinkLabel>(form.fsettings, "linkLabelPayPal"));
+                form.Close();
+            }));
+        }
+
+        internal static void clickLink(LinkLabel link)
+        {
+            typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+        }
+
+        /// <summary>Runs the body on a window thread with an xdg-open on PATH that records the address it is given.</summary>
+        internal static string addressOpenedBy(Action body)
+        {
             string bin = Path.Combine(TestSupport.freshUserDir(), "bin"), opened = Path.Combine(bin, "opened.txt"), path = Environment.GetEnvironmentVariable("PATH");
             Directory.CreateDirectory(bin);
             File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > '" + opened + "'\n");
@@ -399,15 +415,9 @@ namespace FormBuilder.Tests
             Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
             try
             {
-                TestSupport.sta(() =>
-                {
-                    FormMain form = new FormMain();
-                    LinkLabel link = find<LinkLabel>(form.fsettings, "linkLabelPayPal");
-                    typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
-                    form.Close();
-                });
+                TestSupport.sta(body);
                 for (int i = 0; i < 50 && !File.Exists(opened); i++) System.Threading.Thread.Sleep(100);
-                Assert.Equal("https://www.paypal.com/signup", File.ReadAllText(opened).Trim());
+                return File.ReadAllText(opened).Trim();
             }
             finally
             {

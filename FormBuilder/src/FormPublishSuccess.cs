@@ -120,7 +120,7 @@ namespace FormBuilder
 
         private void linkLabelAddress_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(linkLabelAddress.Text));
+            CoreWrapper.ProjectManagerCore.openInDefaultProgram(linkLabelAddress.Text);
         }
 
         private void buttonClose_Click(object sender, EventArgs e)
